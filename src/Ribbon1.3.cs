@@ -10,8 +10,6 @@ using System.Linq;
 using System.Speech.Synthesis;
 using System.Speech.Recognition;
 using System.Windows.Forms;
-using g = Gif;
-using pb = OneKeyTools10.personalBasic;
 using cs = Microsoft.CSharp.RuntimeBinder;
 
 namespace OneKeyTools10

@@ -7,11 +7,9 @@ using System.Windows.Forms;
 using System.Media;
 using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
-using Gif.Components;
 using Office = Microsoft.Office.Core;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using System.Speech.Synthesis;
 
 namespace OneKeyTools10
@@ -705,6 +703,18 @@ namespace OneKeyTools10
                     }
                 }
             }
+        }
+    
+
+        /// <summary>
+        /// Opens the theme-colour window from group3's dialog launcher. The launcher stays
+        /// disabled while the window is open; the window's close button enables it again.
+        /// </summary>
+        public void Group3_DialogLauncherClick(object sender, RibbonControlEventArgs e)
+        {
+            //主题色工具
+            new ThemeColor().Show();
+            group3.DialogLauncher.Enabled = false;
         }
     }
 }

@@ -7,5 +7,38 @@ namespace OneKeyTools10.Properties {
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public int PicMix {
+            get {
+                return ((int)(this["PicMix"]));
+            }
+            set {
+                this["PicMix"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("96")]
+        public float dpi {
+            get {
+                return ((float)(this["dpi"]));
+            }
+            set {
+                this["dpi"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1920")]
+        public int pwidth {
+            get {
+                return ((int)(this["pwidth"]));
+            }
+            set {
+                this["pwidth"] = value;
+            }
+        }
     }
 }

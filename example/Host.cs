@@ -1,0 +1,199 @@
+// The host's part of PowerPoint: it makes the application with a presentation, starts the add-in
+// through its ThisAddIn class as PowerPoint's VSTO runtime does, clicks ribbon controls (with
+// Ctrl or Shift held, through the X server, when asked), answers the message boxes and file
+// dialogs that a click opens, and describes the slides' shapes.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Tools;
+using Microsoft.Office.Tools.Ribbon;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+namespace Example
+{
+    public class Host
+    {
+        public PowerPoint.Application Application { get; } = new PowerPoint.Application();
+        public PowerPoint.Presentation Presentation { get; }
+        public AddInBase AddIn { get; }
+        public RibbonBase Ribbon { get { return (RibbonBase)AddIn.Ribbons[0]; } }
+        /// <summary>The texts of the message boxes shown since the last click started.</summary>
+        public List<string> Messages { get; } = new List<string>();
+        /// <summary>File names given, in order, to the file dialogs that the next clicks open.</summary>
+        public Queue<string> FileAnswers { get; } = new Queue<string>();
+
+        public Host(string folder = null)
+        {
+            Presentation = Application.Presentations.Add();
+            Presentation.Slides.Add(1, PowerPoint.PpSlideLayout.ppLayoutBlank);
+            if (folder != null) Presentation.Path = folder;
+            AddIn = AddInBase.Start(typeof(OneKeyTools10.ThisAddIn), Application);
+        }
+
+        public PowerPoint.Slide Slide { get { return Presentation.Slides[1]; } }
+
+        public RibbonControl Control(string name)
+        {
+            return Ribbon.FindControl(name) ?? throw new ArgumentException("no ribbon control " + name);
+        }
+
+        /// <summary>Clicks a ribbon control as a user does, answering what it opens modally.</summary>
+        public void Click(string name, Keys modifiers = Keys.None)
+        {
+            var control = (RibbonButton)Control(name);
+            Run(control.PerformClick, modifiers);
+        }
+
+        /// <summary>Clicks a button of an open window, found by its text.</summary>
+        public void Press(string windowText, string buttonText, Keys modifiers = Keys.None)
+        {
+            var button = FindButton(Window(windowText), buttonText) ?? throw new ArgumentException("no button " + buttonText);
+            Run(button.PerformClick, modifiers);
+        }
+
+        public static Form Window(string text)
+        {
+            return Application_OpenForms().FirstOrDefault(f => f.Text == text) ?? throw new ArgumentException("no window " + text);
+        }
+
+        static List<Form> Application_OpenForms() { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList(); }
+
+        static Button FindButton(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button b && b.Text == text) return b;
+                var inner = FindButton(c, text);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        void Run(Action click, Keys modifiers)
+        {
+            Messages.Clear();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+            try
+            {
+                if (modifiers == Keys.None) click();
+                else HoldKeys(modifiers, click);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        // Closes each message box, keeping its text, and answers each file dialog.
+        void AnswerDialogs()
+        {
+            foreach (var form in Application_OpenForms())
+            {
+                var type = form.GetType();
+                if (type.Name == "MessageBoxForm")
+                {
+                    Messages.Add((string)type.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                    form.Close();
+                }
+                else if (type.Name == "DialogForm")
+                {
+                    var owner = type.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    if (!(owner is FileDialog) || FileAnswers.Count == 0)
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                        continue;
+                    }
+                    var fields = typeof(FileDialog);
+                    var box = (ComboBox)fields.GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+                    box.Text = FileAnswers.Dequeue();
+                    ((Button)fields.GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).PerformClick();
+                }
+            }
+        }
+
+        /// <summary>Holds Ctrl or Shift on the X server while the action runs, so that Control.ModifierKeys sees them.</summary>
+        public static void HoldKeys(Keys modifiers, Action action)
+        {
+            var keys = new List<string>();
+            if (modifiers.HasFlag(Keys.Control)) keys.Add("ctrl");
+            if (modifiers.HasFlag(Keys.Shift)) keys.Add("shift");
+            using (var focus = new Form { Text = "host-keys-" + Guid.NewGuid().ToString("N"), Width = 200, Height = 100 })
+            {
+                focus.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Xdotool("search --sync --name " + focus.Text + " windowactivate --sync");
+                foreach (var k in keys) Xdotool("keydown " + k);
+                try
+                {
+                    for (int i = 0; i < 20 && (System.Windows.Forms.Control.ModifierKeys & modifiers) != modifiers; i++)
+                    {
+                        System.Threading.Thread.Sleep(20);
+                        System.Windows.Forms.Application.DoEvents();
+                    }
+                    action();
+                }
+                finally
+                {
+                    foreach (var k in keys) Xdotool("keyup " + k);
+                    for (int i = 0; i < 20 && System.Windows.Forms.Control.ModifierKeys != Keys.None; i++)
+                    {
+                        System.Threading.Thread.Sleep(20);
+                        System.Windows.Forms.Application.DoEvents();
+                    }
+                }
+            }
+        }
+
+        static void Xdotool(string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        /// <summary>One line per shape, group members indented under their group.</summary>
+        public static string Describe(PowerPoint.Presentation presentation)
+        {
+            var sb = new StringBuilder();
+            foreach (PowerPoint.Slide slide in presentation.Slides)
+            {
+                sb.AppendLine("slide " + slide.SlideIndex);
+                foreach (PowerPoint.Shape s in slide.Shapes) Describe(sb, s, "  ");
+            }
+            return sb.ToString();
+        }
+
+        static string Hex(int rgb) { return "#" + (rgb & 255).ToString("X2") + (rgb >> 8 & 255).ToString("X2") + (rgb >> 16 & 255).ToString("X2"); }
+
+        static void Describe(StringBuilder sb, PowerPoint.Shape s, string indent)
+        {
+            sb.AppendFormat("{0}{1} {2} ({3:0.##},{4:0.##} {5:0.##}x{6:0.##})", indent, s.Name, s.Type.ToString().Substring(3), s.Left, s.Top, s.Width, s.Height);
+            if (s.Rotation != 0) sb.AppendFormat(" rot={0:0.##}", s.Rotation);
+            if (s.Type != MsoShapeType.msoGroup)
+            {
+                if (s.Fill.Visible == MsoTriState.msoTrue) sb.Append(" fill=" + Hex(s.Fill.ForeColor.RGB) + (s.Fill.Transparency != 0 ? "@" + s.Fill.Transparency.ToString("0.##") : ""));
+                if (s.Line.Visible == MsoTriState.msoTrue) sb.Append(" line=" + Hex(s.Line.ForeColor.RGB));
+                var d = s.ThreeD;
+                if (d.Visible == MsoTriState.msoTrue)
+                    sb.AppendFormat(" 3d[top={0} {1:0.##}/{2:0.##} bottom={3} {4:0.##}/{5:0.##} depth={6:0.##} rot={7:0.##},{8:0.##},{9:0.##} z={10:0.##}]",
+                        d.BevelTopType.ToString().Substring(8), d.BevelTopInset, d.BevelTopDepth, d.BevelBottomType.ToString().Substring(8), d.BevelBottomInset, d.BevelBottomDepth,
+                        d.Depth, d.RotationX, d.RotationY, d.RotationZ, d.Z);
+                if (s.HasTextFrame == MsoTriState.msoTrue && s.TextFrame.HasText == MsoTriState.msoTrue)
+                {
+                    var text = s.TextFrame.TextRange;
+                    sb.Append(" text=\"" + text.Text.Replace("\r", "\\r") + "\" colors=");
+                    sb.Append(string.Join(",", Enumerable.Range(1, text.Length).Select(i => Hex(text.Characters(i, 1).Font.Color.RGB))));
+                }
+            }
+            sb.AppendLine();
+            if (s.Type == MsoShapeType.msoGroup)
+                foreach (PowerPoint.Shape c in s.GroupItems) Describe(sb, c, indent + "  ");
+        }
+    }
+}

@@ -1,0 +1,127 @@
+// Stand-in for Office's shared object model (Microsoft.Office.Core, office.dll): the enums and
+// the theme colour scheme that PowerPoint's stand-in hands out. Colours are Office RGB values,
+// red in the low byte. A scheme is saved and loaded as a DrawingML colour-scheme XML file.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.Office.Core
+{
+    public enum MsoTriState { msoTrue = -1, msoFalse = 0, msoCTrue = 1, msoTriStateMixed = -2, msoTriStateToggle = -3 }
+
+    public enum MsoShapeType
+    {
+        msoShapeTypeMixed = -2, msoAutoShape = 1, msoCallout = 2, msoChart = 3, msoComment = 4, msoFreeform = 5,
+        msoGroup = 6, msoEmbeddedOLEObject = 7, msoFormControl = 8, msoLine = 9, msoLinkedOLEObject = 10,
+        msoLinkedPicture = 11, msoOLEControlObject = 12, msoPicture = 13, msoPlaceholder = 14, msoTextEffect = 15,
+        msoMedia = 16, msoTextBox = 17, msoScriptAnchor = 18, msoTable = 19, msoCanvas = 20, msoDiagram = 21,
+        msoInk = 22, msoInkComment = 23, msoSmartArt = 24, msoSlicer = 25, msoWebVideo = 26, msoContentApp = 27,
+        msoGraphic = 28, msoLinkedGraphic = 29, mso3DModel = 30, msoLinked3DModel = 31
+    }
+
+    public enum MsoAutoShapeType
+    {
+        msoShapeMixed = -2, msoShapeNotPrimitive = 138, msoShapeRectangle = 1, msoShapeParallelogram = 2,
+        msoShapeTrapezoid = 3, msoShapeDiamond = 4, msoShapeRoundedRectangle = 5, msoShapeOctagon = 6,
+        msoShapeIsoscelesTriangle = 7, msoShapeRightTriangle = 8, msoShapeOval = 9, msoShapeHexagon = 10,
+        msoShapeCross = 11, msoShapeRegularPentagon = 12, msoShapeCan = 13, msoShapeCube = 14, msoShapeArc = 25,
+        msoShapeRightArrow = 33, msoShapeChord = 161, msoShapePie = 142, msoShapeBlockArc = 20
+    }
+
+    public enum MsoFillType
+    {
+        msoFillMixed = -2, msoFillSolid = 1, msoFillPatterned = 2, msoFillGradient = 3, msoFillTextured = 4,
+        msoFillBackground = 5, msoFillPicture = 6
+    }
+
+    public enum MsoThemeColorSchemeIndex
+    {
+        msoThemeDark1 = 1, msoThemeLight1 = 2, msoThemeDark2 = 3, msoThemeLight2 = 4, msoThemeAccent1 = 5,
+        msoThemeAccent2 = 6, msoThemeAccent3 = 7, msoThemeAccent4 = 8, msoThemeAccent5 = 9, msoThemeAccent6 = 10,
+        msoThemeHyperlink = 11, msoThemeFollowedHyperlink = 12
+    }
+
+    public enum MsoBevelType
+    {
+        msoBevelTypeMixed = -2, msoBevelNone = 1, msoBevelRelaxedInset = 2, msoBevelCircle = 3, msoBevelSlope = 4,
+        msoBevelCross = 5, msoBevelAngle = 6, msoBevelSoftRound = 7, msoBevelConvex = 8, msoBevelCoolSlant = 9,
+        msoBevelDivot = 10, msoBevelRiblet = 11, msoBevelHardEdge = 12, msoBevelArtDeco = 13
+    }
+
+    public enum MsoPresetCamera
+    {
+        msoPresetCameraMixed = -2, msoCameraOrthographicFront = 25, msoCameraPerspectiveFront = 37,
+        msoCameraPerspectiveAbove = 41, msoCameraPerspectiveBelow = 42, msoCameraIsometricTopUp = 26
+    }
+
+    public enum MsoZOrderCmd
+    {
+        msoBringToFront = 0, msoSendToBack = 1, msoBringForward = 2, msoSendBackward = 3,
+        msoBringInFrontOfText = 4, msoSendBehindText = 5
+    }
+
+    public enum MsoAlignCmd { msoAlignLefts = 0, msoAlignCenters = 1, msoAlignRights = 2, msoAlignTops = 3, msoAlignMiddles = 4, msoAlignBottoms = 5 }
+
+    public enum MsoDistributeCmd { msoDistributeHorizontally = 0, msoDistributeVertically = 1 }
+
+    public enum MsoFlipCmd { msoFlipHorizontal = 0, msoFlipVertical = 1 }
+
+    public enum MsoColorType { msoColorTypeMixed = -2, msoColorTypeRGB = 1, msoColorTypeScheme = 2, msoColorTypeCMYK = 3, msoColorTypeCMS = 4, msoColorTypeInk = 5 }
+
+    public enum MsoThemeColorIndex
+    {
+        msoThemeColorMixed = -2, msoNotThemeColor = 0, msoThemeColorDark1 = 1, msoThemeColorLight1 = 2,
+        msoThemeColorDark2 = 3, msoThemeColorLight2 = 4, msoThemeColorAccent1 = 5, msoThemeColorAccent2 = 6,
+        msoThemeColorAccent3 = 7, msoThemeColorAccent4 = 8, msoThemeColorAccent5 = 9, msoThemeColorAccent6 = 10,
+        msoThemeColorHyperlink = 11, msoThemeColorFollowedHyperlink = 12, msoThemeColorText1 = 13,
+        msoThemeColorBackground1 = 14, msoThemeColorText2 = 15, msoThemeColorBackground2 = 16
+    }
+
+    public class ThemeColor
+    {
+        public int RGB { get; set; }
+    }
+
+    public class ThemeColorScheme
+    {
+        static readonly string[] Slots = { "dk1", "lt1", "dk2", "lt2", "accent1", "accent2", "accent3", "accent4", "accent5", "accent6", "hlink", "folHlink" };
+        static readonly XNamespace A = "http://schemas.openxmlformats.org/drawingml/2006/main";
+        // Office's default theme, in the order of MsoThemeColorSchemeIndex, as hex RRGGBB.
+        readonly ThemeColor[] colors = new[] { "000000", "FFFFFF", "44546A", "E7E6E6", "4472C4", "ED7D31", "A5A5A5", "FFC000", "5B9BD5", "70AD47", "0563C1", "954F72" }
+            .Select(h => new ThemeColor { RGB = FromHex(h) }).ToArray();
+
+        public int Count { get { return colors.Length; } }
+        public ThemeColor Colors(MsoThemeColorSchemeIndex index) { return colors[(int)index - 1]; }
+
+        public void Save(string fileName)
+        {
+            new XDocument(new XElement(A + "clrScheme", new XAttribute(XNamespace.Xmlns + "a", A), new XAttribute("name", "Custom"),
+                Slots.Select((slot, i) => new XElement(A + slot, new XElement(A + "srgbClr", new XAttribute("val", ToHex(colors[i].RGB)))))))
+                .Save(fileName);
+        }
+
+        public void Load(string fileName)
+        {
+            var root = XDocument.Load(fileName).Root;
+            for (int i = 0; i < Slots.Length; i++)
+            {
+                var value = root.Element(A + Slots[i])?.Descendants().Select(e => (string)e.Attribute("lastClr") ?? (string)e.Attribute("val")).FirstOrDefault();
+                if (value != null) colors[i].RGB = FromHex(value);
+            }
+        }
+
+        static int FromHex(string hex)
+        {
+            int v = Convert.ToInt32(hex, 16);
+            return (v >> 16 & 255) + (v & 0xFF00) + ((v & 255) << 16);
+        }
+
+        static string ToHex(int rgb) { return (rgb & 255).ToString("X2") + (rgb >> 8 & 255).ToString("X2") + (rgb >> 16 & 255).ToString("X2"); }
+    }
+
+    public class OfficeTheme
+    {
+        public ThemeColorScheme ThemeColorScheme { get; } = new ThemeColorScheme();
+    }
+}

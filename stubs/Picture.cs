@@ -1,0 +1,172 @@
+// Stand-in for PowerPoint's pictures, export and clipboard: a picture shape keeps its image in
+// memory; Export draws a shape or a slide with a plain renderer (fills in their colour and
+// transparency, outlines, pictures, each rotated about its centre) at 96 dpi unless a pixel size
+// is asked; Copy and Paste/PasteSpecial go through a clipboard kept by the Application.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    public enum PpPasteDataType
+    {
+        ppPasteDefault = 0, ppPasteBitmap = 1, ppPasteEnhancedMetafile = 2, ppPasteMetafilePicture = 3, ppPasteGIF = 4,
+        ppPasteJPG = 5, ppPastePNG = 6, ppPasteText = 7, ppPasteHTML = 8, ppPasteRTF = 9, ppPasteOLEObject = 10, ppPasteShape = 11
+    }
+
+    public enum PpShapeFormat { ppShapeFormatGIF = 0, ppShapeFormatJPG = 1, ppShapeFormatPNG = 2, ppShapeFormatBMP = 3, ppShapeFormatWMF = 4, ppShapeFormatEMF = 5 }
+
+    public enum PpExportMode { ppRelativeToSlide = 1, ppClipRelativeToSlide = 2, ppScaleToFit = 3, ppScaleXY = 4 }
+
+    internal static class Renderer
+    {
+        internal const float PixelsPerPoint = 96f / 72f;
+
+        internal static Bitmap LoadImage(string fileName)
+        {
+            using (var stream = new MemoryStream(File.ReadAllBytes(fileName)))
+            using (var image = Image.FromStream(stream))
+                return new Bitmap(image);
+        }
+
+        /// <summary>The box a shape covers on the slide once rotated about its centre.</summary>
+        internal static RectangleF Bounds(Shape s)
+        {
+            double a = s.Rotation * Math.PI / 180;
+            float w = (float)(Math.Abs(s.Width * Math.Cos(a)) + Math.Abs(s.Height * Math.Sin(a)));
+            float h = (float)(Math.Abs(s.Width * Math.Sin(a)) + Math.Abs(s.Height * Math.Cos(a)));
+            return new RectangleF(s.Left + s.Width / 2 - w / 2, s.Top + s.Height / 2 - h / 2, w, h);
+        }
+
+        internal static RectangleF Bounds(IEnumerable<Shape> shapes)
+        {
+            var boxes = shapes.Select(Bounds).ToList();
+            float l = boxes.Min(b => b.Left), t = boxes.Min(b => b.Top);
+            return new RectangleF(l, t, boxes.Max(b => b.Right) - l, boxes.Max(b => b.Bottom) - t);
+        }
+
+        /// <summary>Draws the shapes' box, or a part of the slide, into a bitmap of the given pixel size.</summary>
+        internal static Bitmap Render(IEnumerable<Shape> shapes, RectangleF area, int pixelWidth, int pixelHeight, Color background)
+        {
+            var bmp = new Bitmap(Math.Max(1, pixelWidth), Math.Max(1, pixelHeight), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(background);
+                g.SmoothingMode = SmoothingMode.AntiAlias;
+                g.ScaleTransform(bmp.Width / area.Width, bmp.Height / area.Height);
+                g.TranslateTransform(-area.Left, -area.Top);
+                foreach (var s in shapes) Draw(g, s);
+            }
+            return bmp;
+        }
+
+        static Color ToColor(int rgb, float transparency)
+        {
+            return Color.FromArgb((int)Math.Round(255 * (1 - transparency)), rgb & 255, rgb >> 8 & 255, rgb >> 16 & 255);
+        }
+
+        static void Draw(Graphics g, Shape s)
+        {
+            if (s.Type == MsoShapeType.msoGroup)
+            {
+                foreach (var c in s.children) Draw(g, c);
+                return;
+            }
+            var state = g.Save();
+            var rect = new RectangleF(s.Left, s.Top, s.Width, s.Height);
+            g.TranslateTransform(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+            g.RotateTransform(s.Rotation);
+            g.ScaleTransform(s.HorizontalFlip == MsoTriState.msoTrue ? -1 : 1, s.VerticalFlip == MsoTriState.msoTrue ? -1 : 1);
+            g.TranslateTransform(-rect.Left - rect.Width / 2, -rect.Top - rect.Height / 2);
+            using (var path = new GraphicsPath())
+            {
+                if (s.AutoShapeType == MsoAutoShapeType.msoShapeOval) path.AddEllipse(rect);
+                else path.AddRectangle(rect);
+                if (s.picture != null) g.DrawImage(s.picture, rect);
+                else if (s.Fill.Visible == MsoTriState.msoTrue)
+                    using (var brush = new SolidBrush(ToColor(s.Fill.ForeColor.RGB, s.Fill.Transparency))) g.FillPath(brush, path);
+                if (s.Line.Visible == MsoTriState.msoTrue)
+                    using (var pen = new Pen(ToColor(s.Line.ForeColor.RGB, s.Line.Transparency), s.Line.Weight))
+                    {
+                        if (s.Type == MsoShapeType.msoLine) g.DrawLine(pen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                        else g.DrawPath(pen, path);
+                    }
+            }
+            g.Restore(state);
+        }
+
+        internal static void Save(Bitmap bmp, string path, string filter)
+        {
+            var f = filter.ToLowerInvariant().TrimStart('.');
+            var format = f.Contains("jp") ? ImageFormat.Jpeg : f.Contains("bmp") ? ImageFormat.Bmp : f.Contains("gif") ? ImageFormat.Gif : ImageFormat.Png;
+            bmp.Save(path, format);
+        }
+
+        internal static Bitmap Picture(IList<Shape> shapes, bool opaque)
+        {
+            var area = Bounds(shapes);
+            return Render(shapes, area, (int)Math.Round(area.Width * PixelsPerPoint), (int)Math.Round(area.Height * PixelsPerPoint), opaque ? Color.White : Color.Transparent);
+        }
+    }
+
+    public partial class Shape
+    {
+        internal Bitmap picture;
+
+        /// <summary>Writes the shape as a picture; with no size asked, at 96 dpi.</summary>
+        public void Export(string PathName, PpShapeFormat Filter, int ScaleWidth = 0, int ScaleHeight = 0, PpExportMode ExportMode = PpExportMode.ppRelativeToSlide)
+        {
+            var area = Renderer.Bounds(this);
+            int w = ScaleWidth > 0 ? ScaleWidth : (int)Math.Round(area.Width * Renderer.PixelsPerPoint);
+            int h = ScaleHeight > 0 ? ScaleHeight : (int)Math.Round(area.Height * Renderer.PixelsPerPoint);
+            bool opaque = Filter == PpShapeFormat.ppShapeFormatJPG || Filter == PpShapeFormat.ppShapeFormatBMP;
+            using (var bmp = Renderer.Render(new[] { this }, area, w, h, opaque ? Color.White : Color.Transparent))
+                Renderer.Save(bmp, PathName, Filter.ToString().Substring("ppShapeFormat".Length));
+        }
+
+        public void Copy() { slide.presentation.Application.clipboard = new List<Shape> { CloneFor(slide) }; }
+    }
+
+    public partial class Application
+    {
+        internal List<Shape> clipboard = new List<Shape>();
+    }
+
+    public partial class Shapes
+    {
+        /// <summary>A picture from a file; a size of -1 takes the picture's own size at 96 dpi.</summary>
+        public Shape AddPicture(string FileName, MsoTriState LinkToFile, MsoTriState SaveWithDocument, float Left, float Top, float Width = -1, float Height = -1)
+        {
+            var image = Renderer.LoadImage(FileName);
+            var s = new Shape(slide.presentation, MsoShapeType.msoPicture) { picture = image, Left = Left, Top = Top };
+            s.Width = Width < 0 ? image.Width / Renderer.PixelsPerPoint : Width;
+            s.Height = Height < 0 ? image.Height / Renderer.PixelsPerPoint : Height;
+            s.LockAspectRatio = MsoTriState.msoTrue;
+            return Add(s);
+        }
+
+        /// <summary>The clipboard's shapes, on top of this slide, where they were.</summary>
+        public ShapeRange Paste()
+        {
+            var app = slide.presentation.Application;
+            return new ShapeRange(app.clipboard.Select(s => Add(s.CloneFor(slide))).ToList());
+        }
+
+        /// <summary>As pictures (PNG, JPG, bitmap...) the clipboard becomes one picture of what it draws.</summary>
+        public ShapeRange PasteSpecial(PpPasteDataType DataType = PpPasteDataType.ppPasteDefault)
+        {
+            if (DataType == PpPasteDataType.ppPasteDefault || DataType == PpPasteDataType.ppPasteShape) return Paste();
+            var shapes = slide.presentation.Application.clipboard;
+            var area = Renderer.Bounds(shapes);
+            var image = Renderer.Picture(shapes, DataType == PpPasteDataType.ppPasteJPG || DataType == PpPasteDataType.ppPasteBitmap);
+            var s = new Shape(slide.presentation, MsoShapeType.msoPicture) { picture = image, Left = area.Left, Top = area.Top, Width = area.Width, Height = area.Height };
+            s.LockAspectRatio = MsoTriState.msoTrue;
+            return new ShapeRange(new[] { Add(s) });
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// Stand-in for PowerPoint's text model (TextFrame, TextRange, Font): a shape's text with a
+// format for each character. Characters and paragraphs are counted from 1 within their range;
+// paragraphs end at "\r" as in PowerPoint.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Office.Core;
+
+namespace Microsoft.Office.Interop.PowerPoint
+{
+    internal class CharFormat
+    {
+        public int Color;
+        public float Size = 18;
+        public string Name = "等线";
+        public MsoTriState Bold = MsoTriState.msoFalse, Italic = MsoTriState.msoFalse, Underline = MsoTriState.msoFalse;
+        public CharFormat Clone() { return (CharFormat)MemberwiseClone(); }
+    }
+
+    public class TextFrame
+    {
+        internal readonly Shape shape;
+        internal string text = "";
+        internal List<CharFormat> chars = new List<CharFormat>();
+        internal TextFrame(Shape shape) { this.shape = shape; }
+
+        public MsoTriState HasText { get { return text.Length > 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
+        public TextRange TextRange { get { return new TextRange(this, 0, text.Length); } }
+
+        internal CharFormat FormatAt(int i)
+        {
+            if (chars.Count == 0) return new CharFormat();
+            return chars[Math.Max(0, Math.Min(i, chars.Count - 1))];
+        }
+
+        internal void Replace(int start, int length, string value)
+        {
+            var format = FormatAt(start);
+            text = text.Remove(start, length).Insert(start, value);
+            chars.RemoveRange(start, length);
+            chars.InsertRange(start, value.Select(c => format.Clone()));
+        }
+
+        internal TextFrame CloneFor(Shape s)
+        {
+            return new TextFrame(s) { text = text, chars = chars.Select(c => c.Clone()).ToList() };
+        }
+    }
+
+    public class TextRange
+    {
+        internal readonly TextFrame frame;
+        internal readonly int start;
+        internal int length;
+        internal TextRange(TextFrame frame, int start, int length)
+        {
+            this.frame = frame;
+            this.start = start;
+            this.length = length;
+        }
+
+        public string Text
+        {
+            get { return frame.text.Substring(start, length); }
+            set { frame.Replace(start, length, value); length = value.Length; }
+        }
+        public int Start { get { return start + 1; } }
+        public int Length { get { return length; } }
+        public TextFont Font { get { return new TextFont(this); } }
+
+        internal IEnumerable<CharFormat> Formats { get { return frame.chars.Skip(start).Take(length); } }
+
+        /// <summary>Start counts from 1; with no length, one character; with neither, the whole range.</summary>
+        public TextRange Characters(int Start = -1, int Length = -1)
+        {
+            if (Start == -1) return new TextRange(frame, start, length);
+            if (Length == -1) Length = 1;
+            int s = Math.Min(Start - 1, length);
+            return new TextRange(frame, start + s, Math.Max(0, Math.Min(Length, length - s)));
+        }
+
+        List<TextRange> ParagraphList()
+        {
+            var list = new List<TextRange>();
+            int s = 0;
+            for (int i = 0; i < length; i++)
+            {
+                if (frame.text[start + i] == '\r') { list.Add(new TextRange(frame, start + s, i + 1 - s)); s = i + 1; }
+            }
+            if (s < length || list.Count == 0) list.Add(new TextRange(frame, start + s, length - s));
+            return list;
+        }
+
+        public TextRange Paragraphs(int Start = -1, int Length = -1)
+        {
+            var list = ParagraphList();
+            if (Start == -1) return new TextRange(frame, start, length);
+            if (Length == -1) Length = 1;
+            var picked = list.Skip(Start - 1).Take(Length).ToList();
+            if (picked.Count == 0) return new TextRange(frame, start + length, 0);
+            return new TextRange(frame, picked[0].start, picked.Last().start + picked.Last().length - picked[0].start);
+        }
+
+        public void Select() { frame.shape.slide.presentation.Application.ActiveWindow.Selection.SelectText(this); }
+    }
+
+    /// <summary>Reading gives the range's first character; setting sets every character.</summary>
+    public class TextFont
+    {
+        readonly TextRange range;
+        internal TextFont(TextRange range) { this.range = range; }
+        CharFormat First { get { return range.frame.FormatAt(range.start); } }
+        void Set(Action<CharFormat> set) { foreach (var f in range.Formats) set(f); }
+
+        public ColorFormat Color { get { return new ColorFormat(() => First.Color, v => Set(f => f.Color = v)); } }
+        public float Size { get { return First.Size; } set { Set(f => f.Size = value); } }
+        public string Name { get { return First.Name; } set { Set(f => f.Name = value); } }
+        public MsoTriState Bold { get { return First.Bold; } set { Set(f => f.Bold = value); } }
+        public MsoTriState Italic { get { return First.Italic; } set { Set(f => f.Italic = value); } }
+        public MsoTriState Underline { get { return First.Underline; } set { Set(f => f.Underline = value); } }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Example;
+using Microsoft.Office.Core;
+using OneKeyTools10;
+using Xunit;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>Each test starts the add-in in a new example host, with a presentation saved in a new folder.</summary>
+    public abstract class HostTest : IDisposable
+    {
+        protected readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "addin-test-" + Guid.NewGuid().ToString("N"))).FullName;
+        protected readonly Host host;
+        protected PowerPoint.Shapes Shapes { get { return host.Slide.Shapes; } }
+
+        protected HostTest() { host = new Host(folder); }
+
+        public void Dispose()
+        {
+            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Close();
+            Directory.Delete(folder, true);
+        }
+
+        protected static int Rgb(int r, int g, int b) { return r + g * 256 + b * 65536; }
+
+        /// <summary>Hue, saturation and lightness on PicBlend's 0..255 scale.</summary>
+        protected static int[] Hsl(int rgb) { return new PicBlend().RGB2HSL(rgb).ToArray(); }
+
+        protected PowerPoint.Shape Rect(float left, float top, int fill, float width = 50, float height = 50)
+        {
+            var s = Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, left, top, width, height);
+            s.Fill.ForeColor.RGB = fill;
+            return s;
+        }
+
+        protected void Select(params PowerPoint.Shape[] shapes)
+        {
+            for (int i = 0; i < shapes.Length; i++) shapes[i].Select(i == 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using Microsoft.Office.Core;
+using Xunit;
+
+namespace Tests
+{
+    public class ThreeDTests : HostTest
+    {
+        [Fact]
+        public void Button47_RemovesBevelsDepthAndRotation()
+        {
+            var s = Rect(10, 10, Rgb(255, 0, 0));
+            s.ThreeD.BevelTopType = MsoBevelType.msoBevelCircle;
+            s.ThreeD.Depth = 20;
+            s.ThreeD.RotationX = 30;
+            s.Select();
+            host.Click("button47");
+            Assert.Equal(MsoTriState.msoFalse, s.ThreeD.Visible);
+            Assert.Equal(MsoBevelType.msoBevelNone, s.ThreeD.BevelTopType);
+            Assert.Equal(0, s.ThreeD.Depth);
+            Assert.Equal(0, s.ThreeD.RotationX);
+        }
+
+        [Fact]
+        public void Button48_RoundBevelHalfTheShorterSideOnBothFaces()
+        {
+            var s = Rect(10, 10, Rgb(255, 0, 0), 200, 100);
+            s.Select();
+            host.Click("button48");
+            var d = s.ThreeD;
+            Assert.Equal(new object[] { MsoBevelType.msoBevelCircle, MsoBevelType.msoBevelCircle, 50f, 50f, 50f, 50f, 50f },
+                new object[] { d.BevelTopType, d.BevelBottomType, d.BevelTopInset, d.BevelTopDepth, d.BevelBottomInset, d.BevelBottomDepth, d.Z });
+            Assert.Equal(new[] { 350f, 10f }, new[] { d.RotationX, d.RotationY });
+        }
+
+        [Fact]
+        public void Button48_GroupMembersAreBevelledAndTheGroupLiftedByTheDeepest()
+        {
+            var a = Rect(10, 10, Rgb(255, 0, 0), 40, 40);
+            var b = Rect(60, 10, Rgb(0, 255, 0), 100, 80);
+            var g = Shapes.Range(new[] { a.Name, b.Name }).Group();
+            g.ThreeD.RotationX = 20;
+            g.Select();
+            host.Click("button48");
+            Assert.Equal(20, a.ThreeD.BevelTopDepth);
+            Assert.Equal(40, b.ThreeD.BevelBottomInset);
+            Assert.Equal(40, g.ThreeD.Z);
+            Assert.Equal(20, g.ThreeD.RotationX);
+        }
+
+        [Fact]
+        public void Button48_NothingSelected()
+        {
+            host.Click("button48");
+            Assert.Equal("请选中一个图形", Assert.Single(host.Messages));
+        }
+
+        [Fact]
+        public void Button49_PrismBevelHasNoInset()
+        {
+            var s = Rect(10, 10, Rgb(255, 0, 0), 60, 100);
+            s.Select();
+            host.Click("button49");
+            Assert.Equal(new[] { 0f, 30f, 0f, 30f, 30f }, new[] { s.ThreeD.BevelTopInset, s.ThreeD.BevelTopDepth, s.ThreeD.BevelBottomInset, s.ThreeD.BevelBottomDepth, s.ThreeD.Z });
+        }
+
+        [Fact]
+        public void Button50_ThreeSquaresMeetAtOneCorner()
+        {
+            var a = Rect(10, 10, Rgb(255, 0, 0), 100, 100);
+            var b = Rect(200, 10, Rgb(0, 255, 0), 100, 80);
+            var c = Rect(400, 10, Rgb(0, 0, 255), 100, 100);
+            Select(a, b, c);
+            host.Click("button50");
+            Assert.Equal(100, b.Height);
+            Assert.Equal(100, c.Height);
+            Assert.Equal(new[] { 0f, 90f, 0f }, new[] { a.ThreeD.RotationX, b.ThreeD.RotationX, c.ThreeD.RotationX });
+            Assert.Equal(270, c.ThreeD.RotationY);
+            Assert.Equal(new[] { 50f, 50f, 50f }, new[] { a.ThreeD.Z, b.ThreeD.Z, c.ThreeD.Z });
+            Assert.True(a.Left == b.Left && b.Left == c.Left && a.Top == c.Top);
+            Assert.Equal(c, Shapes[1]);
+        }
+
+        [Fact]
+        public void Button50_SixSquaresMakeARingAndTwoSides()
+        {
+            var faces = new Microsoft.Office.Interop.PowerPoint.Shape[6];
+            for (int i = 0; i < 6; i++) faces[i] = Rect(10 + 60 * i, 10, Rgb(40 * i, 0, 0), 50, 50);
+            Select(faces);
+            host.Click("button50");
+            Assert.Equal(new[] { 0f, 90f, 180f, 270f, 0f, 0f }, System.Array.ConvertAll(faces, f => f.ThreeD.RotationX));
+            Assert.Equal(new[] { 270f, 90f }, new[] { faces[4].ThreeD.RotationY, faces[5].ThreeD.RotationY });
+        }
+
+        [Fact]
+        public void Button50_OtherCountsAreRefused()
+        {
+            Select(Rect(10, 10, 0), Rect(100, 10, 0));
+            host.Click("button50");
+            Assert.Equal("沙漪立方拼需要6个或3个正方形", Assert.Single(host.Messages));
+        }
+    }
+}
