@@ -157,6 +157,25 @@ namespace Example
                 p.WaitForExit();
         }
 
+        /// <summary>A picture's size in pixels and the colour at its centre (#RRGGBBAA), from its export.</summary>
+        public static string Pixels(PowerPoint.Shape s)
+        {
+            var file = System.IO.Path.GetTempFileName();
+            try
+            {
+                s.Export(file, PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                using (var bmp = new System.Drawing.Bitmap(file))
+                {
+                    var c = bmp.GetPixel(bmp.Width / 2, bmp.Height / 2);
+                    return string.Format("picture {0}x{1}px centre=#{2:X2}{3:X2}{4:X2}{5:X2}", bmp.Width, bmp.Height, c.R, c.G, c.B, c.A);
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
         /// <summary>One line per shape, group members indented under their group.</summary>
         public static string Describe(PowerPoint.Presentation presentation)
         {
@@ -175,6 +194,7 @@ namespace Example
         {
             sb.AppendFormat("{0}{1} {2} ({3:0.##},{4:0.##} {5:0.##}x{6:0.##})", indent, s.Name, s.Type.ToString().Substring(3), s.Left, s.Top, s.Width, s.Height);
             if (s.Rotation != 0) sb.AppendFormat(" rot={0:0.##}", s.Rotation);
+            if (s.Type == MsoShapeType.msoPicture) sb.Append(" " + Pixels(s));
             if (s.Type != MsoShapeType.msoGroup)
             {
                 if (s.Fill.Visible == MsoTriState.msoTrue) sb.Append(" fill=" + Hex(s.Fill.ForeColor.RGB) + (s.Fill.Transparency != 0 ? "@" + s.Fill.Transparency.ToString("0.##") : ""));

@@ -1019,7 +1019,7 @@ namespace OneKeyTools10
                                                                             if (ptrr1[0] <= 128)
                                                                                 r = ptr[0] + ((2 * ptrr1[0]) - 255) * (ptr[0] - ((ptr[0] * ptr[0]) / 255)) / 255;
                                                                             else
-                                                                                r = (int)(ptr[0] + ((2 * ptrr1[0]) - 255) * (Math.Sqrt(ptr[0] * (1.0 / 255)) - (ptr[0] / 255)));
+                                                                                r = (int)(ptr[0] + ((2 * ptrr1[0]) - 255) * (Math.Sqrt(ptr[0] * (1.0 / 255)) - (ptr[0] / 255d)));
                                                                             // Only the top is clamped. Values above 255 are cut
                                                                             // to 255 before the cast.
                                                                             if (r > 255) r = 255;
@@ -1029,7 +1029,7 @@ namespace OneKeyTools10
                                                                             if (ptrr1[1] <= 128)
                                                                                 t = ptr[1] + ((2 * ptrr1[1]) - 255) * (ptr[1] - ((ptr[1] * ptr[1]) / 255)) / 255;
                                                                             else
-                                                                                t = (int)(ptr[1] + ((2 * ptrr1[1]) - 255) * (Math.Sqrt(ptr[1] * (1.0 / 255)) - (ptr[1] / 255)));
+                                                                                t = (int)(ptr[1] + ((2 * ptrr1[1]) - 255) * (Math.Sqrt(ptr[1] * (1.0 / 255)) - (ptr[1] / 255d)));
                                                                             if (t > 255) t = 255;
                                                                             rtr[1] = (byte)t;
 
@@ -1037,7 +1037,7 @@ namespace OneKeyTools10
                                                                             if (ptrr1[2] <= 128)
                                                                                 u = ptr[2] + ((2 * ptrr1[2]) - 255) * (ptr[2] - ((ptr[2] * ptr[2]) / 255)) / 255;
                                                                             else
-                                                                                u = (int)(ptr[2] + ((2 * ptrr1[2]) - 255) * (Math.Sqrt(ptr[2] * (1.0 / 255)) - (ptr[2] / 255)));
+                                                                                u = (int)(ptr[2] + ((2 * ptrr1[2]) - 255) * (Math.Sqrt(ptr[2] * (1.0 / 255)) - (ptr[2] / 255d)));
                                                                             if (u > 255) u = 255;
                                                                             rtr[2] = (byte)u;
 

@@ -448,8 +448,6 @@ namespace OneKeyTools10
                 for (int i = 1; i <= num; i++)
                 {
                     PowerPoint.Shape shape = shapes[i];
-                    // Lines are accepted at the top level but not inside groups, so a line in a
-                    // group goes to the outline-colour branch below.
                     if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
                         || shape.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
                         || shape.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox
@@ -491,11 +489,11 @@ namespace OneKeyTools10
                             PowerPoint.Shape sihape = shape.GroupItems[ii];
                             if (sihape.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
                                 || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox)
+                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox
+                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoLine)
                             {
-                                // A group member with a visible fill that is neither solid nor
-                                // gradient is counted, but a member with some other fill state
-                                // falls through and is not counted.
+                                // A group member is handled as a top-level shape: a solid or
+                                // gradient fill, else a visible outline, gives the shadow colour.
                                 if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid
@@ -510,16 +508,17 @@ namespace OneKeyTools10
                                     }
                                     else { sum += 1; }
                                 }
-                            }
-                            else if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoFalse
-                            && sihape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
-                            {
-                                if (sihape.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                else if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoFalse
+                                && sihape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
-                                    sihape.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                    if (sihape.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                    {
+                                        sihape.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                    }
+                                    sihape.Shadow.ForeColor.RGB = sihape.Line.ForeColor.RGB;
+                                    sihape.Shadow.Transparency = sihape.Line.Transparency;
                                 }
-                                sihape.Shadow.ForeColor.RGB = sihape.Line.ForeColor.RGB;
-                                sihape.Shadow.Transparency = sihape.Line.Transparency;
+                                else { sum += 1; }
                             }
                             else { sum += 1; }
                         }
@@ -607,10 +606,8 @@ namespace OneKeyTools10
                                         sihape.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
                                         sihape.Line.Weight = 2f;
                                     }
-                                    // For a solid fill inside a group only the colour is copied;
-                                    // the transparency is left as it was, whereas top-level shapes
-                                    // also copy transparency.
                                     sihape.Line.ForeColor.RGB = sihape.Fill.ForeColor.RGB;
+                                    sihape.Line.Transparency = sihape.Fill.Transparency;
                                 }
                                 else if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue
                                     && sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)

@@ -168,7 +168,7 @@ namespace OneKeyTools10
                 // point. Slide offsets from the background's corner can then be used as pixel
                 // indexes. For example, a centre at Left 150 over a background at Left 100 samples
                 // x = 50.
-                bitmap = ImageHelper.ResizeImage(bitmap, backshape.Width, backshape.Height);
+                bitmap = pb.ResizeImage(bitmap, backshape.Width, backshape.Height);
                 int Shapenum = shapes.Count;
                 // There is one row per shape after the first, which is the background. Column 2
                 // keeps the shape's index in the selection, so the colour can be written back to
@@ -178,8 +178,9 @@ namespace OneKeyTools10
                 {
                     Microsoft.Office.Interop.PowerPoint.Shape tempshape = shapes[k];
                     int j = k - 2;
-                    int tempx = (int)((tempshape.Left + tempshape.Width / 2) - backshape.Left);
-                    int tempy = (int)((tempshape.Top + tempshape.Height / 2) - backshape.Top);
+                    // A centre on the right or bottom edge maps to the last column or row.
+                    int tempx = Math.Min((int)((tempshape.Left + tempshape.Width / 2) - backshape.Left), bitmap.Width - 1);
+                    int tempy = Math.Min((int)((tempshape.Top + tempshape.Height / 2) - backshape.Top), bitmap.Height - 1);
                     // A shape whose centre lies outside the background's bounds gets -1 for both
                     // coordinates. The sampling loop skips it, so GetPixel never reads outside the
                     // bitmap.
@@ -252,7 +253,7 @@ namespace OneKeyTools10
                     Microsoft.Office.Interop.PowerPoint.Shape temppic2 = dcurslide.Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse).Item(1);
                     temppic2.Export(path + "xshape.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
                     Bitmap bitmap = new Bitmap(path + "xshape.png");
-                    bitmap = ImageHelper.ResizeImage(bitmap, temppic2.Width, temppic2.Height);
+                    bitmap = pb.ResizeImage(bitmap, temppic2.Width, temppic2.Height);
                     int W = bitmap.Width;
                     int H = bitmap.Height;
                     BitmapData bitmapdata = bitmap.LockBits(new Rectangle(0, 0, W, H), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
@@ -337,7 +338,7 @@ namespace OneKeyTools10
                         }
                         backshape.Export(path + "xshape.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
                         backbitmap = new Bitmap(path + "xshape.png");
-                        backbitmap = ImageHelper.ResizeImage(backbitmap, backshape.Width, backshape.Height);
+                        backbitmap = pb.ResizeImage(backbitmap, backshape.Width, backshape.Height);
                         continue;
                     }
                     Microsoft.Office.Interop.PowerPoint.Shape tempshape = shapes[i];
@@ -355,8 +356,8 @@ namespace OneKeyTools10
                     }
                     tempshape.Export(path + "xshape_1.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
                     Bitmap img = new Bitmap(path + "xshape_1.png");
-                    img = ImageHelper.ResizeImage(img, tempshape.Width, tempshape.Height);
-                    int[] sizeindex = ImageHelper.ImageSize(backshape, tempshape, backbitmap, img);
+                    img = pb.ResizeImage(img, tempshape.Width, tempshape.Height);
+                    int[] sizeindex = pb.ImageSize(backshape, tempshape, backbitmap, img);
                     // A value of -1 means the two pictures do not overlap. The message appears
                     // only when exactly two pictures are selected, so a larger batch is not
                     // interrupted for each non-overlapping picture.

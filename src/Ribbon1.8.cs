@@ -45,7 +45,7 @@ namespace OneKeyTools10 {
                         // and slide positions use the same units.
                         s_0.Export(path + "xshape.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         bmp_0 = new System.Drawing.Bitmap(path + "xshape.png");
-                        bmp_0 = ImageProcess.ResizeImage(bmp_0, s_0.Width, s_0.Height);
+                        bmp_0 = pb.ResizeImage(bmp_0, s_0.Width, s_0.Height);
                     } else {
                         PowerPoint.Shape s_1 = ss[i];
                         // The centre is taken before any flattening. The result is placed on this
@@ -63,11 +63,11 @@ namespace OneKeyTools10 {
                         }
                         s_1.Export(path + "xshape_1.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         System.Drawing.Bitmap bmp_1 = new System.Drawing.Bitmap(path + "xshape_1.png");
-                        bmp_1 = ImageProcess.ResizeImage(bmp_1, s_1.Width, s_1.Height);
+                        bmp_1 = pb.ResizeImage(bmp_1, s_1.Width, s_1.Height);
                         // ImageSize returns the overlap as width, height, the base offsets (X, tx)
                         // and the offsets in the second picture (x0, y0). A first value of -1
                         // means the two pictures do not overlap.
-                        int[] value = ImageProcess.ImageSize(s_0, s_1, bmp_0, bmp_1);
+                        int[] value = pb.ImageSize(s_0, s_1, bmp_0, bmp_1);
                         if (value[0] == -1) {
                             // The warning only shows when exactly two pictures are selected. With
                             // more pictures, a picture that does not overlap is skipped without a
@@ -255,7 +255,7 @@ namespace OneKeyTools10 {
                         }
                         s_0.Export(path + "xshape.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         bmp_0 = new System.Drawing.Bitmap(path + "xshape.png");
-                        bmp_0 = ImageProcess.ResizeImage(bmp_0, s_0.Width, s_0.Height);
+                        bmp_0 = pb.ResizeImage(bmp_0, s_0.Width, s_0.Height);
                     } else {
                         PowerPoint.Shape s_1 = ss[i];
                         float x_1 = s_1.Left + s_1.Width / 2;
@@ -271,10 +271,10 @@ namespace OneKeyTools10 {
                         }
                         s_1.Export(path + "xshape_1.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         System.Drawing.Bitmap bmp_1 = new System.Drawing.Bitmap(path + "xshape_1.png");
-                        bmp_1 = ImageProcess.ResizeImage(bmp_1, s_1.Width, s_1.Height);
+                        bmp_1 = pb.ResizeImage(bmp_1, s_1.Width, s_1.Height);
                         // A result of -1 in the first slot means no overlap. Otherwise the slots
                         // hold size, base offset and second-picture offset.
-                        int[] value = ImageProcess.ImageSize(s_0, s_1, bmp_0, bmp_1);
+                        int[] value = pb.ImageSize(s_0, s_1, bmp_0, bmp_1);
                         if (value[0] == -1) {
                             // The warning appears only for a two-picture selection.
                             if (count < 3)
@@ -323,7 +323,7 @@ namespace OneKeyTools10 {
                                                 // For a top value above 128, the lift is scaled from
                                                 // the square root of the base as a fraction of 255.
                                                 MinLight = System.Math.Sqrt(ptr1[0] * (1.0d / 255));
-                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255));
+                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
                                             }
                                             // Results above 255 are capped before the byte cast,
                                             // so a bright top channel does not wrap around to a
@@ -336,7 +336,7 @@ namespace OneKeyTools10 {
                                                 num2 = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[1] * (1.0d / 255));
-                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255));
+                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
                                             }
                                             if (num2 > 255)
                                                 num2 = 255;
@@ -346,7 +346,7 @@ namespace OneKeyTools10 {
                                                 num3 = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[2] * (1.0d / 255));
-                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255));
+                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
                                             }
                                             if (num3 > 255)
                                                 num3 = 255;
@@ -384,7 +384,7 @@ namespace OneKeyTools10 {
                                                 num1 = ptr1[0] + (2 * ptr2[0] - 255) * (ptr1[0] - ptr1[0] * ptr1[0] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[0] * (1.0d / 255));
-                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255));
+                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
                                             }
                                             if (num1 > 255)
                                                 num1 = 255;
@@ -394,7 +394,7 @@ namespace OneKeyTools10 {
                                                 num2 = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[1] * (1.0d / 255));
-                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255));
+                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
                                             }
                                             if (num2 > 255)
                                                 num2 = 255;
@@ -404,7 +404,7 @@ namespace OneKeyTools10 {
                                                 num3 = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[2] * (1.0d / 255));
-                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255));
+                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
                                             }
                                             if (num3 > 255)
                                                 num3 = 255;
@@ -466,7 +466,7 @@ namespace OneKeyTools10 {
                         }
                         s_0.Export(path + "xshape.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         bmp_0 = new System.Drawing.Bitmap(path + "xshape.png");
-                        bmp_0 = ImageProcess.ResizeImage(bmp_0, s_0.Width, s_0.Height);
+                        bmp_0 = pb.ResizeImage(bmp_0, s_0.Width, s_0.Height);
                     } else {
                         PowerPoint.Shape s_1 = ss[i];
                         float x_1 = s_1.Left + s_1.Width / 2;
@@ -482,9 +482,9 @@ namespace OneKeyTools10 {
                         }
                         s_1.Export(path + "xshape_1.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                         System.Drawing.Bitmap bmp_1 = new System.Drawing.Bitmap(path + "xshape_1.png");
-                        bmp_1 = ImageProcess.ResizeImage(bmp_1, s_1.Width, s_1.Height);
+                        bmp_1 = pb.ResizeImage(bmp_1, s_1.Width, s_1.Height);
                         // A first value of -1 means these two pictures do not overlap.
-                        int[] value = ImageProcess.ImageSize(s_0, s_1, bmp_0, bmp_1);
+                        int[] value = pb.ImageSize(s_0, s_1, bmp_0, bmp_1);
                         if (value[0] == -1) {
                             // The message is suppressed when more than two pictures are selected.
                             if (count < 3)

@@ -2,6 +2,7 @@
 // the theme colour scheme that PowerPoint's stand-in hands out. Colours are Office RGB values,
 // red in the low byte. A scheme is saved and loaded as a DrawingML colour-scheme XML file.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -65,6 +66,14 @@ namespace Microsoft.Office.Core
 
     public enum MsoDistributeCmd { msoDistributeHorizontally = 0, msoDistributeVertically = 1 }
 
+    public enum MsoGradientStyle
+    {
+        msoGradientMixed = -2, msoGradientHorizontal = 1, msoGradientVertical = 2, msoGradientDiagonalUp = 3,
+        msoGradientDiagonalDown = 4, msoGradientFromCorner = 5, msoGradientFromTitle = 6, msoGradientFromCenter = 7
+    }
+
+    public enum MsoScaleFrom { msoScaleFromTopLeft = 0, msoScaleFromMiddle = 1, msoScaleFromBottomRight = 2 }
+
     public enum MsoFlipCmd { msoFlipHorizontal = 0, msoFlipVertical = 1 }
 
     public enum MsoColorType { msoColorTypeMixed = -2, msoColorTypeRGB = 1, msoColorTypeScheme = 2, msoColorTypeCMYK = 3, msoColorTypeCMS = 4, msoColorTypeInk = 5 }
@@ -76,6 +85,40 @@ namespace Microsoft.Office.Core
         msoThemeColorAccent3 = 7, msoThemeColorAccent4 = 8, msoThemeColorAccent5 = 9, msoThemeColorAccent6 = 10,
         msoThemeColorHyperlink = 11, msoThemeColorFollowedHyperlink = 12, msoThemeColorText1 = 13,
         msoThemeColorBackground1 = 14, msoThemeColorText2 = 15, msoThemeColorBackground2 = 16
+    }
+
+    public class GradientStop
+    {
+        public Microsoft.Office.Interop.PowerPoint.ColorFormat Color { get; internal set; } = new Microsoft.Office.Interop.PowerPoint.ColorFormat();
+        public float Position { get; set; }
+        public float Transparency { get; set; }
+        internal GradientStop Clone() { return new GradientStop { Color = Color.Clone(), Position = Position, Transparency = Transparency }; }
+    }
+
+    /// <summary>The stops of a gradient, counted from 1 in the order they were inserted.</summary>
+    public class GradientStops : IEnumerable
+    {
+        internal List<GradientStop> items = new List<GradientStop>();
+        public int Count { get { return items.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public GradientStop this[int index] { get { return items[index - 1]; } }
+        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+
+        /// <summary>A new stop at Index (by default after the last).</summary>
+        public void Insert(int RGB, float Position, float Transparency = 0, int Index = -1)
+        {
+            var stop = new GradientStop { Position = Position, Transparency = Transparency };
+            stop.Color.RGB = RGB;
+            items.Insert(Index == -1 ? items.Count : Math.Min(Index - 1, items.Count), stop);
+        }
+
+        public void Delete(int Index = -1)
+        {
+            if (items.Count <= 2) throw new System.Runtime.InteropServices.COMException("GradientStops.Delete : A gradient needs at least two stops.");
+            items.RemoveAt(Index == -1 ? items.Count - 1 : Index - 1);
+        }
+
+        internal GradientStops Clone() { return new GradientStops { items = items.Select(i => i.Clone()).ToList() }; }
     }
 
     public class ThemeColor

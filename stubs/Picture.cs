@@ -83,19 +83,21 @@ namespace Microsoft.Office.Interop.PowerPoint
             g.RotateTransform(s.Rotation);
             g.ScaleTransform(s.HorizontalFlip == MsoTriState.msoTrue ? -1 : 1, s.VerticalFlip == MsoTriState.msoTrue ? -1 : 1);
             g.TranslateTransform(-rect.Left - rect.Width / 2, -rect.Top - rect.Height / 2);
-            using (var path = new GraphicsPath())
+            using (var path = s.nodes != null ? Shape.NodePath(s.AbsoluteNodes()) : new GraphicsPath())
             {
-                if (s.AutoShapeType == MsoAutoShapeType.msoShapeOval) path.AddEllipse(rect);
-                else path.AddRectangle(rect);
-                if (s.picture != null) g.DrawImage(s.picture, rect);
-                else if (s.Fill.Visible == MsoTriState.msoTrue)
-                    using (var brush = new SolidBrush(ToColor(s.Fill.ForeColor.RGB, s.Fill.Transparency))) g.FillPath(brush, path);
+                if (s.nodes == null && s.AutoShapeType == MsoAutoShapeType.msoShapeOval) path.AddEllipse(rect);
+                else if (s.nodes == null) path.AddRectangle(rect);
+                if (s.picture != null)
+                {
+                    g.InterpolationMode = InterpolationMode.NearestNeighbor;
+                    g.PixelOffsetMode = PixelOffsetMode.Half;
+                    g.DrawImage(s.picture, rect);
+                }
+                else if (s.Fill.Visible == MsoTriState.msoTrue && s.Type != MsoShapeType.msoLine)
+                    using (var brush = new SolidBrush(ToColor(s.Fill.Type == MsoFillType.msoFillGradient ? s.Fill.GradientStops[1].Color.RGB : s.Fill.ForeColor.RGB, s.Fill.Transparency)))
+                        g.FillPath(brush, path);
                 if (s.Line.Visible == MsoTriState.msoTrue)
-                    using (var pen = new Pen(ToColor(s.Line.ForeColor.RGB, s.Line.Transparency), s.Line.Weight))
-                    {
-                        if (s.Type == MsoShapeType.msoLine) g.DrawLine(pen, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                        else g.DrawPath(pen, path);
-                    }
+                    using (var pen = new Pen(ToColor(s.Line.ForeColor.RGB, s.Line.Transparency), s.Line.Weight)) g.DrawPath(pen, path);
             }
             g.Restore(state);
         }

@@ -225,7 +225,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public enum PpSlideLayout { ppLayoutMixed = -2, ppLayoutTitle = 1, ppLayoutText = 2, ppLayoutTitleOnly = 11, ppLayoutBlank = 12, ppLayoutCustom = 32 }
 
-    public class Slide
+    public partial class Slide
     {
         internal readonly Presentation presentation;
         internal Slide(Presentation p)
@@ -291,6 +291,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void SelectAll() { Range().Select(); }
 
+        public ShapeRange PasteSpecial(PpPasteDataType DataType, MsoTriState DisplayAsIcon, string IconFileName = "", int IconIndex = 0, string IconLabel = "", MsoTriState Link = MsoTriState.msoFalse)
+        {
+            return PasteSpecial(DataType);
+        }
+
         internal Shape Add(Shape s)
         {
             s.slide = slide;
@@ -316,7 +321,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Shape AddLine(float BeginX, float BeginY, float EndX, float EndY)
         {
-            var s = new Shape(slide.presentation, MsoShapeType.msoLine) { Left = Math.Min(BeginX, EndX), Top = Math.Min(BeginY, EndY), Width = Math.Abs(EndX - BeginX), Height = Math.Abs(EndY - BeginY) };
+            var s = new Shape(slide.presentation, MsoShapeType.msoLine);
+            s.SetNodes(new List<NodeData> { new NodeData { X = BeginX, Y = BeginY }, new NodeData { X = EndX, Y = EndY } });
             s.Line.Visible = MsoTriState.msoTrue;
             s.Fill.Visible = MsoTriState.msoFalse;
             return Add(s);
@@ -454,6 +460,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         public FillFormat Fill { get; private set; } = new FillFormat();
         public LineFormat Line { get; private set; } = new LineFormat();
         public ThreeDFormat ThreeD { get; private set; } = new ThreeDFormat();
+        public ShadowFormat Shadow { get; private set; } = new ShadowFormat();
+        public MsoTriState Visible { get; set; } = MsoTriState.msoTrue;
         public TextFrame TextFrame { get; private set; }
         public GroupShapes GroupItems
         {
@@ -502,6 +510,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             if (Type != MsoShapeType.msoGroup)
             {
+                float sx = (w ?? width * fx) / (width == 0 ? 1 : width), sy = (h ?? height * fy) / (height == 0 ? 1 : height);
+                if (nodes != null) foreach (var n in nodes) { n.X *= sx; n.Y *= sy; }
                 width = w ?? width * fx;
                 height = h ?? height * fy;
                 return;
@@ -513,6 +523,23 @@ namespace Microsoft.Office.Interop.PowerPoint
                 c.Top = t + (c.Top - t) * fy;
                 c.Scale(fx, fy, null, null);
             }
+        }
+
+        /// <summary>Scales the height by a factor of the current size, from the top, middle or bottom.</summary>
+        public void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
+        {
+            float old = Height, t = Top;
+            Height = old * Factor;
+            if (fScale == MsoScaleFrom.msoScaleFromMiddle) Top = t - (Height - old) / 2;
+            else if (fScale == MsoScaleFrom.msoScaleFromBottomRight) Top = t - (Height - old);
+        }
+
+        public void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
+        {
+            float old = Width, l = Left;
+            Width = old * Factor;
+            if (fScale == MsoScaleFrom.msoScaleFromMiddle) Left = l - (Width - old) / 2;
+            else if (fScale == MsoScaleFrom.msoScaleFromBottomRight) Left = l - (Width - old);
         }
 
         public void Select(MsoTriState Replace = MsoTriState.msoTrue)
@@ -564,85 +591,12 @@ namespace Microsoft.Office.Interop.PowerPoint
             copy.Fill = Fill.Clone();
             copy.Line = Line.Clone();
             copy.ThreeD = ThreeD.Clone();
+            copy.Shadow = Shadow.Clone();
+            copy.nodes = nodes?.Select(n => n.Clone()).ToList();
+            copy.actions = actions.Clone();
             copy.TextFrame = TextFrame.CloneFor(copy);
             copy.children = children.Select(c => { var cc = c.CloneFor(target); cc.parentGroup = copy; cc.Name = c.Name; return cc; }).ToList();
             return copy;
         }
-    }
-
-    /// <summary>A colour: Office RGB with red in the low byte.</summary>
-    public class ColorFormat
-    {
-        readonly Func<int> read;
-        readonly Action<int> write;
-        int rgb;
-        public ColorFormat() { read = () => rgb; write = v => rgb = v; }
-        internal ColorFormat(Func<int> read, Action<int> write) { this.read = read; this.write = write; }
-        public int RGB { get { return read(); } set { write(value); } }
-        public MsoColorType Type { get { return MsoColorType.msoColorTypeRGB; } }
-        internal ColorFormat Clone() { return new ColorFormat { RGB = RGB }; }
-    }
-
-    public class FillFormat
-    {
-        public MsoTriState Visible { get; set; } = MsoTriState.msoFalse;
-        public ColorFormat ForeColor { get; private set; } = new ColorFormat();
-        public ColorFormat BackColor { get; private set; } = new ColorFormat { RGB = 0xFFFFFF };
-        public float Transparency { get; set; }
-        MsoFillType type = MsoFillType.msoFillSolid;
-        public MsoFillType Type { get { return Visible == MsoTriState.msoFalse ? MsoFillType.msoFillBackground : type; } }
-        public void Solid() { type = MsoFillType.msoFillSolid; Visible = MsoTriState.msoTrue; }
-        internal FillFormat Clone()
-        {
-            var c = (FillFormat)MemberwiseClone();
-            c.ForeColor = ForeColor.Clone();
-            c.BackColor = BackColor.Clone();
-            return c;
-        }
-    }
-
-    public class LineFormat
-    {
-        public MsoTriState Visible { get; set; } = MsoTriState.msoFalse;
-        public ColorFormat ForeColor { get; private set; } = new ColorFormat { RGB = 0x6F4A2F };
-        public float Weight { get; set; } = 0.75f;
-        public float Transparency { get; set; }
-        internal LineFormat Clone()
-        {
-            var c = (LineFormat)MemberwiseClone();
-            c.ForeColor = ForeColor.Clone();
-            return c;
-        }
-    }
-
-    /// <summary>3D format. Setting a bevel, a depth or a rotation turns the effect on.</summary>
-    public class ThreeDFormat
-    {
-        MsoBevelType bevelTop = MsoBevelType.msoBevelNone, bevelBottom = MsoBevelType.msoBevelNone;
-        float depth, rotationX, rotationY, rotationZ;
-        public MsoTriState Visible { get; set; } = MsoTriState.msoFalse;
-        public MsoBevelType BevelTopType { get { return bevelTop; } set { bevelTop = value; On(value != MsoBevelType.msoBevelNone); } }
-        public MsoBevelType BevelBottomType { get { return bevelBottom; } set { bevelBottom = value; On(value != MsoBevelType.msoBevelNone); } }
-        public float BevelTopInset { get; set; } = 6;
-        public float BevelTopDepth { get; set; } = 6;
-        public float BevelBottomInset { get; set; } = 6;
-        public float BevelBottomDepth { get; set; } = 6;
-        public float Depth { get { return depth; } set { depth = value; On(value != 0); } }
-        public float ContourWidth { get; set; }
-        public float Z { get; set; }
-        public float FieldOfView { get; set; }
-        public MsoPresetCamera PresetCamera { get; private set; } = MsoPresetCamera.msoCameraOrthographicFront;
-        public float RotationX { get { return rotationX; } set { rotationX = value; On(value != 0); } }
-        public float RotationY { get { return rotationY; } set { rotationY = value; On(value != 0); } }
-        public float RotationZ { get { return rotationZ; } set { rotationZ = value; On(value != 0); } }
-        void On(bool set) { if (set) Visible = MsoTriState.msoTrue; }
-        public void SetPresetCamera(MsoPresetCamera PresetCamera)
-        {
-            this.PresetCamera = PresetCamera;
-            rotationX = rotationY = rotationZ = 0;
-            Visible = MsoTriState.msoTrue;
-        }
-        public void ResetRotation() { rotationX = rotationY = rotationZ = 0; }
-        internal ThreeDFormat Clone() { return (ThreeDFormat)MemberwiseClone(); }
     }
 }

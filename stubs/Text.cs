@@ -14,6 +14,9 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float Size = 18;
         public string Name = "等线";
         public MsoTriState Bold = MsoTriState.msoFalse, Italic = MsoTriState.msoFalse, Underline = MsoTriState.msoFalse;
+        public string ClickLink, OverLink;
+        public string Link(PpMouseActivation a) { return a == PpMouseActivation.ppMouseClick ? ClickLink : OverLink; }
+        public void SetLink(PpMouseActivation a, string v) { if (a == PpMouseActivation.ppMouseClick) ClickLink = v; else OverLink = v; }
         public CharFormat Clone() { return (CharFormat)MemberwiseClone(); }
     }
 
@@ -47,7 +50,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    public class TextRange
+    public partial class TextRange
     {
         internal readonly TextFrame frame;
         internal readonly int start;
