@@ -56,6 +56,23 @@ namespace Example
             Run(button.PerformClick, modifiers);
         }
 
+        /// <summary>Types into the index-th text box or number box of an open window (in the order they were added).</summary>
+        public static void Type(string windowText, int index, string text)
+        {
+            var box = Inputs(Window(windowText)).ElementAt(index);
+            if (box is NumericUpDown number) number.Value = decimal.Parse(text);
+            else box.Text = text;
+        }
+
+        static IEnumerable<Control> Inputs(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is TextBoxBase || c is NumericUpDown) yield return c;
+                else foreach (var inner in Inputs(c)) yield return inner;
+            }
+        }
+
         public static Form Window(string text)
         {
             return Application_OpenForms().FirstOrDefault(f => f.Text == text) ?? throw new ArgumentException("no window " + text);
@@ -128,7 +145,7 @@ namespace Example
             {
                 focus.Show();
                 System.Windows.Forms.Application.DoEvents();
-                Xdotool("search --sync --name " + focus.Text + " windowactivate --sync");
+                Xdotool("search --sync --name " + focus.Text + " windowfocus --sync");
                 foreach (var k in keys) Xdotool("keydown " + k);
                 try
                 {
@@ -151,10 +168,49 @@ namespace Example
             }
         }
 
+        /// <summary>Drags the mouse with the left button held, through the X server, letting the windows see each step.</summary>
+        public static void Drag(System.Drawing.Point from, System.Drawing.Point to)
+        {
+            Xdotool(string.Format("mousemove --sync {0} {1} mousedown 1", from.X, from.Y));
+            Pump();
+            for (int i = 1; i <= 4; i++)
+            {
+                Xdotool(string.Format("mousemove --sync {0} {1}", from.X + (to.X - from.X) * i / 4, from.Y + (to.Y - from.Y) * i / 4));
+                Pump();
+            }
+            Xdotool("mouseup 1");
+            Pump();
+        }
+
+        static void Pump()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         static void Xdotool(string args)
         {
             using (var p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
                 p.WaitForExit();
+        }
+
+        public static string DescribeSelection(PowerPoint.Selection sel)
+        {
+            switch (sel.Type)
+            {
+                case PowerPoint.PpSelectionType.ppSelectionShapes:
+                    var range = sel.HasChildShapeRange ? sel.ChildShapeRange : sel.ShapeRange;
+                    return "shapes " + string.Join(" ", range.Cast<PowerPoint.Shape>().Select(s => s.Name));
+                case PowerPoint.PpSelectionType.ppSelectionSlides:
+                    return "slides " + string.Join(" ", sel.SlideRange.Cast<PowerPoint.Slide>().Select(s => s.SlideIndex));
+                case PowerPoint.PpSelectionType.ppSelectionText:
+                    return "text \"" + sel.TextRange.Text + "\" in " + sel.ShapeRange[1].Name;
+                default:
+                    return "none";
+            }
         }
 
         /// <summary>A picture's size in pixels and the colour at its centre (#RRGGBBAA), from its export.</summary>
@@ -198,7 +254,10 @@ namespace Example
             if (s.Type != MsoShapeType.msoGroup)
             {
                 if (s.Fill.Visible == MsoTriState.msoTrue) sb.Append(" fill=" + Hex(s.Fill.ForeColor.RGB) + (s.Fill.Transparency != 0 ? "@" + s.Fill.Transparency.ToString("0.##") : ""));
-                if (s.Line.Visible == MsoTriState.msoTrue) sb.Append(" line=" + Hex(s.Line.ForeColor.RGB));
+                if (s.Line.Visible == MsoTriState.msoTrue) sb.Append(" line=" + Hex(s.Line.ForeColor.RGB) + (s.Line.Transparency != 0 ? "@" + s.Line.Transparency.ToString("0.##") : ""));
+                if (s.Shadow.Visible == MsoTriState.msoTrue) sb.Append(" shadow=" + Hex(s.Shadow.ForeColor.RGB) + (s.Shadow.Transparency != 0 ? "@" + s.Shadow.Transparency.ToString("0.##") : ""));
+                var link = s.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address;
+                if (link != "") sb.Append(" link=" + link);
                 var d = s.ThreeD;
                 if (d.Visible == MsoTriState.msoTrue)
                     sb.AppendFormat(" 3d[top={0} {1:0.##}/{2:0.##} bottom={3} {4:0.##}/{5:0.##} depth={6:0.##} rot={7:0.##},{8:0.##},{9:0.##} z={10:0.##}]",
@@ -209,6 +268,9 @@ namespace Example
                     var text = s.TextFrame.TextRange;
                     sb.Append(" text=\"" + text.Text.Replace("\r", "\\r") + "\" colors=");
                     sb.Append(string.Join(",", Enumerable.Range(1, text.Length).Select(i => Hex(text.Characters(i, 1).Font.Color.RGB))));
+                    sb.Append(" sizes=" + string.Join(",", Enumerable.Range(1, text.Length).Select(i => text.Characters(i, 1).Font.Size)));
+                    var textLink = text.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address;
+                    if (textLink != "") sb.Append(" textlink=" + textLink);
                 }
             }
             sb.AppendLine();

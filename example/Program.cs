@@ -29,10 +29,11 @@ namespace Example
 
     /// <summary>
     /// A line-based script. Each line is a command and its words; quotes keep spaces in a word.
-    ///   shape NAME rect|oval|textbox|line|picture:FILE LEFT TOP WIDTH HEIGHT [fill=#RRGGBB] [line=#RRGGBB] [text=...] [colors=#RRGGBB,...]
+    ///   shape NAME rect|oval|textbox|line|picture:FILE LEFT TOP WIDTH HEIGHT [fill=#RRGGBB] [line=#RRGGBB] [text=...] [colors=#RRGGBB,...] [link=URL] [textlink=URL] [rotation=DEG]
     ///   group NAME MEMBER...        slide        select NAME...        selecttext NAME [START LENGTH]
     ///   selectslides INDEX...       unselect     answer FILE           print
     ///   click CONTROL [ctrl|shift|ctrl+shift]    press WINDOW BUTTON [ctrl|shift]
+    ///   type WINDOW INDEX TEXT      (the INDEX-th text or number box of the window, from 0; \n ends a line)
     /// </summary>
     public class Script
     {
@@ -130,6 +131,9 @@ namespace Example
                     host.Press(a[0], a[1], Modifiers(a.Skip(2)));
                     Report();
                     break;
+                case "type":
+                    Host.Type(a[0], int.Parse(a[1]), a[2].Replace("\\n", Environment.NewLine));
+                    break;
                 case "print":
                     output.Write(Host.Describe(host.Presentation));
                     break;
@@ -141,6 +145,7 @@ namespace Example
         void Report()
         {
             foreach (var m in host.Messages) output.WriteLine("message: " + m.Replace(Environment.NewLine, " | "));
+            output.WriteLine("selection: " + Host.DescribeSelection(host.Application.ActiveWindow.Selection));
             foreach (Form f in System.Windows.Forms.Application.OpenForms)
                 if (!(f is RibbonWindow)) output.WriteLine("window: " + f.Text);
             output.Write(Host.Describe(host.Presentation));
@@ -177,6 +182,12 @@ namespace Example
                         var colors = value.Split(',');
                         var text = s.TextFrame.TextRange;
                         for (int i = 1; i <= text.Length; i++) text.Characters(i, 1).Font.Color.RGB = Color(colors[Math.Min(i, colors.Length) - 1]);
+                        break;
+                    case "link":
+                        s.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address = value;
+                        break;
+                    case "textlink":
+                        s.TextFrame.TextRange.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address = value;
                         break;
                     case "rotation":
                         s.Rotation = float.Parse(value);

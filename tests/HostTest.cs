@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,6 +25,7 @@ namespace Tests
         public void Dispose()
         {
             foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Close();
+            OneKeyTools10.Properties.Settings.Default.Reset();
             Directory.Delete(folder, true);
         }
 
@@ -38,6 +40,29 @@ namespace Tests
             s.Fill.ForeColor.RGB = fill;
             return s;
         }
+
+        /// <summary>A 100 x 100 pixel picture (75 x 75 points) of vertical stripes in the given colours.</summary>
+        protected PowerPoint.Shape Picture(float left, float top, params Color[] stripes)
+        {
+            var file = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".png");
+            using (var bmp = new Bitmap(100, 100))
+            {
+                for (int x = 0; x < 100; x++)
+                    for (int y = 0; y < 100; y++) bmp.SetPixel(x, y, stripes[x * stripes.Length / 100]);
+                bmp.Save(file);
+            }
+            return Shapes.AddPicture(file, MsoTriState.msoFalse, MsoTriState.msoTrue, left, top);
+        }
+
+        /// <summary>The exported pixel of a shape at a fraction of its width and height.</summary>
+        protected Color Pixel(PowerPoint.Shape shape, double fx = 0.5, double fy = 0.5)
+        {
+            var file = Path.Combine(folder, "pixel.png");
+            shape.Export(file, PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+            using (var bmp = new Bitmap(file)) return bmp.GetPixel((int)(bmp.Width * fx), (int)(bmp.Height * fy));
+        }
+
+        protected PowerPoint.Shape Last { get { return Shapes[Shapes.Count]; } }
 
         protected void Select(params PowerPoint.Shape[] shapes)
         {

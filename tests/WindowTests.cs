@@ -1,0 +1,122 @@
+using System.Drawing;
+using System.Linq;
+using Example;
+using Microsoft.Office.Core;
+using OneKeyTools10;
+using OneKeyTools10.Properties;
+using Xunit;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+namespace Tests
+{
+    public class WindowTests : HostTest
+    {
+        void Opens(string button, string window)
+        {
+            host.Click(button);
+            Assert.False(host.Control(button).Enabled);
+            Assert.NotNull(Host.Window(window));
+        }
+
+        void ClosesAndEnables(string button, string window)
+        {
+            host.Press(window, "关闭");
+            Assert.True(host.Control(button).Enabled);
+        }
+
+        [Fact]
+        public void PictureAssist_BlendsInTheChosenMode()
+        {
+            Opens("button67", "图片助手");
+            var back = Picture(0, 0, Color.FromArgb(200, 100, 50));
+            Select(back, Picture(0, 0, Color.FromArgb(128, 128, 255)));
+            host.Press("图片助手", "变暗");
+            Assert.Equal(2, Shapes.Count);
+            var c = Pixel(Last);
+            Assert.Equal(new[] { 128, 100, 50 }, new int[] { c.R, c.G, c.B });
+            back.Select();
+            host.Press("图片助手", "滤色");
+            Assert.Equal("至少选择两张图片", Assert.Single(host.Messages));
+            ClosesAndEnables("button67", "图片助手");
+        }
+
+        [Fact]
+        public void ColorPicker_TakesTheSelectedColourAndFillsShiftedByTheTypedAmount()
+        {
+            Opens("button80", "取色器");
+            var source = Rect(0, 0, Rgb(200, 100, 50));
+            var target = Rect(100, 0, Rgb(255, 255, 255));
+            source.Select();
+            host.Press("取色器", "吸取所选形状颜色");
+            target.Select();
+            Host.Type("取色器", 0, "l,20");
+            host.Press("取色器", "填充到所选形状");
+            Assert.Equal(new PicBlend().Nrgb("l,20", Rgb(200, 100, 50)), target.Fill.ForeColor.RGB);
+            Host.Type("取色器", 0, "");
+            host.Press("取色器", "填充到所选形状");
+            Assert.Equal(Rgb(200, 100, 50), target.Fill.ForeColor.RGB);
+            ClosesAndEnables("button80", "取色器");
+        }
+
+        [Fact]
+        public void ColorPicker_TakesAColourFromTheScreenByDraggingTheSwatch()
+        {
+            Opens("button80", "取色器");
+            using (var spot = new System.Windows.Forms.Form { StartPosition = System.Windows.Forms.FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(120, 120), BackColor = Color.FromArgb(10, 200, 30), FormBorderStyle = System.Windows.Forms.FormBorderStyle.None })
+            {
+                spot.Show();
+                var swatch = Host.Window("取色器").Controls.OfType<System.Windows.Forms.Panel>().First();
+                var from = swatch.PointToScreen(new Point(swatch.Width / 2, swatch.Height / 2));
+                Host.Drag(from, new Point(60, 60));
+                var target = Rect(0, 0, 0);
+                target.Select();
+                host.Press("取色器", "填充到所选形状");
+                Assert.Equal(Rgb(10, 200, 30), target.Fill.ForeColor.RGB);
+            }
+        }
+
+        [Fact]
+        public void OkSettings_SavesTheExportResolutionAndWidth()
+        {
+            Opens("button127", "设置");
+            Host.Type("设置", 0, "300");
+            Host.Type("设置", 1, "1280");
+            host.Press("设置", "保存");
+            Settings.Default.Reload();
+            Assert.Equal(300f, Settings.Default.dpi);
+            Assert.Equal(1280, Settings.Default.pwidth);
+            ClosesAndEnables("button127", "设置");
+        }
+
+        [Fact]
+        public void OkFocusOn_MasksTheSlideBehindTheSelectionAndRemovesTheMask()
+        {
+            Opens("button128", "聚焦");
+            var a = Rect(0, 0, 0);
+            var b = Rect(100, 0, 0);
+            var c = Rect(200, 0, 0);
+            a.Select();
+            host.Press("聚焦", "聚焦所选形状");
+            var mask = Shapes["OK_FocusOn"];
+            Assert.Equal(new[] { 0f, 0, 960, 540 }, new[] { mask.Left, mask.Top, mask.Width, mask.Height });
+            Assert.Equal(new[] { b, c, mask, a }, Shapes.Cast<PowerPoint.Shape>());
+            host.Press("聚焦", "取消聚焦");
+            Assert.Equal(new[] { b, c, a }, Shapes.Cast<PowerPoint.Shape>());
+            ClosesAndEnables("button128", "聚焦");
+        }
+
+        [Fact]
+        public void Teachers_CallsARandomNameOntoTheSlide()
+        {
+            Opens("button27", "教师工具");
+            host.Press("教师工具", "随机点名");
+            Assert.Equal("请先输入名单", Assert.Single(host.Messages));
+            Host.Type("教师工具", 0, "张三\r\n李四");
+            host.Press("教师工具", "随机点名");
+            host.Press("教师工具", "随机点名");
+            var box = Assert.Single(Shapes.Cast<PowerPoint.Shape>());
+            Assert.Contains(box.TextFrame.TextRange.Text, new[] { "张三", "李四" });
+            ClosesAndEnables("button27", "教师工具");
+        }
+    }
+}
