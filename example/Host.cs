@@ -56,11 +56,12 @@ namespace Example
             Run(button.PerformClick, modifiers);
         }
 
-        /// <summary>Types into the index-th text box or number box of an open window (in the order they were added).</summary>
+        /// <summary>Types into the index-th text box, number box or check box (true/false) of an open window, in the order they were added.</summary>
         public static void Type(string windowText, int index, string text)
         {
             var box = Inputs(Window(windowText)).ElementAt(index);
             if (box is NumericUpDown number) number.Value = decimal.Parse(text);
+            else if (box is CheckBox check) check.Checked = bool.Parse(text);
             else box.Text = text;
         }
 
@@ -68,7 +69,7 @@ namespace Example
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is TextBoxBase || c is NumericUpDown) yield return c;
+                if (c is TextBoxBase || c is NumericUpDown || c is CheckBox) yield return c;
                 else foreach (var inner in Inputs(c)) yield return inner;
             }
         }
@@ -246,6 +247,14 @@ namespace Example
 
         static string Hex(int rgb) { return "#" + (rgb & 255).ToString("X2") + (rgb >> 8 & 255).ToString("X2") + (rgb >> 16 & 255).ToString("X2"); }
 
+        static string Fill(PowerPoint.FillFormat fill)
+        {
+            if (fill.Type == MsoFillType.msoFillGradient)
+                return "gradient(" + string.Join(" ", fill.GradientStops.Cast<GradientStop>().Select(g => Hex(g.Color.RGB) + "@" + g.Position.ToString("0.##") + (g.Transparency != 0 ? "~" + g.Transparency.ToString("0.##") : ""))) + ")";
+            if (fill.Type == MsoFillType.msoFillPicture) return "picture";
+            return Hex(fill.ForeColor.RGB) + (fill.Transparency != 0 ? "@" + fill.Transparency.ToString("0.##") : "");
+        }
+
         static void Describe(StringBuilder sb, PowerPoint.Shape s, string indent)
         {
             sb.AppendFormat("{0}{1} {2} ({3:0.##},{4:0.##} {5:0.##}x{6:0.##})", indent, s.Name, s.Type.ToString().Substring(3), s.Left, s.Top, s.Width, s.Height);
@@ -253,7 +262,8 @@ namespace Example
             if (s.Type == MsoShapeType.msoPicture) sb.Append(" " + Pixels(s));
             if (s.Type != MsoShapeType.msoGroup)
             {
-                if (s.Fill.Visible == MsoTriState.msoTrue) sb.Append(" fill=" + Hex(s.Fill.ForeColor.RGB) + (s.Fill.Transparency != 0 ? "@" + s.Fill.Transparency.ToString("0.##") : ""));
+                if (s.Fill.Visible == MsoTriState.msoTrue) sb.Append(" fill=" + Fill(s.Fill));
+                if (s.Type == MsoShapeType.msoFreeform) sb.Append(" nodes=" + s.Nodes.Count);
                 if (s.Line.Visible == MsoTriState.msoTrue) sb.Append(" line=" + Hex(s.Line.ForeColor.RGB) + (s.Line.Transparency != 0 ? "@" + s.Line.Transparency.ToString("0.##") : ""));
                 if (s.Shadow.Visible == MsoTriState.msoTrue) sb.Append(" shadow=" + Hex(s.Shadow.ForeColor.RGB) + (s.Shadow.Transparency != 0 ? "@" + s.Shadow.Transparency.ToString("0.##") : ""));
                 var link = s.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address;
@@ -269,6 +279,8 @@ namespace Example
                     sb.Append(" text=\"" + text.Text.Replace("\r", "\\r") + "\" colors=");
                     sb.Append(string.Join(",", Enumerable.Range(1, text.Length).Select(i => Hex(text.Characters(i, 1).Font.Color.RGB))));
                     sb.Append(" sizes=" + string.Join(",", Enumerable.Range(1, text.Length).Select(i => text.Characters(i, 1).Font.Size)));
+                    var textFill = s.TextFrame2.TextRange.Font.Fill;
+                    if (textFill.Type == MsoFillType.msoFillGradient) sb.Append(" textfill=" + Fill(textFill));
                     var textLink = text.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address;
                     if (textLink != "") sb.Append(" textlink=" + textLink);
                 }

@@ -29,10 +29,14 @@ namespace Example
 
     /// <summary>
     /// A line-based script. Each line is a command and its words; quotes keep spaces in a word.
-    ///   shape NAME rect|oval|textbox|line|picture:FILE LEFT TOP WIDTH HEIGHT [fill=#RRGGBB] [line=#RRGGBB] [text=...] [colors=#RRGGBB,...] [link=URL] [textlink=URL] [rotation=DEG]
+    ///   shape NAME rect|oval|textbox|line|picture:FILE|table:ROWS,COLUMNS|media:FILE LEFT TOP WIDTH HEIGHT
+    ///         [fill=#RRGGBB|none|gradient:#RRGGBB@POS[~TRANSPARENCY],...] [textfill=(the same)] [line=#RRGGBB|none]
+    ///         [text=...] [colors=#RRGGBB,...] [link=URL] [textlink=URL] [rotation=DEG] [lock=1]
     ///   group NAME MEMBER...        slide        select NAME...        selecttext NAME [START LENGTH]
     ///   selectslides INDEX...       unselect     answer FILE           print
     ///   click CONTROL [ctrl|shift|ctrl+shift]    press WINDOW BUTTON [ctrl|shift]
+    ///   export NAME FILE            (the shape as a PNG picture)
+    ///   install FOLDER              (the add-in's install folder, in the registry as its installer writes it)
     ///   type WINDOW INDEX TEXT      (the INDEX-th text or number box of the window, from 0; \n ends a line)
     /// </summary>
     public class Script
@@ -134,6 +138,13 @@ namespace Example
                 case "type":
                     Host.Type(a[0], int.Parse(a[1]), a[2].Replace("\\n", Environment.NewLine));
                     break;
+                case "install":
+                    // What the add-in's installer writes: the folder it is installed in.
+                    using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Lanveto\OneKeyTools10")) key.SetValue("Path", Path.GetFullPath(a[0]));
+                    break;
+                case "export":
+                    Find(a[0]).Export(Path.GetFullPath(a[1]), PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                    break;
                 case "print":
                     output.Write(Host.Describe(host.Presentation));
                     break;
@@ -151,12 +162,32 @@ namespace Example
             output.Write(Host.Describe(host.Presentation));
         }
 
+        // Stops written as #RRGGBB@POSITION[~TRANSPARENCY].
+        static void Gradient(PowerPoint.FillFormat fill, string[] stops)
+        {
+            fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
+            for (int i = 0; i < stops.Length; i++)
+            {
+                var parts = stops[i].Split('@', '~');
+                float position = float.Parse(parts[1]), transparency = parts.Length > 2 ? float.Parse(parts[2]) : 0;
+                if (i >= 2) fill.GradientStops.Insert(Color(parts[0]), position, transparency);
+                else
+                {
+                    fill.GradientStops[i + 1].Color.RGB = Color(parts[0]);
+                    fill.GradientStops[i + 1].Position = position;
+                    fill.GradientStops[i + 1].Transparency = transparency;
+                }
+            }
+        }
+
         void AddShape(List<string> a)
         {
             var shapes = Current.Shapes;
             float l = float.Parse(a[2]), t = float.Parse(a[3]), w = float.Parse(a[4]), h = float.Parse(a[5]);
             PowerPoint.Shape s;
             if (a[1].StartsWith("picture:")) s = shapes.AddPicture(Path.GetFullPath(a[1].Substring(8)), MsoTriState.msoFalse, MsoTriState.msoTrue, l, t, w, h);
+            else if (a[1].StartsWith("table:")) s = shapes.AddTable(int.Parse(a[1].Substring(6).Split(',')[0]), int.Parse(a[1].Split(',')[1]), l, t, w, h);
+            else if (a[1].StartsWith("media:")) s = shapes.AddMediaObject2(Path.GetFullPath(a[1].Substring(6)), MsoTriState.msoFalse, MsoTriState.msoTrue, l, t, w, h);
             else if (a[1] == "line") s = shapes.AddLine(l, t, l + w, t + h);
             else if (a[1] == "textbox") s = shapes.AddTextbox(PowerPoint.MsoTextOrientation.msoTextOrientationHorizontal, l, t, w, h);
             else s = shapes.AddShape(a[1] == "oval" ? MsoAutoShapeType.msoShapeOval : MsoAutoShapeType.msoShapeRectangle, l, t, w, h);
@@ -168,7 +199,11 @@ namespace Example
                 switch (key)
                 {
                     case "fill":
-                        if (value == "none") s.Fill.Visible = MsoTriState.msoFalse;
+                    case "textfill":
+                        var fill = key == "fill" ? s.Fill : s.TextFrame2.TextRange.Font.Fill;
+                        if (value.StartsWith("gradient:")) Gradient(fill, value.Substring(9).Split(','));
+                        else if (key == "textfill") { fill.Solid(); fill.ForeColor.RGB = Color(value); }
+                        else if (value == "none") s.Fill.Visible = MsoTriState.msoFalse;
                         else { s.Fill.Solid(); s.Fill.ForeColor.RGB = Color(value); }
                         break;
                     case "line":
@@ -188,6 +223,9 @@ namespace Example
                         break;
                     case "textlink":
                         s.TextFrame.TextRange.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address = value;
+                        break;
+                    case "lock":
+                        s.LockAspectRatio = value == "1" ? MsoTriState.msoTrue : MsoTriState.msoFalse;
                         break;
                     case "rotation":
                         s.Rotation = float.Parse(value);

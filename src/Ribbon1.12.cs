@@ -123,10 +123,13 @@ namespace OneKeyTools10
                                                         }
                                                     }
                                                 }
-                                                // In this group-text branch, the sorted rows are
-                                                // never written back. The last stop therefore takes
-                                                // the colour of stop 1 as it was stored, not the
-                                                // lowest-positioned stop.
+                                                for (int a = 0; a < returnArray1.Length / 5; a++)
+                                                {
+                                                    grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Position = returnArray1[a, 1];
+                                                    grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Color.RGB = (int)returnArray1[a, 2];
+                                                    grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Transparency = returnArray1[a, 3];
+                                                    grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Color.Brightness = returnArray1[a, 4];
+                                                }
                                                 grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Color.RGB = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
                                                 grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Position = 1f;
                                                 grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Transparency=1;
@@ -168,9 +171,9 @@ namespace OneKeyTools10
                                 else if (stc.TextFrame2.TextRange.Font.Fill.Type == MsoFillType.msoFillGradient)
                                 {
                                     int gdscs = stc.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
-                                    // Same collapse as for group items, except here the
-                                    // position-sorted stops are written back first. Stop 1 is then
-                                    // the lowest-positioned colour.
+                                    // Same collapse as for group items: the position-sorted
+                                    // stops are written back first. Stop 1 is then the
+                                    // lowest-positioned colour.
                                     if (gdscs>2)
                                     {
                                         float[,] returnArray = new float[gdscs, 5];
@@ -288,8 +291,13 @@ namespace OneKeyTools10
                                                 }
                                             }
                                         }
-                                        // As in the group-text branch, the sorted rows are not
-                                        // applied to group-item fills before collapsing.
+                                        for (int a = 0; a < returnArray1.Length / 5; a++)
+                                        {
+                                            grpstc.Fill.GradientStops[a + 1].Position = returnArray1[a, 1];
+                                            grpstc.Fill.GradientStops[a + 1].Color.RGB = (int)returnArray1[a, 2];
+                                            grpstc.Fill.GradientStops[a + 1].Transparency = returnArray1[a, 3];
+                                            grpstc.Fill.GradientStops[a + 1].Color.Brightness = returnArray1[a, 4];
+                                        }
                                         grpstc.Fill.GradientStops[gdscs].Color.RGB = grpstc.Fill.GradientStops[1].Color.RGB;
                                         grpstc.Fill.GradientStops[gdscs].Position = 1f;
                                         grpstc.Fill.GradientStops[gdscs].Transparency = 1f;

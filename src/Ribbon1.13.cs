@@ -1,6 +1,5 @@
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
 using System;
@@ -329,11 +328,9 @@ namespace OneKeyTools10
                     shapei.Nodes.Insert(1, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);//造成这两句的原因是为将正方形变椭圆的顶点太少
                     shapei.Nodes.Delete(2);
                 }
-                int nodesCount = shapei.Nodes.Count;
-                // Each pass inserts one node and bumps nodesCount, so ii, which steps by 2, moves
-                // only one place ahead of the bound per pass; the loop ends only once ii is no
-                // longer below nodesCount.
-                for (int ii = 1; ii < nodesCount; nodesCount++, ii = ii + 2)
+                // Each pass inserts one node, and a curve made a line loses its control points,
+                // so the bound is the live node count; ii steps by 2 over the inserted node.
+                for (int ii = 1; ii < shapei.Nodes.Count; ii = ii + 2)
                 {
                     // Both segments are made straight before the coordinates are read, so the
                     // midpoint sits on the segment as drawn.

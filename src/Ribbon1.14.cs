@@ -112,8 +112,9 @@ namespace OneKeyTools10
                     {
                         obj.Nodes.Delete(n + 1);
                         // The bound is lowered because the deletion shifts later nodes down by
-                        // one.
+                        // one, and the same start node is tested again against its new neighbours.
                         m--;
+                        n--;
                     }
                 }
                 }

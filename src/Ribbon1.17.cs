@@ -5,7 +5,6 @@ using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
 using System.Diagnostics;
-using OneKeyTools10.Resource;
 using System.Drawing;
 using System.IO;
 using Microsoft.Win32;
@@ -102,8 +101,8 @@ namespace OneKeyTools10
                 var end_B = end_color % 256;
                 // Rgb2Hsl returns H, S and L packed the same way as the RGB value, low byte first,
                 // so the same % 256 and / 256 steps unpack it.
-                var start_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(start_R, start_G, start_B);
-                var end_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(end_R, end_G, end_B);
+                var start_HSL = pb.Rgb2Hsl(start_R, start_G, start_B);
+                var end_HSL = pb.Rgb2Hsl(end_R, end_G, end_B);
                 var start_H = start_HSL % 256; start_HSL = start_HSL / 256;
                 var start_S = start_HSL % 256; start_HSL = start_HSL / 256;
                 var start_L = start_HSL % 256;
@@ -150,7 +149,7 @@ namespace OneKeyTools10
                     var RandomStart_H = red.Next(min_H, max_H);
                     var RandomEnd_H = red.Next(min_S, max_S);
                     var RandomMax_H = red.Next(min_L, max_L);
-                    var RandomResult_H = OneKeyTools10.Resource.ColorManager.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
+                    var RandomResult_H = pb.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
                     tr.Characters(i, -1).Font.Color.RGB = RandomResult_H;
                 }
             }
@@ -197,8 +196,8 @@ namespace OneKeyTools10
                         var end_R = end_color % 256; end_color = end_color / 256;
                         var end_G = end_color % 256; end_color = end_color / 256;
                         var end_B = end_color % 256;
-                        var start_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(start_R, start_G, start_B);
-                        var end_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(end_R, end_G, end_B);
+                        var start_HSL = pb.Rgb2Hsl(start_R, start_G, start_B);
+                        var end_HSL = pb.Rgb2Hsl(end_R, end_G, end_B);
                         var start_H = start_HSL % 256; start_HSL = start_HSL / 256;
                         var start_S = start_HSL % 256; start_HSL = start_HSL / 256;
                         var start_L = start_HSL % 256;
@@ -240,7 +239,7 @@ namespace OneKeyTools10
                                     var RandomStart_H = red.Next(min_H, max_H);
                                     var RandomEnd_H = red.Next(min_S, max_S);
                                     var RandomMax_H = red.Next(min_L, max_L);
-                                    var RandomResult_H = OneKeyTools10.Resource.ColorManager.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
+                                    var RandomResult_H = pb.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
                                     sr[1].GroupItems[i].Fill.ForeColor.RGB = RandomResult_H;
                                 }
                                 return;
@@ -253,7 +252,7 @@ namespace OneKeyTools10
                                 var RandomStart_H = red.Next(min_H, max_H);
                                 var RandomEnd_H = red.Next(min_S, max_S);
                                 var RandomMax_H = red.Next(min_L, max_L);
-                                var RandomResult_H = OneKeyTools10.Resource.ColorManager.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
+                                var RandomResult_H = pb.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
                                 sr[1].GroupItems[i].Line.ForeColor.RGB = RandomResult_H;
                             }
                             return;
@@ -292,8 +291,8 @@ namespace OneKeyTools10
                     var end_R = end_color % 256; end_color = end_color / 256;
                     var end_G = end_color % 256; end_color = end_color / 256;
                     var end_B = end_color % 256;
-                    var start_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(start_R, start_G, start_B);
-                    var end_HSL = OneKeyTools10.Resource.ColorManager.Rgb2Hsl(end_R, end_G, end_B);
+                    var start_HSL = pb.Rgb2Hsl(start_R, start_G, start_B);
+                    var end_HSL = pb.Rgb2Hsl(end_R, end_G, end_B);
                     var start_H = start_HSL % 256; start_HSL = start_HSL / 256;
                     var start_S = start_HSL % 256; start_HSL = start_HSL / 256;
                     var start_L = start_HSL % 256;
@@ -329,7 +328,7 @@ namespace OneKeyTools10
                                 var RandomStart_H = red.Next(min_H, max_H);
                                 var RandomEnd_H = red.Next(min_S, max_S);
                                 var RandomMax_H = red.Next(min_L, max_L);
-                                var RandomResult_H = OneKeyTools10.Resource.ColorManager.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
+                                var RandomResult_H = pb.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
                                 sr[i].Fill.ForeColor.RGB = RandomResult_H;
                             }
                             return;
@@ -342,7 +341,7 @@ namespace OneKeyTools10
                             var RandomStart_H = red.Next(min_H, max_H);
                             var RandomEnd_H = red.Next(min_S, max_S);
                             var RandomMax_H = red.Next(min_L, max_L);
-                            var RandomResult_H = OneKeyTools10.Resource.ColorManager.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
+                            var RandomResult_H = pb.Hsl2Rgb(RandomStart_H, RandomEnd_H, RandomMax_H);
                             sr[i].Line.ForeColor.RGB = RandomResult_H;
                         }
                     }//LINE

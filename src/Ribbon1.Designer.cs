@@ -5,6 +5,9 @@ namespace OneKeyTools10
         private System.ComponentModel.IContainer components = null;
         private Microsoft.Office.Interop.PowerPoint.Application app;
         private readonly PicBlend pb;
+        private OneKeyTools10.Time_CountDown Time_CountDown;
+        private Picture_Settings PictureS;
+        private Align_Extended Align_ExtendeD;
 
         public Ribbon1()
             : base(Globals.Factory.GetRibbonFactory())
@@ -33,11 +36,18 @@ namespace OneKeyTools10
             this.button40 = this.Factory.CreateRibbonButton();
             this.button41 = this.Factory.CreateRibbonButton();
             this.button42 = this.Factory.CreateRibbonButton();
+            this.button191 = this.Factory.CreateRibbonButton();
+            this.button78 = this.Factory.CreateRibbonButton();
+            this.button98 = this.Factory.CreateRibbonButton();
+            this.button140 = this.Factory.CreateRibbonButton();
             this.group2 = this.Factory.CreateRibbonGroup();
             this.button47 = this.Factory.CreateRibbonButton();
             this.button48 = this.Factory.CreateRibbonButton();
             this.button49 = this.Factory.CreateRibbonButton();
             this.button50 = this.Factory.CreateRibbonButton();
+            this.button156 = this.Factory.CreateRibbonButton();
+            this.button141 = this.Factory.CreateRibbonButton();
+            this.button142 = this.Factory.CreateRibbonButton();
             this.group3 = this.Factory.CreateRibbonGroup();
             this.button80 = this.Factory.CreateRibbonButton();
             this.button104 = this.Factory.CreateRibbonButton();
@@ -58,17 +68,39 @@ namespace OneKeyTools10
             this.button114 = this.Factory.CreateRibbonButton();
             this.button117 = this.Factory.CreateRibbonButton();
             this.button67 = this.Factory.CreateRibbonButton();
+            this.button126 = this.Factory.CreateRibbonButton();
+            this.button155 = this.Factory.CreateRibbonButton();
             this.group5 = this.Factory.CreateRibbonGroup();
             this.button95 = this.Factory.CreateRibbonButton();
             this.button101 = this.Factory.CreateRibbonButton();
+            this.button146 = this.Factory.CreateRibbonButton();
+            this.button147 = this.Factory.CreateRibbonButton();
+            this.button149 = this.Factory.CreateRibbonButton();
+            this.button150 = this.Factory.CreateRibbonButton();
+            this.button152 = this.Factory.CreateRibbonButton();
             this.group6 = this.Factory.CreateRibbonGroup();
             this.button102 = this.Factory.CreateRibbonButton();
+            this.button190 = this.Factory.CreateRibbonButton();
+            this.button132 = this.Factory.CreateRibbonButton();
+            this.button158 = this.Factory.CreateRibbonButton();
+            this.button159 = this.Factory.CreateRibbonButton();
+            this.button160 = this.Factory.CreateRibbonButton();
             this.button115 = this.Factory.CreateRibbonButton();
+            this.button138 = this.Factory.CreateRibbonButton();
+            this.button192 = this.Factory.CreateRibbonButton();
+            this.group7 = this.Factory.CreateRibbonGroup();
+            this.button137 = this.Factory.CreateRibbonButton();
+            this.button139 = this.Factory.CreateRibbonButton();
+            this.button194 = this.Factory.CreateRibbonButton();
             this.group9 = this.Factory.CreateRibbonGroup();
             this.button116 = this.Factory.CreateRibbonButton();
+            this.button143 = this.Factory.CreateRibbonButton();
+            this.button175 = this.Factory.CreateRibbonButton();
+            this.button154 = this.Factory.CreateRibbonButton();
             this.button127 = this.Factory.CreateRibbonButton();
             this.button128 = this.Factory.CreateRibbonButton();
             this.button27 = this.Factory.CreateRibbonButton();
+            this.button193 = this.Factory.CreateRibbonButton();
             Microsoft.Office.Tools.Ribbon.RibbonDialogLauncher ribbonDialogLauncherImpl_group3 = this.Factory.CreateRibbonDialogLauncher();
             // 
             // tab1
@@ -79,6 +111,7 @@ namespace OneKeyTools10
             this.tab1.Groups.Add(this.group4);
             this.tab1.Groups.Add(this.group5);
             this.tab1.Groups.Add(this.group6);
+            this.tab1.Groups.Add(this.group7);
             this.tab1.Groups.Add(this.group9);
             this.tab1.Label = "工具箱";
             this.tab1.Name = "tab1";
@@ -89,6 +122,10 @@ namespace OneKeyTools10
             this.group1.Items.Add(this.button40);
             this.group1.Items.Add(this.button41);
             this.group1.Items.Add(this.button42);
+            this.group1.Items.Add(this.button191);
+            this.group1.Items.Add(this.button78);
+            this.group1.Items.Add(this.button98);
+            this.group1.Items.Add(this.button140);
             this.group1.Label = "渐变";
             this.group1.Name = "group1";
             // 
@@ -116,12 +153,39 @@ namespace OneKeyTools10
             this.button42.Name = "button42";
             this.button42.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button42_Click);
             // 
+            // button191
+            // 
+            this.button191.Label = "标识渐变颜色段落";
+            this.button191.Name = "button191";
+            this.button191.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button191_Click);
+            // 
+            // button78
+            // 
+            this.button78.Label = "翻转渐变色";
+            this.button78.Name = "button78";
+            this.button78.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button78_Click);
+            // 
+            // button98
+            // 
+            this.button98.Label = "渐变修复";
+            this.button98.Name = "button98";
+            this.button98.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button98_Click);
+            // 
+            // button140
+            // 
+            this.button140.Label = "渐隐透明";
+            this.button140.Name = "button140";
+            this.button140.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button140_Click);
+            // 
             // group2
             // 
             this.group2.Items.Add(this.button47);
             this.group2.Items.Add(this.button48);
             this.group2.Items.Add(this.button49);
             this.group2.Items.Add(this.button50);
+            this.group2.Items.Add(this.button156);
+            this.group2.Items.Add(this.button141);
+            this.group2.Items.Add(this.button142);
             this.group2.Label = "三维";
             this.group2.Name = "group2";
             // 
@@ -148,6 +212,24 @@ namespace OneKeyTools10
             this.button50.Label = "沙漪立方拼图";
             this.button50.Name = "button50";
             this.button50.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button50_Click);
+            // 
+            // button156
+            // 
+            this.button156.Label = "立体球形";
+            this.button156.Name = "button156";
+            this.button156.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button156_Click);
+            // 
+            // button141
+            // 
+            this.button141.Label = "3D圆柱";
+            this.button141.Name = "button141";
+            this.button141.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button141_Click);
+            // 
+            // button142
+            // 
+            this.button142.Label = "3D球体";
+            this.button142.Name = "button142";
+            this.button142.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button142_Click);
             // 
             // group3
             // 
@@ -200,6 +282,8 @@ namespace OneKeyTools10
             this.group4.Items.Add(this.button114);
             this.group4.Items.Add(this.button117);
             this.group4.Items.Add(this.button67);
+            this.group4.Items.Add(this.button126);
+            this.group4.Items.Add(this.button155);
             this.group4.Label = "图片";
             this.group4.Name = "group4";
             // 
@@ -287,10 +371,27 @@ namespace OneKeyTools10
             this.button67.Name = "button67";
             this.button67.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button67_Click);
             // 
+            // button126
+            // 
+            this.button126.Label = "图片设置";
+            this.button126.Name = "button126";
+            this.button126.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button126_Click);
+            // 
+            // button155
+            // 
+            this.button155.Label = "清除背景图片";
+            this.button155.Name = "button155";
+            this.button155.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button155_Click);
+            // 
             // group5
             // 
             this.group5.Items.Add(this.button95);
             this.group5.Items.Add(this.button101);
+            this.group5.Items.Add(this.button146);
+            this.group5.Items.Add(this.button147);
+            this.group5.Items.Add(this.button149);
+            this.group5.Items.Add(this.button150);
+            this.group5.Items.Add(this.button152);
             this.group5.Label = "选择";
             this.group5.Name = "group5";
             // 
@@ -306,10 +407,47 @@ namespace OneKeyTools10
             this.button101.Name = "button101";
             this.button101.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button101_Click);
             // 
+            // button146
+            // 
+            this.button146.Label = "选中相同透明度";
+            this.button146.Name = "button146";
+            this.button146.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button146_Click);
+            // 
+            // button147
+            // 
+            this.button147.Label = "选中相同类型";
+            this.button147.Name = "button147";
+            this.button147.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button147_Click);
+            // 
+            // button149
+            // 
+            this.button149.Label = "选中相同填充颜色";
+            this.button149.Name = "button149";
+            this.button149.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button149_Click);
+            // 
+            // button150
+            // 
+            this.button150.Label = "选中相同渐变";
+            this.button150.Name = "button150";
+            this.button150.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button150_Click);
+            // 
+            // button152
+            // 
+            this.button152.Label = "选中相同边框颜色";
+            this.button152.Name = "button152";
+            this.button152.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button152_Click);
+            // 
             // group6
             // 
             this.group6.Items.Add(this.button102);
+            this.group6.Items.Add(this.button190);
+            this.group6.Items.Add(this.button132);
+            this.group6.Items.Add(this.button158);
+            this.group6.Items.Add(this.button159);
+            this.group6.Items.Add(this.button160);
             this.group6.Items.Add(this.button115);
+            this.group6.Items.Add(this.button138);
+            this.group6.Items.Add(this.button192);
             this.group6.Label = "形状";
             this.group6.Name = "group6";
             // 
@@ -319,18 +457,90 @@ namespace OneKeyTools10
             this.button102.Name = "button102";
             this.button102.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button102_Click);
             // 
+            // button190
+            // 
+            this.button190.Label = "复制到顶点";
+            this.button190.Name = "button190";
+            this.button190.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button190_Click);
+            // 
+            // button132
+            // 
+            this.button132.Label = "增加节点";
+            this.button132.Name = "button132";
+            this.button132.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button132_Click);
+            // 
+            // button158
+            // 
+            this.button158.Label = "转为顶点编辑";
+            this.button158.Name = "button158";
+            this.button158.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button158_Click);
+            // 
+            // button159
+            // 
+            this.button159.Label = "线段三等分";
+            this.button159.Name = "button159";
+            this.button159.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button159_Click);
+            // 
+            // button160
+            // 
+            this.button160.Label = "删除共线节点";
+            this.button160.Name = "button160";
+            this.button160.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button160_Click);
+            // 
             // button115
             // 
             this.button115.Label = "随机大小";
             this.button115.Name = "button115";
             this.button115.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button115_Click);
             // 
+            // button138
+            // 
+            this.button138.Label = "随机分布";
+            this.button138.Name = "button138";
+            this.button138.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button138_Click);
+            // 
+            // button192
+            // 
+            this.button192.Label = "随机旋转";
+            this.button192.Name = "button192";
+            this.button192.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button192_Click);
+            // 
+            // group7
+            // 
+            this.group7.Items.Add(this.button137);
+            this.group7.Items.Add(this.button139);
+            this.group7.Items.Add(this.button194);
+            this.group7.Label = "排列";
+            this.group7.Name = "group7";
+            // 
+            // button137
+            // 
+            this.button137.Label = "锁定宽高比";
+            this.button137.Name = "button137";
+            this.button137.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button137_Click);
+            // 
+            // button139
+            // 
+            this.button139.Label = "解锁宽高比";
+            this.button139.Name = "button139";
+            this.button139.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button139_Click);
+            // 
+            // button194
+            // 
+            this.button194.Label = "参照线生成器";
+            this.button194.Name = "button194";
+            this.button194.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button194_Click);
+            // 
             // group9
             // 
             this.group9.Items.Add(this.button116);
+            this.group9.Items.Add(this.button143);
+            this.group9.Items.Add(this.button175);
+            this.group9.Items.Add(this.button154);
             this.group9.Items.Add(this.button127);
             this.group9.Items.Add(this.button128);
             this.group9.Items.Add(this.button27);
+            this.group9.Items.Add(this.button193);
             this.group9.Label = "工具";
             this.group9.Name = "group9";
             // 
@@ -339,6 +549,24 @@ namespace OneKeyTools10
             this.button116.Label = "删除超链接";
             this.button116.Name = "button116";
             this.button116.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button116_Click);
+            // 
+            // button143
+            // 
+            this.button143.Label = "文件体积检查";
+            this.button143.Name = "button143";
+            this.button143.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button143_Click);
+            // 
+            // button175
+            // 
+            this.button175.Label = "删除音频";
+            this.button175.Name = "button175";
+            this.button175.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button175_Click);
+            // 
+            // button154
+            // 
+            this.button154.Label = "倒计时器";
+            this.button154.Name = "button154";
+            this.button154.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button154_Click);
             // 
             // button127
             // 
@@ -358,6 +586,12 @@ namespace OneKeyTools10
             this.button27.Name = "button27";
             this.button27.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button27_Click);
             // 
+            // button193
+            // 
+            this.button193.Label = "插件安装目录";
+            this.button193.Name = "button193";
+            this.button193.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button193_Click);
+            // 
             // Ribbon1
             // 
             this.Name = "Ribbon1";
@@ -374,15 +608,23 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group4;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group5;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group6;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group7;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group9;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button39;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button40;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button41;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button42;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button191;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button78;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button98;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button140;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button47;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button48;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button49;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button50;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button156;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button141;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button142;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button80;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button104;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button121;
@@ -401,13 +643,34 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button114;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button117;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button67;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button126;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button155;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button95;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button101;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button146;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button147;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button149;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button150;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button152;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button102;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button190;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button132;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button158;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button159;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button160;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button115;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button138;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button192;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button137;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button139;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button194;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button116;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button143;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button175;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button154;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button127;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button128;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button27;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button193;
     }
 }

@@ -10,58 +10,111 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
+    /// <summary>
+    /// A format that is either its own or stands for several of its kind, such as the fills of
+    /// the characters of a text range: reading gives the first, setting sets them all.
+    /// </summary>
+    public abstract class Part<T> where T : Part<T>
+    {
+        internal Func<IList<T>> many;
+        internal TValue Get<TValue>(Func<T, TValue> read) { return read(many == null ? (T)this : many()[0]); }
+        internal void Set(Action<T> write)
+        {
+            if (many == null) write((T)this);
+            else foreach (var t in many()) write(t);
+        }
+        internal static T Of(Func<IList<T>> parts, T made) { made.many = parts; return made; }
+    }
+
     /// <summary>A colour: Office RGB with red in the low byte.</summary>
-    public class ColorFormat
+    public class ColorFormat : Part<ColorFormat>
     {
         readonly Func<int> read;
         readonly Action<int> write;
         int rgb;
-        public ColorFormat() { read = () => rgb; write = v => rgb = v; }
+        float brightness;
+        public ColorFormat() { }
         internal ColorFormat(Func<int> read, Action<int> write) { this.read = read; this.write = write; }
-        public int RGB { get { return read(); } set { write(value); } }
+        public int RGB
+        {
+            get { return read != null ? read() : Get(c => c.rgb); }
+            set { if (write != null) write(value); else Set(c => c.rgb = value); }
+        }
+        public float Brightness { get { return Get(c => c.brightness); } set { Set(c => c.brightness = value); } }
         public MsoColorType Type { get { return MsoColorType.msoColorTypeRGB; } }
-        internal ColorFormat Clone() { return new ColorFormat { RGB = RGB }; }
+        internal ColorFormat Clone() { return new ColorFormat { rgb = RGB, brightness = Brightness }; }
     }
 
-    public class FillFormat
+    public class FillFormat : Part<FillFormat>
     {
-        public MsoTriState Visible { get; set; } = MsoTriState.msoFalse;
-        public ColorFormat ForeColor { get; private set; } = new ColorFormat();
-        public ColorFormat BackColor { get; private set; } = new ColorFormat { RGB = 0xFFFFFF };
-        public float Transparency { get; set; }
+        MsoTriState visible = MsoTriState.msoFalse;
         MsoFillType type = MsoFillType.msoFillSolid;
-        public MsoFillType Type { get { return Visible == MsoTriState.msoFalse ? MsoFillType.msoFillBackground : type; } }
-        public void Solid() { type = MsoFillType.msoFillSolid; Visible = MsoTriState.msoTrue; }
-
+        float transparency, angle;
+        MsoGradientStyle style = MsoGradientStyle.msoGradientMixed;
+        ColorFormat foreColor = new ColorFormat(), backColor = new ColorFormat { RGB = 0xFFFFFF };
         GradientStops stops = new GradientStops();
+        internal string pictureFile;
+
+        public MsoTriState Visible { get { return Get(f => f.visible); } set { Set(f => f.visible = value); } }
+        public float Transparency { get { return Get(f => f.transparency); } set { Set(f => f.transparency = value); } }
+        public MsoFillType Type { get { return Get(f => f.visible == MsoTriState.msoFalse ? MsoFillType.msoFillBackground : f.type); } }
+        public MsoGradientStyle GradientStyle { get { return Get(f => f.style); } }
+        public float GradientAngle { get { return Get(f => f.angle); } set { Set(f => f.angle = value); } }
+        public ColorFormat ForeColor { get { return many == null ? foreColor : ColorFormat.Of(() => many().Select(f => f.foreColor).ToList(), new ColorFormat()); } }
+        public ColorFormat BackColor { get { return many == null ? backColor : ColorFormat.Of(() => many().Select(f => f.backColor).ToList(), new ColorFormat()); } }
+
         public GradientStops GradientStops
         {
             get
             {
-                if (type != MsoFillType.msoFillGradient) throw new System.Runtime.InteropServices.COMException("FillFormat.GradientStops : This fill is not a gradient.");
-                return stops;
+                if (Type != MsoFillType.msoFillGradient) throw new System.Runtime.InteropServices.COMException("FillFormat.GradientStops : This fill is not a gradient.");
+                return many == null ? stops : GradientStops.Of(() => many().Select(f => f.stops).ToList(), new GradientStops());
             }
         }
-        public MsoGradientStyle GradientStyle { get; private set; } = MsoGradientStyle.msoGradientMixed;
-        public float GradientAngle { get; set; }
+
+        public void Solid() { Set(f => { f.type = MsoFillType.msoFillSolid; f.visible = MsoTriState.msoTrue; }); }
+
+        void Gradient(MsoGradientStyle Style, int second)
+        {
+            Set(f =>
+            {
+                f.type = MsoFillType.msoFillGradient;
+                f.visible = MsoTriState.msoTrue;
+                f.style = Style;
+                f.stops = new GradientStops();
+                f.stops.Insert(f.foreColor.RGB, 0);
+                f.stops.Insert(second < 0 ? f.backColor.RGB : second, 1);
+            });
+        }
 
         /// <summary>A gradient from the fore colour to the back colour.</summary>
-        public void TwoColorGradient(MsoGradientStyle Style, int Variant)
+        public void TwoColorGradient(MsoGradientStyle Style, int Variant) { Gradient(Style, -1); }
+
+        /// <summary>A gradient from the fore colour to a shade of it: black at degree 0, white at 1.</summary>
+        public void OneColorGradient(MsoGradientStyle Style, int Variant, float Degree)
         {
-            type = MsoFillType.msoFillGradient;
-            Visible = MsoTriState.msoTrue;
-            GradientStyle = Style;
-            stops = new GradientStops();
-            stops.Insert(ForeColor.RGB, 0);
-            stops.Insert(BackColor.RGB, 1);
+            int rgb = ForeColor.RGB, shade = 0;
+            for (int shift = 0; shift < 24; shift += 8)
+            {
+                int c = rgb >> shift & 255;
+                shade += (int)(Degree < 0.5f ? c * Degree * 2 : c + (255 - c) * (Degree - 0.5f) * 2) << shift;
+            }
+            Gradient(Style, shade);
+        }
+
+        /// <summary>The fill becomes the picture in the file.</summary>
+        public void UserPicture(string PictureFile)
+        {
+            Set(f => { f.type = MsoFillType.msoFillPicture; f.visible = MsoTriState.msoTrue; f.pictureFile = PictureFile; });
         }
 
         internal FillFormat Clone()
         {
             var c = (FillFormat)MemberwiseClone();
+            c.many = null;
             c.stops = stops.Clone();
-            c.ForeColor = ForeColor.Clone();
-            c.BackColor = BackColor.Clone();
+            c.foreColor = foreColor.Clone();
+            c.backColor = backColor.Clone();
             return c;
         }
     }

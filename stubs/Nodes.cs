@@ -44,7 +44,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             {
                 const float k = 0.5523f;
                 float rx = w / 2, ry = h / 2;
-                add(w, ry, MsoSegmentType.msoSegmentCurve);
+                add(w, ry, MsoSegmentType.msoSegmentLine);
                 float[][] quarters =
                 {
                     new[] { w, ry + k * ry, rx + k * rx, h, rx, h },
@@ -154,12 +154,68 @@ namespace Microsoft.Office.Interop.PowerPoint
             });
         }
 
-        public void Delete(int Index) { Edit(list => list.RemoveAt(Index - 1)); }
+        // The anchor (not control point) nodes: a curve's two control points come before its end.
+        static bool[] Anchors(List<NodeData> list)
+        {
+            var anchor = new bool[list.Count];
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (i > 0 && list[i].Segment == MsoSegmentType.msoSegmentCurve && i + 2 < list.Count) i += 2;
+                anchor[i] = true;
+            }
+            return anchor;
+        }
+
+        /// <summary>
+        /// Deletes a node: the end of a curve goes with its control points, and deleting a control
+        /// point makes its curve a line.
+        /// </summary>
+        public void Delete(int Index)
+        {
+            Edit(list =>
+            {
+                int i = Index - 1;
+                var anchor = Anchors(list);
+                if (!anchor[i])
+                {
+                    int end = i + 1;
+                    while (!anchor[end]) end++;
+                    list.RemoveRange(end - 2, 2);
+                    list[end - 2].Segment = MsoSegmentType.msoSegmentLine;
+                }
+                else if (i >= 3 && !anchor[i - 1]) list.RemoveRange(i - 2, 3);
+                else list.RemoveAt(i);
+            });
+        }
+
+        /// <summary>
+        /// Sets the type of the segment after node Index: a curve made a line loses its control
+        /// points; a line made a curve gets them at a third and two thirds of its length.
+        /// </summary>
+        public void SetSegmentType(int Index, MsoSegmentType SegmentType)
+        {
+            Edit(list =>
+            {
+                var anchor = Anchors(list);
+                int i = Index - 1;
+                while (i > 0 && !anchor[i]) i--;
+                if (i + 1 >= list.Count) return;
+                var next = list[i + 1];
+                bool isCurve = next.Segment == MsoSegmentType.msoSegmentCurve && !anchor[i + 1];
+                if (isCurve && SegmentType == MsoSegmentType.msoSegmentLine)
+                {
+                    list.RemoveRange(i + 1, 2);
+                    list[i + 1].Segment = MsoSegmentType.msoSegmentLine;
+                }
+                else if (!isCurve && SegmentType == MsoSegmentType.msoSegmentCurve)
+                {
+                    var a = list[i];
+                    next.Segment = MsoSegmentType.msoSegmentCurve;
+                    list.InsertRange(i + 1, new[] { 1, 2 }.Select(k => new NodeData { X = a.X + (next.X - a.X) * k / 3, Y = a.Y + (next.Y - a.Y) * k / 3, Segment = MsoSegmentType.msoSegmentCurve, Editing = next.Editing }));
+                }
+            });
+        }
 
         public void SetPosition(int Index, float X1, float Y1) { Edit(list => { list[Index - 1].X = X1; list[Index - 1].Y = Y1; }); }
-
-        public void SetSegmentType(int Index, MsoSegmentType SegmentType) { Edit(list => list[Index - 1].Segment = SegmentType); }
-
-        public void SetEditingType(int Index, MsoEditingType EditingType) { Edit(list => list[Index - 1].Editing = EditingType); }
     }
 }

@@ -87,35 +87,50 @@ namespace Microsoft.Office.Core
         msoThemeColorBackground1 = 14, msoThemeColorText2 = 15, msoThemeColorBackground2 = 16
     }
 
-    public class GradientStop
+    public class GradientStop : Microsoft.Office.Interop.PowerPoint.Part<GradientStop>
     {
-        public Microsoft.Office.Interop.PowerPoint.ColorFormat Color { get; internal set; } = new Microsoft.Office.Interop.PowerPoint.ColorFormat();
-        public float Position { get; set; }
-        public float Transparency { get; set; }
-        internal GradientStop Clone() { return new GradientStop { Color = Color.Clone(), Position = Position, Transparency = Transparency }; }
+        Microsoft.Office.Interop.PowerPoint.ColorFormat color = new Microsoft.Office.Interop.PowerPoint.ColorFormat();
+        float position, transparency;
+        public Microsoft.Office.Interop.PowerPoint.ColorFormat Color
+        {
+            get { return many == null ? color : Microsoft.Office.Interop.PowerPoint.ColorFormat.Of(() => many().Select(s => s.color).ToList(), new Microsoft.Office.Interop.PowerPoint.ColorFormat()); }
+        }
+        public float Position { get { return Get(s => s.position); } set { Set(s => s.position = value); } }
+        public float Transparency { get { return Get(s => s.transparency); } set { Set(s => s.transparency = value); } }
+        internal GradientStop Clone() { return new GradientStop { color = color.Clone(), position = position, transparency = transparency }; }
     }
 
     /// <summary>The stops of a gradient, counted from 1 in the order they were inserted.</summary>
-    public class GradientStops : IEnumerable
+    public class GradientStops : Microsoft.Office.Interop.PowerPoint.Part<GradientStops>, IEnumerable
     {
         internal List<GradientStop> items = new List<GradientStop>();
-        public int Count { get { return items.Count; } }
+        public int Count { get { return Get(s => s.items.Count); } }
         [System.Runtime.CompilerServices.IndexerName("Items")]
-        public GradientStop this[int index] { get { return items[index - 1]; } }
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+        public GradientStop this[int index]
+        {
+            get
+            {
+                if (index < 1 || index > Count) throw new System.Runtime.InteropServices.COMException("GradientStops.Item : Index out of range.");
+                return many == null ? items[index - 1] : GradientStop.Of(() => many().Select(s => s.items[index - 1]).ToList(), new GradientStop());
+            }
+        }
+        public IEnumerator GetEnumerator() { return Enumerable.Range(1, Count).Select(i => this[i]).GetEnumerator(); }
 
         /// <summary>A new stop at Index (by default after the last).</summary>
         public void Insert(int RGB, float Position, float Transparency = 0, int Index = -1)
         {
-            var stop = new GradientStop { Position = Position, Transparency = Transparency };
-            stop.Color.RGB = RGB;
-            items.Insert(Index == -1 ? items.Count : Math.Min(Index - 1, items.Count), stop);
+            Set(s =>
+            {
+                var stop = new GradientStop { Position = Position, Transparency = Transparency };
+                stop.Color.RGB = RGB;
+                s.items.Insert(Index == -1 ? s.items.Count : Math.Min(Index - 1, s.items.Count), stop);
+            });
         }
 
         public void Delete(int Index = -1)
         {
-            if (items.Count <= 2) throw new System.Runtime.InteropServices.COMException("GradientStops.Delete : A gradient needs at least two stops.");
-            items.RemoveAt(Index == -1 ? items.Count - 1 : Index - 1);
+            if (Count <= 2) throw new System.Runtime.InteropServices.COMException("GradientStops.Delete : A gradient needs at least two stops.");
+            Set(s => s.items.RemoveAt(Index == -1 ? s.items.Count - 1 : Index - 1));
         }
 
         internal GradientStops Clone() { return new GradientStops { items = items.Select(i => i.Clone()).ToList() }; }

@@ -244,6 +244,23 @@ namespace Microsoft.Office.Interop.PowerPoint
         public int SlideIndex { get { return presentation.Slides.items.IndexOf(this) + 1; } }
         public int SlideNumber { get { return SlideIndex; } }
         public void Select() { presentation.Application.ActiveWindow.Selection.SelectSlide(this, true); }
+
+        Shape background;
+        /// <summary>The slide's background, white unless set; it follows the master's until it is set.</summary>
+        public ShapeRange Background
+        {
+            get
+            {
+                if (background == null)
+                {
+                    background = new Shape(presentation, MsoShapeType.msoAutoShape) { slide = this };
+                    background.Fill.Solid();
+                    background.Fill.ForeColor.RGB = 0xFFFFFF;
+                }
+                return new ShapeRange(new[] { background });
+            }
+        }
+        public MsoTriState FollowMasterBackground { get; set; } = MsoTriState.msoTrue;
     }
 
     public class SlideRange : IEnumerable
@@ -445,7 +462,9 @@ namespace Microsoft.Office.Interop.PowerPoint
                 case MsoShapeType.msoTextBox: return "TextBox";
                 case MsoShapeType.msoLine: return "Straight Connector";
                 case MsoShapeType.msoFreeform: return "Freeform";
-                default: return "Rectangle";
+                case MsoShapeType.msoTable: return "Table";
+                case MsoShapeType.msoMedia: return "Media";
+                default: return AutoShapeType == MsoAutoShapeType.msoShapeOval ? "Oval" : "Rectangle";
             }
         }
 
@@ -463,6 +482,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public ShadowFormat Shadow { get; private set; } = new ShadowFormat();
         public MsoTriState Visible { get; set; } = MsoTriState.msoTrue;
         public TextFrame TextFrame { get; private set; }
+        public TextFrame2 TextFrame2 { get { return new TextFrame2(TextFrame); } }
         public GroupShapes GroupItems
         {
             get

@@ -10,17 +10,29 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     internal class CharFormat
     {
-        public int Color;
-        public float Size = 18;
-        public string Name = "等线";
+        public FillFormat Fill = NewFill();
+        public float Size = 18, BaselineOffset, Spacing, Kerning;
+        public string Name = "等线", NameFarEast = "等线";
         public MsoTriState Bold = MsoTriState.msoFalse, Italic = MsoTriState.msoFalse, Underline = MsoTriState.msoFalse;
         public string ClickLink, OverLink;
         public string Link(PpMouseActivation a) { return a == PpMouseActivation.ppMouseClick ? ClickLink : OverLink; }
         public void SetLink(PpMouseActivation a, string v) { if (a == PpMouseActivation.ppMouseClick) ClickLink = v; else OverLink = v; }
-        public CharFormat Clone() { return (CharFormat)MemberwiseClone(); }
+        public CharFormat Clone()
+        {
+            var c = (CharFormat)MemberwiseClone();
+            c.Fill = Fill.Clone();
+            return c;
+        }
+
+        static FillFormat NewFill()
+        {
+            var fill = new FillFormat();
+            fill.Solid();
+            return fill;
+        }
     }
 
-    public class TextFrame
+    public partial class TextFrame
     {
         internal readonly Shape shape;
         internal string text = "";
@@ -115,11 +127,51 @@ namespace Microsoft.Office.Interop.PowerPoint
         CharFormat First { get { return range.frame.FormatAt(range.start); } }
         void Set(Action<CharFormat> set) { foreach (var f in range.Formats) set(f); }
 
-        public ColorFormat Color { get { return new ColorFormat(() => First.Color, v => Set(f => f.Color = v)); } }
+        /// <summary>The text fill's colour; setting it makes the fill solid.</summary>
+        public ColorFormat Color { get { return new ColorFormat(() => First.Fill.ForeColor.RGB, v => Set(f => { f.Fill.Solid(); f.Fill.ForeColor.RGB = v; })); } }
+        public string NameFarEast { get { return First.NameFarEast; } set { Set(f => f.NameFarEast = value); } }
         public float Size { get { return First.Size; } set { Set(f => f.Size = value); } }
         public string Name { get { return First.Name; } set { Set(f => f.Name = value); } }
         public MsoTriState Bold { get { return First.Bold; } set { Set(f => f.Bold = value); } }
         public MsoTriState Italic { get { return First.Italic; } set { Set(f => f.Italic = value); } }
         public MsoTriState Underline { get { return First.Underline; } set { Set(f => f.Underline = value); } }
+    }
+}
+
+namespace Microsoft.Office.Core
+{
+    using Microsoft.Office.Interop.PowerPoint;
+
+    /// <summary>The same text as TextFrame, through Office's text model (fills of the characters).</summary>
+    public class TextFrame2
+    {
+        readonly TextFrame frame;
+        internal TextFrame2(TextFrame frame) { this.frame = frame; }
+        public MsoTriState HasText { get { return frame.HasText; } }
+        public TextRange2 TextRange { get { return new TextRange2(frame.TextRange); } }
+    }
+
+    public class TextRange2
+    {
+        readonly TextRange range;
+        internal TextRange2(TextRange range) { this.range = range; }
+        public string Text { get { return range.Text; } set { range.Text = value; } }
+        public int Length { get { return range.Length; } }
+        public Font2 Font { get { return new Font2(range); } }
+        public TextRange2 get_Characters(int Start = -1, int Length = -1) { return new TextRange2(range.Characters(Start, Length)); }
+    }
+
+    /// <summary>Reading gives the range's first character; setting sets every character.</summary>
+    public class Font2
+    {
+        readonly TextRange range;
+        internal Font2(TextRange range) { this.range = range; }
+        CharFormat First { get { return range.frame.FormatAt(range.start); } }
+        void Set(System.Action<CharFormat> set) { foreach (var f in range.Formats) set(f); }
+        public FillFormat Fill { get { return FillFormat.Of(() => range.Formats.Select(f => f.Fill).DefaultIfEmpty(First.Fill).ToList(), new FillFormat()); } }
+        public float Size { get { return First.Size; } set { Set(f => f.Size = value); } }
+        public float BaselineOffset { get { return First.BaselineOffset; } set { Set(f => f.BaselineOffset = value); } }
+        public float Spacing { get { return First.Spacing; } set { Set(f => f.Spacing = value); } }
+        public float Kerning { get { return First.Kerning; } set { Set(f => f.Kerning = value); } }
     }
 }

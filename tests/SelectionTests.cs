@@ -78,5 +78,62 @@ namespace Tests
             host.Click("button102");
             Assert.Equal("先选中一个自绘形状或线条，再选中准备吸附的图形", Assert.Single(host.Messages));
         }
+
+        PowerPoint.Shape Named(string name, PowerPoint.Shape s)
+        {
+            s.Name = name;
+            return s;
+        }
+
+        [Fact]
+        public void Button149_SelectsSameFillColourAndButton152SameLineColour()
+        {
+            var a = Named("a", Rect(0, 0, Rgb(255, 0, 0)));
+            Named("b", Rect(60, 0, Rgb(255, 0, 0))).Line.ForeColor.RGB = Rgb(0, 0, 255);
+            Named("c", Rect(120, 0, Rgb(0, 255, 0))).Line.ForeColor.RGB = Rgb(0, 0, 255);
+            a.Select();
+            host.Click("button149");
+            Assert.Equal("a b", Selected());
+            Shapes["b"].Select();
+            host.Click("button152");
+            Assert.Equal("b c", Selected());
+        }
+
+        [Fact]
+        public void Button150_SelectsSameGradientColours()
+        {
+            var a = Named("a", Rect(0, 0, 0));
+            a.Fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
+            var b = Named("b", Rect(60, 0, 0));
+            b.Fill.TwoColorGradient(MsoGradientStyle.msoGradientVertical, 1);
+            var c = Named("c", Rect(120, 0, 0));
+            c.Fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
+            c.Fill.GradientStops[2].Color.RGB = Rgb(1, 2, 3);
+            a.Select();
+            host.Click("button150");
+            Assert.Equal("a b", Selected());
+            Named("d", Rect(180, 0, 0)).Select();
+            host.Click("button150");
+            Assert.Equal("所选形状不是渐变填充", Assert.Single(host.Messages));
+        }
+
+        [Fact]
+        public void Button146_SelectsSameTransparencyAndButton147SameType()
+        {
+            var a = Named("a", Rect(0, 0, Rgb(255, 0, 0)));
+            a.Fill.Transparency = 0.5f;
+            Named("b", Rect(60, 0, Rgb(0, 255, 0))).Fill.Transparency = 0.5f;
+            Named("c", Rect(120, 0, Rgb(0, 255, 0)));
+            Named("t", Shapes.AddTextbox(PowerPoint.MsoTextOrientation.msoTextOrientationHorizontal, 0, 100, 100, 20));
+            a.Select();
+            host.Click("button146");
+            Assert.Equal("a b", Selected());
+            a.Select();
+            host.Click("button147");
+            Assert.Equal("a b c", Selected());
+            host.Application.ActiveWindow.Selection.Unselect();
+            host.Click("button147");
+            Assert.Equal("本功能可同时选中当前页面中与所选形状相同类型的形状", Assert.Single(host.Messages));
+        }
     }
 }

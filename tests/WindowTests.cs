@@ -118,5 +118,73 @@ namespace Tests
             Assert.Contains(box.TextFrame.TextRange.Text, new[] { "张三", "李四" });
             ClosesAndEnables("button27", "教师工具");
         }
+
+        [Fact]
+        public void ThreeDShow_PutsTheSelectionOnASphereBesideIt()
+        {
+            Opens("button142", "3D球体");
+            var wide = Picture(10, 10, Color.Red, Color.Lime, Color.Blue, Color.Yellow);
+            wide.Select();
+            Host.Type("3D球体", 0, "90");
+            host.Press("3D球体", "生成球体");
+            var sphere = Last;
+            Assert.Equal(new[] { 10f, 10, 75, 75 }, new[] { sphere.Left, sphere.Top, sphere.Width, sphere.Height });
+            Assert.Equal(sphere, host.Application.ActiveWindow.Selection.ShapeRange[1]);
+            // The front shows the middle of the picture (blue) turned a quarter round: yellow.
+            var centre = Pixel(sphere);
+            Assert.True(centre.R > 200 && centre.G > 200 && centre.B < 20, centre.ToString());
+            Assert.Equal(0, Pixel(sphere, 0.02, 0.02).A);
+            ClosesAndEnables("button142", "3D球体");
+        }
+
+        [Fact]
+        public void TimeCountDown_CountsDownAndSaysWhenTimeIsUp()
+        {
+            Opens("button154", "倒计时器");
+            var display = Host.Window("倒计时器").Controls.OfType<System.Windows.Forms.Label>().First(l => l.Text.Contains(":"));
+            Host.Type("倒计时器", 0, "0");
+            Host.Type("倒计时器", 1, "1");
+            host.Press("倒计时器", "开始");
+            Assert.Equal("00:01", display.Text);
+            for (int i = 0; i < 30 && display.Text != "时间到！"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            Assert.Equal("时间到！", display.Text);
+            ClosesAndEnables("button154", "倒计时器");
+        }
+
+        [Fact]
+        public void PictureSettings_SavesPicMix()
+        {
+            Opens("button126", "图片设置");
+            Host.Type("图片设置", 0, "false");
+            host.Press("图片设置", "保存");
+            Settings.Default.Reload();
+            Assert.Equal(0, Settings.Default.PicMix);
+            ClosesAndEnables("button126", "图片设置");
+        }
+
+        [Fact]
+        public void AlignExtended_AddsGuidesAtTheTypedFractionsAndRemovesThem()
+        {
+            Opens("button194", "参照线生成器");
+            var box = Rect(100, 100, 0, 200, 100);
+            box.Select();
+            Host.Type("参照线生成器", 0, "0.25,0.5");
+            Host.Type("参照线生成器", 2, "false");
+            host.Press("参照线生成器", "生成参照线");
+            var lines = Shapes.Cast<PowerPoint.Shape>().Skip(1).ToArray();
+            Assert.Equal(new[] { 150f, 200 }, lines.Select(l => l.Left));
+            Assert.All(lines, l => Assert.Equal(new object[] { MsoShapeType.msoLine, 100f, 100f, 0, "OK_line_" + box.Name }, new object[] { l.Type, l.Top, l.Height, l.Line.ForeColor.RGB, l.Name }));
+            host.Application.ActiveWindow.Selection.Unselect();
+            Host.Type("参照线生成器", 0, "0.5,2");
+            host.Press("参照线生成器", "生成参照线");
+            Assert.Equal("请输入0到1之间的比例，如 0.382,0.618", Assert.Single(host.Messages));
+            host.Press("参照线生成器", "删除参照线");
+            Assert.Equal(box, Assert.Single(Shapes.Cast<PowerPoint.Shape>()));
+            ClosesAndEnables("button194", "参照线生成器");
+        }
     }
 }
