@@ -56,7 +56,7 @@ namespace Example
             Run(button.PerformClick, modifiers);
         }
 
-        /// <summary>Types into the index-th text box, number box or check box (true/false) of an open window, in the order they were added.</summary>
+        /// <summary>Types into the index-th text box, combo box, number box or check box (true/false) of an open window, in the order they were added.</summary>
         public static void Type(string windowText, int index, string text)
         {
             var box = Inputs(Window(windowText)).ElementAt(index);
@@ -69,7 +69,7 @@ namespace Example
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is TextBoxBase || c is NumericUpDown || c is CheckBox) yield return c;
+                if (c is TextBoxBase || c is NumericUpDown || c is CheckBox || c is ComboBox) yield return c;
                 else foreach (var inner in Inputs(c)) yield return inner;
             }
         }
@@ -237,9 +237,10 @@ namespace Example
         public static string Describe(PowerPoint.Presentation presentation)
         {
             var sb = new StringBuilder();
+            if (presentation.Saved == MsoTriState.msoTrue) sb.AppendLine("saved as " + presentation.FullName);
             foreach (PowerPoint.Slide slide in presentation.Slides)
             {
-                sb.AppendLine("slide " + slide.SlideIndex);
+                sb.AppendLine("slide " + slide.SlideIndex + (slide.FollowMasterBackground == MsoTriState.msoFalse ? " background=" + Fill(slide.Background.Fill) : ""));
                 foreach (PowerPoint.Shape s in slide.Shapes) Describe(sb, s, "  ");
             }
             return sb.ToString();
@@ -268,6 +269,8 @@ namespace Example
                 if (s.Shadow.Visible == MsoTriState.msoTrue) sb.Append(" shadow=" + Hex(s.Shadow.ForeColor.RGB) + (s.Shadow.Transparency != 0 ? "@" + s.Shadow.Transparency.ToString("0.##") : ""));
                 var link = s.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address;
                 if (link != "") sb.Append(" link=" + link);
+                if (s.Type == MsoShapeType.msoPicture && s.Fill.PictureEffects.Count > 0)
+                    sb.Append(" effects=" + string.Join(",", s.Fill.PictureEffects.Cast<PictureEffect>().Select(f => f.Type.ToString().Substring(9) + "(" + f.EffectParameters[1].Value + ")")));
                 var d = s.ThreeD;
                 if (d.Visible == MsoTriState.msoTrue)
                     sb.AppendFormat(" 3d[top={0} {1:0.##}/{2:0.##} bottom={3} {4:0.##}/{5:0.##} depth={6:0.##} rot={7:0.##},{8:0.##},{9:0.##} z={10:0.##}]",

@@ -187,7 +187,7 @@ namespace Example
             PowerPoint.Shape s;
             if (a[1].StartsWith("picture:")) s = shapes.AddPicture(Path.GetFullPath(a[1].Substring(8)), MsoTriState.msoFalse, MsoTriState.msoTrue, l, t, w, h);
             else if (a[1].StartsWith("table:")) s = shapes.AddTable(int.Parse(a[1].Substring(6).Split(',')[0]), int.Parse(a[1].Split(',')[1]), l, t, w, h);
-            else if (a[1].StartsWith("media:")) s = shapes.AddMediaObject2(Path.GetFullPath(a[1].Substring(6)), MsoTriState.msoFalse, MsoTriState.msoTrue, l, t, w, h);
+            else if (a[1].StartsWith("media:")) s = shapes.AddMediaObject2(Path.GetFullPath(a[1].Substring(6)), MsoTriState.msoTrue, MsoTriState.msoFalse, l, t, w, h);
             else if (a[1] == "line") s = shapes.AddLine(l, t, l + w, t + h);
             else if (a[1] == "textbox") s = shapes.AddTextbox(PowerPoint.MsoTextOrientation.msoTextOrientationHorizontal, l, t, w, h);
             else s = shapes.AddShape(a[1] == "oval" ? MsoAutoShapeType.msoShapeOval : MsoAutoShapeType.msoShapeRectangle, l, t, w, h);

@@ -4,6 +4,7 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
 using Office = Microsoft.Office.Core;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Microsoft.Office.Interop.PowerPoint;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.CSharp.RuntimeBinder;
@@ -165,8 +166,8 @@ namespace OneKeyTools10
         public void Button56_Click(object sender, RibbonControlEventArgs e)//3D格式刷（不含旋转）
         {
             var selection = app.ActiveWindow.Selection;
-            // This guard reads ThreeD.Visible on the whole range, not just the first shape.
-            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange.ThreeD.Visible == Office.MsoTriState.msoFalse || selection.ShapeRange.Count <= 1)
+            // Like the two brushes above, the guard reads the first shape's ThreeD.Visible.
+            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange[1].ThreeD.Visible == Office.MsoTriState.msoFalse || selection.ShapeRange.Count <= 1)
             {
                 MessageBox.Show("先选中设置了3D格式的图形，再同时选中要套用的图形");
                 return;
@@ -701,6 +702,219 @@ namespace OneKeyTools10
                 // as in the other window buttons. Either way it stays disabled while the window is
                 // open.
                 Globals.Ribbons.Ribbon1.button66.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Replaces each selected shape with a borderless rectangle filled with a PNG of that
+        /// shape. The shapes are collected first because deleting and adding shapes while iterating
+        /// would change the range.
+        /// </summary>
+        public void Button68_Click(object sender, RibbonControlEventArgs e)
+        {
+            //兼容最新版ooxml格式图片处理
+            Selection sel = app.ActiveWindow.Selection;
+            if (sel.Type == PpSelectionType.ppSelectionNone)
+            {
+                MessageBox.Show("请先选中一个元素");
+                return;
+            }
+            else
+            {
+                Slide slide = app.ActiveWindow.View.Slide;
+                ShapeRange shapeRange = sel.ShapeRange;
+                if (sel.HasChildShapeRange)
+                {
+                    shapeRange = sel.ChildShapeRange;
+                }
+                //把子元素添加到一个集合中，因为操作中形状位置会发生变化
+                List<Shape> shapesToProcess = new List<Shape>();
+                foreach (Shape shape in shapeRange)
+                {
+                    shapesToProcess.Add(shape);
+                }
+
+                // 开始遍历转换
+                sel.Unselect(); // 先反选，否则会报错
+                // The path is formed with no separator, so the temporary file sits beside the
+                // presentation folder, named "<folder>xshape.png". It is overwritten and deleted
+                // for every shape.
+                string shapeToPicPath = app.ActivePresentation.Path + "xshape.png";
+                int shapesCount = shapesToProcess.Count;
+                for (int i = 0; i < shapesCount; i++)
+                {
+                    Shape oldShape = shapesToProcess[i]; // 旧形状
+                    oldShape.Export(shapeToPicPath, PpShapeFormat.ppShapeFormatPNG);//导出为图片
+                    // An unrotated shape keeps its own box. A rotated shape's PNG covers its
+                    // rotated bounds, so a pasted copy gives that outer size, and the new
+                    // rectangle is centered on the old center using that size.
+                    if (oldShape.Rotation == 0)
+                    {
+                        Shape newShape = slide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, oldShape.Left, oldShape.Top, oldShape.Width, oldShape.Height);
+                        newShape.Fill.Visible = MsoTriState.msoTrue;
+                        newShape.Fill.UserPicture(shapeToPicPath);
+                        newShape.Line.Visible = MsoTriState.msoFalse;
+                        File.Delete(shapeToPicPath);//删除原图片
+                        oldShape.Delete();
+                        // Passing msoFalse adds each new shape to the selection, so all the
+                        // results end up selected together.
+                        newShape.Select(MsoTriState.msoFalse);
+                    }
+                    else
+                    {
+                        oldShape.Copy();
+                        Shape tmpShape = slide.Shapes.PasteSpecial(PpPasteDataType.ppPastePNG)[1];
+                        // ScaleHeight(1, msoFalse) resets the pasted picture to its original size
+                        // before that size is measured. The temporary copy is deleted once the
+                        // size has been read.
+                        tmpShape.ScaleHeight(1, MsoTriState.msoFalse, MsoScaleFrom.msoScaleFromTopLeft);
+                        Shape newShape = slide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, oldShape.Left + oldShape.Width / 2 - tmpShape.Width / 2, oldShape.Top + oldShape.Height / 2 - tmpShape.Height / 2, tmpShape.Width, tmpShape.Height);
+                        newShape.Fill.Visible = MsoTriState.msoTrue;
+                        newShape.Fill.UserPicture(shapeToPicPath);
+                        newShape.Line.Visible = MsoTriState.msoFalse;
+                        File.Delete(shapeToPicPath);//删除原图片
+                        tmpShape.Delete();
+                        oldShape.Delete();
+                        newShape.Select(MsoTriState.msoFalse);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Draws a vertical and a horizontal guide at 0.382 of the width and height, on the current
+        /// slide when nothing is selected, on each selected shape's box, or on each selected slide.
+        /// For example, on a 960x540 slide the lines sit at x=366.72 and y=206.28.
+        /// </summary>
+        public void Button70_Click(object sender, RibbonControlEventArgs e)
+        {
+            Slide slide = app.ActiveWindow.View.Slide;
+            Selection sel = app.ActiveWindow.Selection;
+            if (sel.Type == PpSelectionType.ppSelectionNone)
+            {
+                //横向和纵向坐标必须随机应变，不能绝对。横向，一半的百分比保证对角线分割,设置页的宽高是磅。另外，考虑0.382，几乎等同于一半的百分比
+                float pw = app.ActivePresentation.PageSetup.SlideWidth;
+                float ph = app.ActivePresentation.PageSetup.SlideHeight;
+                Shape shapeH = slide.Shapes.AddLine(pw * 0.382F, 0, pw * 0.382F, ph);
+                Shape shapeS = slide.Shapes.AddLine(0, ph * 0.382F, pw, ph * 0.382F);
+                shapeH.Visible = MsoTriState.msoTrue;
+                shapeS.Visible = MsoTriState.msoTrue;
+                shapeH.Name = "OK_line_Slide_" + slide.SlideIndex;
+                shapeS.Name = "OK_line_Slide_" + slide.SlideIndex;
+                // 13158655 is 0xC8C8FF. The value is compared as a packed RGB integer, where blue
+                // is the highest byte, so the comparison is driven mainly by blue, not by overall
+                // brightness. Values above it get black lines, and everything else gets white.
+                if (slide.Background.Fill.ForeColor.RGB > 13158655)//白底黑色线条，大于200就不是白色，所以不完全等于255
+                {
+                    shapeH.Line.ForeColor.RGB = 0; //黑色
+                    shapeS.Line.ForeColor.RGB = 0;
+
+                }
+                else//否则白色
+                {
+                    shapeH.Line.ForeColor.RGB = 16777215;
+                    shapeS.Line.ForeColor.RGB = 16777215;
+                }
+                shapeH.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+                shapeS.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+            }
+            else if (sel.Type == PpSelectionType.ppSelectionShapes)
+            {
+                ShapeRange shapeRange = sel.ShapeRange;
+                if (sel.HasChildShapeRange)
+                {
+                    shapeRange = sel.ChildShapeRange;
+                }
+                foreach (Shape shape in shapeRange)
+                {
+                    float w = shape.Width;
+                    float h = shape.Height;
+                    float y = shape.Top;
+                    float x = shape.Left;
+                    Shape shapeH = slide.Shapes.AddLine(x + w * 0.382F, y, x + w * 0.382F, y + h);
+                    Shape shapeS = slide.Shapes.AddLine(x, y + h * 0.382F, x + w, y + h * 0.382F);
+                    shapeH.Visible = MsoTriState.msoTrue;
+                    shapeS.Visible = MsoTriState.msoTrue;
+                    // Both guides get the same name, "OK_line_" plus the shape's name.
+                    shapeH.Name = "OK_line_" + shape.Name;
+                    shapeS.Name = "OK_line_" + shape.Name;
+                    if (shape.Type == MsoShapeType.msoLine)
+                    {
+                        if (slide.Background.Fill.ForeColor.RGB > 13158655)//白底黑色线条，大于200就不是白色，所以不完全等于255
+                        {
+                            shapeH.Line.ForeColor.RGB = 0; //黑色
+                            shapeS.Line.ForeColor.RGB = 0;
+
+                        }
+                        else//否则白色
+                        {
+                            shapeH.Line.ForeColor.RGB = 16777215;
+                            shapeS.Line.ForeColor.RGB = 16777215;
+                        }
+                    }
+                    // 通过获取RGB颜色后取反颜色给线条颜色赋值
+                    else
+                    {
+                        int color = shape.Fill.ForeColor.RGB;
+                        // RGB is packed as red in the low byte, then green, then blue. For
+                        // example, 0x336699 gives r=0x99, g=0x66, b=0x33. The HSL result is
+                        // unpacked the same way into hue, s and l.
+                        int r = color % 0x100;
+                        int g = color / 0x100 % 0x100;
+                        int b = color / 0x100 / 0x100 % 0x100;
+                        int h1_1 = pb.Rgb2Hsl(r, g, b);
+                        int hue = h1_1 % 0x100;
+                        int s = (h1_1 / 0x100) % 0x100;
+                        int l = (h1_1 / 0x100 / 0x100) % 0x100;
+                        int length1;
+                        // The lightness is forced to the opposite extreme, 0 when l > 200 and 255
+                        // otherwise. The line then contrasts with the fill while keeping its hue
+                        // and saturation.
+                        if (l > 200)
+                        {
+                            length1 = 0;
+                        }
+                        else
+                        {
+                            length1 = 255;
+                        }
+                        int color2 = pb.Hsl2Rgb(hue, s, length1);
+                        shapeH.Line.ForeColor.RGB = color2;
+                        shapeS.Line.ForeColor.RGB = color2;
+
+                    }
+                    shapeH.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+                    shapeS.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+                }
+            }
+            else if (sel.Type == PpSelectionType.ppSelectionSlides)
+            {
+                foreach (Slide slideAssign in sel.SlideRange)
+                {
+                    //横向和纵向坐标必须随机应变，不能绝对。横向，一半的百分比保证对角线分割,设置页的宽高是磅。另外，考虑0.382，几乎等同于一半的百分比
+                    float pw = app.ActivePresentation.PageSetup.SlideWidth;
+                    float ph = app.ActivePresentation.PageSetup.SlideHeight;
+                    Shape shapeH = slideAssign.Shapes.AddLine(pw * 0.382F, 0, pw * 0.382F, ph);
+                    Shape shapeS = slideAssign.Shapes.AddLine(0, ph * 0.382F, pw, ph * 0.382F);
+                    shapeH.Visible = MsoTriState.msoTrue;
+                    shapeS.Visible = MsoTriState.msoTrue;
+                    // The name uses the current view slide's index, not slideAssign's, so guides
+                    // on every selected slide carry the same index.
+                    shapeH.Name = "OK_line_Slide_" + slide.SlideIndex;
+                    shapeS.Name = "OK_line_Slide_" + slide.SlideIndex;
+                    if (slideAssign.Background.Fill.ForeColor.RGB > 13158655)//白底黑色线条，大于200就不是白色，所以不完全等于255
+                    {
+                        shapeH.Line.ForeColor.RGB = 0; //黑色
+                        shapeS.Line.ForeColor.RGB = 0;
+
+                    }
+                    else//否则白色
+                    {
+                        shapeH.Line.ForeColor.RGB = 16777215;
+                        shapeS.Line.ForeColor.RGB = 16777215;
+                    }
+                    shapeH.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+                    shapeS.Line.DashStyle = MsoLineDashStyle.msoLineSolid;
+                }
             }
         }
     }

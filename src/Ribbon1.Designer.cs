@@ -40,6 +40,7 @@ namespace OneKeyTools10
             this.button78 = this.Factory.CreateRibbonButton();
             this.button98 = this.Factory.CreateRibbonButton();
             this.button140 = this.Factory.CreateRibbonButton();
+            this.button62 = this.Factory.CreateRibbonButton();
             this.group2 = this.Factory.CreateRibbonGroup();
             this.button47 = this.Factory.CreateRibbonButton();
             this.button48 = this.Factory.CreateRibbonButton();
@@ -48,6 +49,11 @@ namespace OneKeyTools10
             this.button156 = this.Factory.CreateRibbonButton();
             this.button141 = this.Factory.CreateRibbonButton();
             this.button142 = this.Factory.CreateRibbonButton();
+            this.button53 = this.Factory.CreateRibbonButton();
+            this.button54 = this.Factory.CreateRibbonButton();
+            this.button55 = this.Factory.CreateRibbonButton();
+            this.button56 = this.Factory.CreateRibbonButton();
+            this.button57 = this.Factory.CreateRibbonButton();
             this.group3 = this.Factory.CreateRibbonGroup();
             this.button80 = this.Factory.CreateRibbonButton();
             this.button104 = this.Factory.CreateRibbonButton();
@@ -70,6 +76,7 @@ namespace OneKeyTools10
             this.button67 = this.Factory.CreateRibbonButton();
             this.button126 = this.Factory.CreateRibbonButton();
             this.button155 = this.Factory.CreateRibbonButton();
+            this.button63 = this.Factory.CreateRibbonButton();
             this.group5 = this.Factory.CreateRibbonGroup();
             this.button95 = this.Factory.CreateRibbonButton();
             this.button101 = this.Factory.CreateRibbonButton();
@@ -92,6 +99,14 @@ namespace OneKeyTools10
             this.button137 = this.Factory.CreateRibbonButton();
             this.button139 = this.Factory.CreateRibbonButton();
             this.button194 = this.Factory.CreateRibbonButton();
+            this.button70 = this.Factory.CreateRibbonButton();
+            this.group8 = this.Factory.CreateRibbonGroup();
+            this.splitButton7 = this.Factory.CreateRibbonSplitButton();
+            this.button58 = this.Factory.CreateRibbonButton();
+            this.button59 = this.Factory.CreateRibbonButton();
+            this.button61 = this.Factory.CreateRibbonButton();
+            this.button68 = this.Factory.CreateRibbonButton();
+            this.button60 = this.Factory.CreateRibbonButton();
             this.group9 = this.Factory.CreateRibbonGroup();
             this.button116 = this.Factory.CreateRibbonButton();
             this.button143 = this.Factory.CreateRibbonButton();
@@ -100,6 +115,7 @@ namespace OneKeyTools10
             this.button127 = this.Factory.CreateRibbonButton();
             this.button128 = this.Factory.CreateRibbonButton();
             this.button27 = this.Factory.CreateRibbonButton();
+            this.button66 = this.Factory.CreateRibbonButton();
             this.button193 = this.Factory.CreateRibbonButton();
             Microsoft.Office.Tools.Ribbon.RibbonDialogLauncher ribbonDialogLauncherImpl_group3 = this.Factory.CreateRibbonDialogLauncher();
             // 
@@ -112,6 +128,7 @@ namespace OneKeyTools10
             this.tab1.Groups.Add(this.group5);
             this.tab1.Groups.Add(this.group6);
             this.tab1.Groups.Add(this.group7);
+            this.tab1.Groups.Add(this.group8);
             this.tab1.Groups.Add(this.group9);
             this.tab1.Label = "工具箱";
             this.tab1.Name = "tab1";
@@ -126,6 +143,7 @@ namespace OneKeyTools10
             this.group1.Items.Add(this.button78);
             this.group1.Items.Add(this.button98);
             this.group1.Items.Add(this.button140);
+            this.group1.Items.Add(this.button62);
             this.group1.Label = "渐变";
             this.group1.Name = "group1";
             // 
@@ -177,6 +195,12 @@ namespace OneKeyTools10
             this.button140.Name = "button140";
             this.button140.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button140_Click);
             // 
+            // button62
+            // 
+            this.button62.Label = "渐变矢量形状";
+            this.button62.Name = "button62";
+            this.button62.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button62_Click);
+            // 
             // group2
             // 
             this.group2.Items.Add(this.button47);
@@ -186,6 +210,11 @@ namespace OneKeyTools10
             this.group2.Items.Add(this.button156);
             this.group2.Items.Add(this.button141);
             this.group2.Items.Add(this.button142);
+            this.group2.Items.Add(this.button53);
+            this.group2.Items.Add(this.button54);
+            this.group2.Items.Add(this.button55);
+            this.group2.Items.Add(this.button56);
+            this.group2.Items.Add(this.button57);
             this.group2.Label = "三维";
             this.group2.Name = "group2";
             // 
@@ -230,6 +259,36 @@ namespace OneKeyTools10
             this.button142.Label = "3D球体";
             this.button142.Name = "button142";
             this.button142.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button142_Click);
+            // 
+            // button53
+            // 
+            this.button53.Label = "一键3D投影";
+            this.button53.Name = "button53";
+            this.button53.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button53_Click);
+            // 
+            // button54
+            // 
+            this.button54.Label = "3D格式刷";
+            this.button54.Name = "button54";
+            this.button54.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button54_Click);
+            // 
+            // button55
+            // 
+            this.button55.Label = "3D旋转格式刷";
+            this.button55.Name = "button55";
+            this.button55.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button55_Click);
+            // 
+            // button56
+            // 
+            this.button56.Label = "3D格式刷（不含旋转）";
+            this.button56.Name = "button56";
+            this.button56.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button56_Click);
+            // 
+            // button57
+            // 
+            this.button57.Label = "3D格式同步器";
+            this.button57.Name = "button57";
+            this.button57.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button57_Click);
             // 
             // group3
             // 
@@ -284,6 +343,7 @@ namespace OneKeyTools10
             this.group4.Items.Add(this.button67);
             this.group4.Items.Add(this.button126);
             this.group4.Items.Add(this.button155);
+            this.group4.Items.Add(this.button63);
             this.group4.Label = "图片";
             this.group4.Name = "group4";
             // 
@@ -382,6 +442,12 @@ namespace OneKeyTools10
             this.button155.Label = "清除背景图片";
             this.button155.Name = "button155";
             this.button155.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button155_Click);
+            // 
+            // button63
+            // 
+            this.button63.Label = "图片加柔化边缘";
+            this.button63.Name = "button63";
+            this.button63.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button63_Click);
             // 
             // group5
             // 
@@ -510,6 +576,7 @@ namespace OneKeyTools10
             this.group7.Items.Add(this.button137);
             this.group7.Items.Add(this.button139);
             this.group7.Items.Add(this.button194);
+            this.group7.Items.Add(this.button70);
             this.group7.Label = "排列";
             this.group7.Name = "group7";
             // 
@@ -531,6 +598,59 @@ namespace OneKeyTools10
             this.button194.Name = "button194";
             this.button194.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button194_Click);
             // 
+            // button70
+            // 
+            this.button70.Label = "黄金分割参照线";
+            this.button70.Name = "button70";
+            this.button70.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button70_Click);
+            // 
+            // group8
+            // 
+            this.group8.Items.Add(this.splitButton7);
+            this.group8.Items.Add(this.button61);
+            this.group8.Items.Add(this.button68);
+            this.group8.Items.Add(this.button60);
+            this.group8.Label = "导出";
+            this.group8.Name = "group8";
+            // 
+            // splitButton7
+            // 
+            this.splitButton7.Items.Add(this.button58);
+            this.splitButton7.Items.Add(this.button59);
+            this.splitButton7.Label = "置于顶层要素png";
+            this.splitButton7.Name = "splitButton7";
+            this.splitButton7.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.SplitButton7_Click);
+            // 
+            // button58
+            // 
+            this.button58.Label = "粘贴为最上层png";
+            this.button58.Name = "button58";
+            this.button58.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button58_Click);
+            // 
+            // button59
+            // 
+            this.button59.Label = "粘贴为最上层jpg";
+            this.button59.Name = "button59";
+            this.button59.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button59_Click);
+            // 
+            // button61
+            // 
+            this.button61.Label = "形状导出png";
+            this.button61.Name = "button61";
+            this.button61.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button61_Click);
+            // 
+            // button68
+            // 
+            this.button68.Label = "转为图片填充";
+            this.button68.Name = "button68";
+            this.button68.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button68_Click);
+            // 
+            // button60
+            // 
+            this.button60.Label = "转媒体文件";
+            this.button60.Name = "button60";
+            this.button60.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button60_Click);
+            // 
             // group9
             // 
             this.group9.Items.Add(this.button116);
@@ -540,6 +660,7 @@ namespace OneKeyTools10
             this.group9.Items.Add(this.button127);
             this.group9.Items.Add(this.button128);
             this.group9.Items.Add(this.button27);
+            this.group9.Items.Add(this.button66);
             this.group9.Items.Add(this.button193);
             this.group9.Label = "工具";
             this.group9.Name = "group9";
@@ -586,6 +707,12 @@ namespace OneKeyTools10
             this.button27.Name = "button27";
             this.button27.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button27_Click);
             // 
+            // button66
+            // 
+            this.button66.Label = "命令窗口";
+            this.button66.Name = "button66";
+            this.button66.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button66_Click);
+            // 
             // button193
             // 
             this.button193.Label = "插件安装目录";
@@ -609,6 +736,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group5;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group6;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group7;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group8;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup group9;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button39;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button40;
@@ -618,6 +746,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button78;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button98;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button140;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button62;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button47;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button48;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button49;
@@ -625,6 +754,11 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button156;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button141;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button142;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button53;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button54;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button55;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button56;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button57;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button80;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button104;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button121;
@@ -645,6 +779,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button67;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button126;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button155;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button63;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button95;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button101;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button146;
@@ -664,6 +799,13 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button137;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button139;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button194;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button70;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitButton7;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button58;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button59;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button61;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button68;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button60;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button116;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button143;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button175;
@@ -671,6 +813,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button127;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button128;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button27;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button66;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button193;
     }
 }

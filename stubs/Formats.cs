@@ -53,7 +53,9 @@ namespace Microsoft.Office.Interop.PowerPoint
         MsoGradientStyle style = MsoGradientStyle.msoGradientMixed;
         ColorFormat foreColor = new ColorFormat(), backColor = new ColorFormat { RGB = 0xFFFFFF };
         GradientStops stops = new GradientStops();
-        internal string pictureFile;
+        internal System.Drawing.Bitmap picture;
+        PictureEffects effects = new PictureEffects();
+        public PictureEffects PictureEffects { get { return effects; } }
 
         public MsoTriState Visible { get { return Get(f => f.visible); } set { Set(f => f.visible = value); } }
         public float Transparency { get { return Get(f => f.transparency); } set { Set(f => f.transparency = value); } }
@@ -105,7 +107,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         /// <summary>The fill becomes the picture in the file.</summary>
         public void UserPicture(string PictureFile)
         {
-            Set(f => { f.type = MsoFillType.msoFillPicture; f.visible = MsoTriState.msoTrue; f.pictureFile = PictureFile; });
+            var image = Renderer.LoadImage(PictureFile);
+            Set(f => { f.type = MsoFillType.msoFillPicture; f.visible = MsoTriState.msoTrue; f.picture = image; });
         }
 
         internal FillFormat Clone()
@@ -113,6 +116,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             var c = (FillFormat)MemberwiseClone();
             c.many = null;
             c.stops = stops.Clone();
+            c.effects = effects.Clone();
             c.foreColor = foreColor.Clone();
             c.backColor = backColor.Clone();
             return c;
@@ -128,6 +132,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float OffsetY { get; set; } = 2;
         public float Blur { get; set; } = 4;
         public float Size { get; set; } = 100;
+        public MsoShadowStyle Style { get; set; } = MsoShadowStyle.msoShadowStyleOuterShadow;
         internal ShadowFormat Clone()
         {
             var c = (ShadowFormat)MemberwiseClone();
@@ -142,6 +147,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public ColorFormat ForeColor { get; private set; } = new ColorFormat { RGB = 0x6F4A2F };
         public float Weight { get; set; } = 0.75f;
         public float Transparency { get; set; }
+        public MsoLineDashStyle DashStyle { get; set; } = MsoLineDashStyle.msoLineSolid;
         internal LineFormat Clone()
         {
             var c = (LineFormat)MemberwiseClone();
@@ -150,12 +156,22 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    /// <summary>3D format. Setting a bevel, a depth or a rotation turns the effect on.</summary>
-    public class ThreeDFormat
+    /// <summary>
+    /// 3D format. Setting a bevel, a depth or a rotation turns the effect on. For several shapes
+    /// (a shape range), Visible reads mixed when they differ.
+    /// </summary>
+    public class ThreeDFormat : Part<ThreeDFormat>
     {
         MsoBevelType bevelTop = MsoBevelType.msoBevelNone, bevelBottom = MsoBevelType.msoBevelNone;
         float depth, rotationX, rotationY, rotationZ;
-        public MsoTriState Visible { get; set; } = MsoTriState.msoFalse;
+        MsoTriState visible = MsoTriState.msoFalse;
+        MsoPresetMaterial material = MsoPresetMaterial.msoWarmMatte;
+        ColorFormat extrusionColor = new ColorFormat(), contourColor = new ColorFormat();
+        public MsoTriState Visible
+        {
+            get { return many == null || many().Select(t => t.visible).Distinct().Count() == 1 ? Get(t => t.visible) : MsoTriState.msoTriStateMixed; }
+            set { Set(t => t.visible = value); }
+        }
         public MsoBevelType BevelTopType { get { return bevelTop; } set { bevelTop = value; On(value != MsoBevelType.msoBevelNone); } }
         public MsoBevelType BevelBottomType { get { return bevelBottom; } set { bevelBottom = value; On(value != MsoBevelType.msoBevelNone); } }
         public float BevelTopInset { get; set; } = 6;
@@ -164,20 +180,37 @@ namespace Microsoft.Office.Interop.PowerPoint
         public float BevelBottomDepth { get; set; } = 6;
         public float Depth { get { return depth; } set { depth = value; On(value != 0); } }
         public float ContourWidth { get; set; }
+        public ColorFormat ContourColor { get { return contourColor; } }
+        public ColorFormat ExtrusionColor { get { return extrusionColor; } }
+        public MsoExtrusionColorType ExtrusionColorType { get; set; } = MsoExtrusionColorType.msoExtrusionColorAutomatic;
+        /// <summary>Mixed while the shape has no 3D effect.</summary>
+        public MsoPresetMaterial PresetMaterial
+        {
+            get { return visible == MsoTriState.msoFalse ? MsoPresetMaterial.msoPresetMaterialMixed : material; }
+            set { material = value; }
+        }
+        public MsoLightRigType PresetLighting { get; set; } = MsoLightRigType.msoLightRigThreePoint;
+        public float LightAngle { get; set; }
         public float Z { get; set; }
         public float FieldOfView { get; set; }
         public MsoPresetCamera PresetCamera { get; private set; } = MsoPresetCamera.msoCameraOrthographicFront;
         public float RotationX { get { return rotationX; } set { rotationX = value; On(value != 0); } }
         public float RotationY { get { return rotationY; } set { rotationY = value; On(value != 0); } }
         public float RotationZ { get { return rotationZ; } set { rotationZ = value; On(value != 0); } }
-        void On(bool set) { if (set) Visible = MsoTriState.msoTrue; }
+        void On(bool set) { if (set) visible = MsoTriState.msoTrue; }
         public void SetPresetCamera(MsoPresetCamera PresetCamera)
         {
             this.PresetCamera = PresetCamera;
             rotationX = rotationY = rotationZ = 0;
-            Visible = MsoTriState.msoTrue;
+            visible = MsoTriState.msoTrue;
         }
         public void ResetRotation() { rotationX = rotationY = rotationZ = 0; }
-        internal ThreeDFormat Clone() { return (ThreeDFormat)MemberwiseClone(); }
+        internal ThreeDFormat Clone()
+        {
+            var c = (ThreeDFormat)MemberwiseClone();
+            c.extrusionColor = extrusionColor.Clone();
+            c.contourColor = contourColor.Clone();
+            return c;
+        }
     }
 }

@@ -72,6 +72,80 @@ namespace Microsoft.Office.Core
         msoGradientDiagonalDown = 4, msoGradientFromCorner = 5, msoGradientFromTitle = 6, msoGradientFromCenter = 7
     }
 
+    public enum MsoPresetMaterial
+    {
+        msoPresetMaterialMixed = -2, msoMatte = 1, msoPlastic = 2, msoMetal = 3, msoWireFrame = 4, msoMatte2 = 5,
+        msoPlastic2 = 6, msoMetal2 = 7, msoWarmMatte = 8, msoTranslucentPowder = 9, msoPowder = 10, msoDarkEdge = 11,
+        msoSoftEdge = 12, msoClear = 13, msoFlat = 14, msoSoftMetal = 15
+    }
+
+    public enum MsoLightRigType
+    {
+        msoLightRigMixed = -2, msoLightRigThreePoint = 13, msoLightRigBalanced = 14, msoLightRigSoft = 15, msoLightRigHarsh = 16,
+        msoLightRigFlood = 17, msoLightRigContrasting = 18, msoLightRigMorning = 19, msoLightRigSunrise = 20, msoLightRigSunset = 21
+    }
+
+    public enum MsoExtrusionColorType { msoExtrusionColorTypeMixed = -2, msoExtrusionColorAutomatic = 1, msoExtrusionColorCustom = 2 }
+
+    public enum MsoLineDashStyle
+    {
+        msoLineDashStyleMixed = -2, msoLineSolid = 1, msoLineSquareDot = 2, msoLineRoundDot = 3, msoLineDash = 4,
+        msoLineDashDot = 5, msoLineDashDotDot = 6, msoLineLongDash = 7, msoLineLongDashDot = 8
+    }
+
+    public enum MsoShadowStyle { msoShadowStyleMixed = -2, msoShadowStyleInnerShadow = 1, msoShadowStyleOuterShadow = 2 }
+
+    public enum MsoPictureEffectType
+    {
+        msoEffectBackgroundRemoval = 1, msoEffectBlur = 2, msoEffectBrightnessContrast = 3, msoEffectCement = 4,
+        msoEffectChalkSketch = 5, msoEffectColorTemperature = 6, msoEffectSaturation = 24, msoEffectSharpenSoften = 25
+    }
+
+    public class EffectParameter
+    {
+        internal string Name;
+        public object Value { get; set; }
+    }
+
+    public class EffectParameters : IEnumerable
+    {
+        internal List<EffectParameter> items = new List<EffectParameter>();
+        public int Count { get { return items.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public EffectParameter this[int Index] { get { return items[Index - 1]; } }
+        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+    }
+
+    /// <summary>An artistic effect of a picture; a blur has one parameter, its radius.</summary>
+    public class PictureEffect
+    {
+        public MsoPictureEffectType Type { get; internal set; }
+        public EffectParameters EffectParameters { get; } = new EffectParameters();
+    }
+
+    public class PictureEffects : IEnumerable
+    {
+        List<PictureEffect> items = new List<PictureEffect>();
+        public int Count { get { return items.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("Items")]
+        public PictureEffect this[int index] { get { return items[index - 1]; } }
+        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+
+        /// <summary>Adds an effect at Position (by default last) with its parameters at their defaults.</summary>
+        public PictureEffect Insert(MsoPictureEffectType EffectType, int Position = -1)
+        {
+            var effect = new PictureEffect { Type = EffectType };
+            if (EffectType == MsoPictureEffectType.msoEffectBlur) effect.EffectParameters.items.Add(new EffectParameter { Name = "Radius", Value = 10f });
+            items.Insert(Position <= 0 ? items.Count : Math.Min(Position - 1, items.Count), effect);
+            return effect;
+        }
+
+        internal PictureEffects Clone()
+        {
+            return new PictureEffects { items = items.Select(e => { var c = new PictureEffect { Type = e.Type }; c.EffectParameters.items = e.EffectParameters.items.Select(p => new EffectParameter { Name = p.Name, Value = p.Value }).ToList(); return c; }).ToList() };
+        }
+    }
+
     public enum MsoScaleFrom { msoScaleFromTopLeft = 0, msoScaleFromMiddle = 1, msoScaleFromBottomRight = 2 }
 
     public enum MsoFlipCmd { msoFlipHorizontal = 0, msoFlipVertical = 1 }
@@ -125,6 +199,13 @@ namespace Microsoft.Office.Core
                 stop.Color.RGB = RGB;
                 s.items.Insert(Index == -1 ? s.items.Count : Math.Min(Index - 1, s.items.Count), stop);
             });
+        }
+
+        /// <summary>Insert with the stop colour's brightness too.</summary>
+        public void Insert2(int RGB, float Position, float Transparency = 0, int Index = -1, float Brightness = 0)
+        {
+            Insert(RGB, Position, Transparency, Index);
+            this[Index == -1 ? Count : Math.Min(Index, Count)].Color.Brightness = Brightness;
         }
 
         public void Delete(int Index = -1)

@@ -93,6 +93,13 @@ namespace Microsoft.Office.Interop.PowerPoint
                     g.PixelOffsetMode = PixelOffsetMode.Half;
                     g.DrawImage(s.picture, rect);
                 }
+                else if (s.Fill.Type == MsoFillType.msoFillPicture)
+                {
+                    var clip = g.Clip;
+                    g.SetClip(path);
+                    g.DrawImage(s.Fill.picture, rect);
+                    g.Clip = clip;
+                }
                 else if (s.Fill.Visible == MsoTriState.msoTrue && s.Type != MsoShapeType.msoLine)
                     using (var brush = new SolidBrush(ToColor(s.Fill.Type == MsoFillType.msoFillGradient ? s.Fill.GradientStops[1].Color.RGB : s.Fill.ForeColor.RGB, s.Fill.Transparency)))
                         g.FillPath(brush, path);
@@ -102,11 +109,12 @@ namespace Microsoft.Office.Interop.PowerPoint
             g.Restore(state);
         }
 
+        /// <summary>Saves through a managed stream, so that the path may be written with backslashes.</summary>
         internal static void Save(Bitmap bmp, string path, string filter)
         {
             var f = filter.ToLowerInvariant().TrimStart('.');
             var format = f.Contains("jp") ? ImageFormat.Jpeg : f.Contains("bmp") ? ImageFormat.Bmp : f.Contains("gif") ? ImageFormat.Gif : ImageFormat.Png;
-            bmp.Save(path, format);
+            using (var stream = File.Create(path)) bmp.Save(stream, format);
         }
 
         internal static Bitmap Picture(IList<Shape> shapes, bool opaque)
@@ -119,6 +127,8 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class Shape
     {
         internal Bitmap picture;
+        internal PictureFormat pictureFormat = new PictureFormat();
+        public PictureFormat PictureFormat { get { return pictureFormat; } }
 
         /// <summary>Writes the shape as a picture; with no size asked, at 96 dpi.</summary>
         public void Export(string PathName, PpShapeFormat Filter, int ScaleWidth = 0, int ScaleHeight = 0, PpExportMode ExportMode = PpExportMode.ppRelativeToSlide)
@@ -132,6 +142,27 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
 
         public void Copy() { slide.presentation.Application.clipboard = new List<Shape> { CloneFor(slide) }; }
+    }
+
+    /// <summary>A picture's adjustments; brightness 0.5 is the picture as it is.</summary>
+    public class PictureFormat
+    {
+        public float Brightness { get; set; } = 0.5f;
+        public float Contrast { get; set; } = 0.5f;
+        internal PictureFormat Clone() { return (PictureFormat)MemberwiseClone(); }
+    }
+
+    public partial class Slide
+    {
+        /// <summary>Writes the slide as a picture (FilterName "png", "jpg"...); with no size asked, at 96 dpi.</summary>
+        public void Export(string FileName, string FilterName, int ScaleWidth = 0, int ScaleHeight = 0)
+        {
+            var page = presentation.PageSetup;
+            var area = new RectangleF(0, 0, page.SlideWidth, page.SlideHeight);
+            var shapes = new[] { Background[1] }.Concat(Shapes.items);
+            using (var bmp = Renderer.Render(shapes, area, ScaleWidth > 0 ? ScaleWidth : (int)Math.Round(area.Width * Renderer.PixelsPerPoint), ScaleHeight > 0 ? ScaleHeight : (int)Math.Round(area.Height * Renderer.PixelsPerPoint), Color.White))
+                Renderer.Save(bmp, FileName, FilterName);
+        }
     }
 
     public partial class Application

@@ -19,7 +19,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Presentations Presentations { get; }
         public DocumentWindow ActiveWindow { get; internal set; }
         public Presentation ActivePresentation { get { return ActiveWindow?.Presentation; } }
+        public MsoTriState DisplayGridLines { get; set; } = MsoTriState.msoFalse;
     }
+
+    public enum PpSaveAsFileType { ppSaveAsPresentation = 1, ppSaveAsDefault = 11, ppSaveAsOpenXMLPresentation = 24 }
 
     public class Presentations : IEnumerable
     {
@@ -63,6 +66,17 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Path { get; set; } = "";
         public string Name { get; set; } = "演示文稿1";
         public string FullName { get { return Path == "" ? Name : System.IO.Path.Combine(Path, Name); } }
+        /// <summary>Whether the presentation is unchanged since it was saved. The stand-in writes no file.</summary>
+        public MsoTriState Saved { get; set; } = MsoTriState.msoFalse;
+        public void Save() { Saved = MsoTriState.msoTrue; }
+        /// <summary>The presentation takes the file's folder and name, as PowerPoint's SaveAs does.</summary>
+        public void SaveAs(string FileName, PpSaveAsFileType FileFormat = PpSaveAsFileType.ppSaveAsDefault, MsoTriState EmbedTrueTypeFonts = MsoTriState.msoTriStateMixed)
+        {
+            if (System.IO.Path.GetExtension(FileName) == "") FileName += ".pptx";
+            Path = System.IO.Path.GetDirectoryName(FileName);
+            Name = System.IO.Path.GetFileName(FileName);
+            Saved = MsoTriState.msoTrue;
+        }
     }
 
     public class Master
@@ -221,6 +235,8 @@ namespace Microsoft.Office.Interop.PowerPoint
             items.Insert(Index - 1, s);
             return s;
         }
+
+        public Slide AddSlide(int Index, CustomLayout pCustomLayout) { return Add(Index, PpSlideLayout.ppLayoutCustom); }
     }
 
     public enum PpSlideLayout { ppLayoutMixed = -2, ppLayoutTitle = 1, ppLayoutText = 2, ppLayoutTitleOnly = 11, ppLayoutBlank = 12, ppLayoutCustom = 32 }
@@ -244,6 +260,16 @@ namespace Microsoft.Office.Interop.PowerPoint
         public int SlideIndex { get { return presentation.Slides.items.IndexOf(this) + 1; } }
         public int SlideNumber { get { return SlideIndex; } }
         public void Select() { presentation.Application.ActiveWindow.Selection.SelectSlide(this, true); }
+
+        /// <summary>A copy of the slide with copies of its shapes, right after it.</summary>
+        public SlideRange Duplicate()
+        {
+            var copy = presentation.Slides.Add(SlideIndex + 1, Layout);
+            copy.FollowMasterBackground = FollowMasterBackground;
+            copy.background = background?.CloneFor(copy);
+            foreach (var shape in Shapes.items) copy.Shapes.Add(shape.CloneFor(copy)).Name = shape.Name;
+            return new SlideRange(new[] { copy });
+        }
 
         Shape background;
         /// <summary>The slide's background, white unless set; it follows the master's until it is set.</summary>
@@ -272,6 +298,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
         public Shapes Shapes { get { return items[0].Shapes; } }
         public int SlideIndex { get { return items[0].SlideIndex; } }
+        public SlideRange Duplicate() { return new SlideRange(items.Select(s => s.Duplicate()[1]).ToList()); }
         public void Select()
         {
             var selection = items[0].presentation.Application.ActiveWindow.Selection;
@@ -381,9 +408,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 
+        public string Name { get { return items[0].Name; } }
         public MsoTriState HasTextFrame { get { return items[0].HasTextFrame; } }
         public TextFrame TextFrame { get { return items[0].TextFrame; } }
-        public ThreeDFormat ThreeD { get { return items[0].ThreeD; } }
+        public ThreeDFormat ThreeD { get { return items.Count == 1 ? items[0].ThreeD : ThreeDFormat.Of(() => items.Select(s => s.ThreeD).ToList(), new ThreeDFormat()); } }
         public FillFormat Fill { get { return items[0].Fill; } }
         public LineFormat Line { get { return items[0].Line; } }
 
@@ -472,7 +500,9 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Name { get; set; }
         public MsoShapeType Type { get; internal set; }
         public MsoAutoShapeType AutoShapeType { get; set; } = MsoAutoShapeType.msoShapeNotPrimitive;
-        public float Rotation { get; set; }
+        float rotation;
+        /// <summary>Degrees clockwise, kept between 0 and 360 as PowerPoint keeps it.</summary>
+        public float Rotation { get { return rotation; } set { rotation = (value % 360 + 360) % 360; } }
         public MsoTriState HorizontalFlip { get; internal set; } = MsoTriState.msoFalse;
         public MsoTriState VerticalFlip { get; internal set; } = MsoTriState.msoFalse;
         public MsoTriState LockAspectRatio { get; set; } = MsoTriState.msoFalse;
@@ -545,26 +575,49 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
         }
 
-        /// <summary>Scales the height by a factor of the current size, from the top, middle or bottom.</summary>
+        /// <summary>Scales the height by a factor of the current size, or of a picture's own size; the shape stays put at its top left, middle or bottom right.</summary>
         public void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
         {
-            float old = Height, t = Top;
-            Height = old * Factor;
-            if (fScale == MsoScaleFrom.msoScaleFromMiddle) Top = t - (Height - old) / 2;
-            else if (fScale == MsoScaleFrom.msoScaleFromBottomRight) Top = t - (Height - old);
+            ScaleFrom(fScale, () => Height = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Height / Renderer.PixelsPerPoint : Height) * Factor);
         }
 
         public void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
         {
-            float old = Width, l = Left;
-            Width = old * Factor;
-            if (fScale == MsoScaleFrom.msoScaleFromMiddle) Left = l - (Width - old) / 2;
-            else if (fScale == MsoScaleFrom.msoScaleFromBottomRight) Left = l - (Width - old);
+            ScaleFrom(fScale, () => Width = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Width / Renderer.PixelsPerPoint : Width) * Factor);
+        }
+
+        void ScaleFrom(MsoScaleFrom from, Action scale)
+        {
+            float l = Left, t = Top, w = Width, h = Height;
+            scale();
+            if (from == MsoScaleFrom.msoScaleFromTopLeft) return;
+            float k = from == MsoScaleFrom.msoScaleFromMiddle ? 0.5f : 1;
+            Left = l + (w - Width) * k;
+            Top = t + (h - Height) * k;
         }
 
         public void Select(MsoTriState Replace = MsoTriState.msoTrue)
         {
             slide.presentation.Application.ActiveWindow.Selection.SelectShape(this, Replace != MsoTriState.msoFalse);
+        }
+
+        public void Flip(MsoFlipCmd FlipCmd)
+        {
+            if (FlipCmd == MsoFlipCmd.msoFlipHorizontal) HorizontalFlip = HorizontalFlip == MsoTriState.msoTrue ? MsoTriState.msoFalse : MsoTriState.msoTrue;
+            else VerticalFlip = VerticalFlip == MsoTriState.msoTrue ? MsoTriState.msoFalse : MsoTriState.msoTrue;
+        }
+
+        /// <summary>The group's members take its place on the slide.</summary>
+        public ShapeRange Ungroup()
+        {
+            if (Type != MsoShapeType.msoGroup) throw new COMException("This member can only be accessed for a group.");
+            var list = slide.Shapes.items;
+            int at = list.IndexOf(this);
+            list.RemoveAt(at);
+            slide.presentation.Application.ActiveWindow.Selection.Forget(this);
+            foreach (var c in children) c.parentGroup = null;
+            list.InsertRange(at, children);
+            return new ShapeRange(children);
         }
 
         List<Shape> Siblings { get { return parentGroup != null ? parentGroup.children : slide.Shapes.items; } }
@@ -586,10 +639,16 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
         }
 
+        /// <summary>Removes the shape; a group left with one member gives way to it, as in PowerPoint.</summary>
         public void Delete()
         {
             Siblings.Remove(this);
             slide.presentation.Application.ActiveWindow.Selection.Forget(this);
+            if (parentGroup != null && parentGroup.children.Count <= 1)
+            {
+                if (parentGroup.children.Count == 1) parentGroup.Ungroup();
+                else parentGroup.Delete();
+            }
         }
 
         /// <summary>A copy on top of the slide, as PowerPoint's Duplicate makes it.</summary>
@@ -612,6 +671,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             copy.Line = Line.Clone();
             copy.ThreeD = ThreeD.Clone();
             copy.Shadow = Shadow.Clone();
+            copy.pictureFormat = pictureFormat.Clone();
             copy.nodes = nodes?.Select(n => n.Clone()).ToList();
             copy.actions = actions.Clone();
             copy.TextFrame = TextFrame.CloneFor(copy);

@@ -20,6 +20,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class Rows { internal int count; public int Count { get { return count; } } }
     public class Columns { internal int count; public int Count { get { return count; } } }
 
+    /// <summary>The file a linked media object plays.</summary>
+    public class LinkFormat
+    {
+        public string SourceFullName { get; internal set; }
+    }
+
     public class Table
     {
         internal Shape[,] cells;
@@ -32,6 +38,11 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         internal Table table;
         internal string mediaFile;
+        internal bool linked;
+        public LinkFormat LinkFormat
+        {
+            get { return linked ? new LinkFormat { SourceFullName = mediaFile } : throw new System.Runtime.InteropServices.COMException("This member can only be accessed for a linked object."); }
+        }
         public MsoTriState HasTable { get { return table != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public Table Table { get { return table ?? throw new System.Runtime.InteropServices.COMException("This member can only be accessed for a table."); } }
         public MsoTriState HasChart { get { return Type == MsoShapeType.msoChart ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
@@ -61,7 +72,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Shape AddMediaObject2(string FileName, MsoTriState LinkToFile = MsoTriState.msoFalse, MsoTriState SaveWithDocument = MsoTriState.msoTrue, float Left = 0, float Top = 0, float Width = -1, float Height = -1)
         {
-            var s = new Shape(slide.presentation, MsoShapeType.msoMedia) { mediaFile = FileName, Left = Left, Top = Top, Width = Width < 0 ? 32 : Width, Height = Height < 0 ? 32 : Height };
+            var s = new Shape(slide.presentation, MsoShapeType.msoMedia) { mediaFile = FileName, linked = LinkToFile == MsoTriState.msoTrue, Left = Left, Top = Top, Width = Width < 0 ? 32 : Width, Height = Height < 0 ? 32 : Height };
             return Add(s);
         }
     }

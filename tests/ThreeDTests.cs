@@ -98,5 +98,76 @@ namespace Tests
             host.Click("button50");
             Assert.Equal("沙漪立方拼需要6个或3个正方形", Assert.Single(host.Messages));
         }
+
+        Microsoft.Office.Interop.PowerPoint.Shape Bevelled(float left)
+        {
+            var s = Rect(left, 10, Rgb(255, 0, 0));
+            s.ThreeD.BevelTopType = MsoBevelType.msoBevelCircle;
+            s.ThreeD.BevelTopDepth = 12;
+            s.ThreeD.Depth = 20;
+            s.ThreeD.ContourWidth = 3;
+            s.ThreeD.ContourColor.RGB = Rgb(1, 2, 3);
+            s.ThreeD.PresetMaterial = MsoPresetMaterial.msoMetal;
+            s.ThreeD.SetPresetCamera(MsoPresetCamera.msoCameraPerspectiveFront);
+            s.ThreeD.RotationX = 30;
+            s.ThreeD.Z = 7;
+            return s;
+        }
+
+        [Fact]
+        public void Button53_GivesPerspectiveAndKeepsTheRotation()
+        {
+            var s = Rect(0, 0, 0);
+            s.ThreeD.RotationY = 40;
+            s.Select();
+            host.Click("button53");
+            Assert.Equal(new object[] { MsoPresetCamera.msoCameraPerspectiveFront, 45f, 40f }, new object[] { s.ThreeD.PresetCamera, s.ThreeD.FieldOfView, s.ThreeD.RotationY });
+        }
+
+        [Fact]
+        public void Button54_CopiesTheWhole3DFormat()
+        {
+            var from = Bevelled(0);
+            var to = Rect(100, 10, 0);
+            Select(from, to);
+            host.Click("button54");
+            var d = to.ThreeD;
+            Assert.Equal(new object[] { MsoBevelType.msoBevelCircle, 12f, 20f, 3f, Rgb(1, 2, 3), MsoPresetMaterial.msoMetal, 30f, 7f },
+                new object[] { d.BevelTopType, d.BevelTopDepth, d.Depth, d.ContourWidth, d.ContourColor.RGB, d.PresetMaterial, d.RotationX, d.Z });
+        }
+
+        [Fact]
+        public void Button55_CopiesOnlyTheRotation()
+        {
+            var from = Bevelled(0);
+            var to = Rect(100, 10, 0);
+            Select(from, to);
+            host.Click("button55");
+            Assert.Equal(new object[] { 30f, 7f, MsoBevelType.msoBevelNone, 0f }, new object[] { to.ThreeD.RotationX, to.ThreeD.Z, to.ThreeD.BevelTopType, to.ThreeD.Depth });
+        }
+
+        [Fact]
+        public void Button56_CopiesAllButTheRotation()
+        {
+            var from = Bevelled(0);
+            var to = Rect(100, 10, 0);
+            Select(from, to);
+            host.Click("button56");
+            Assert.Equal(new object[] { MsoBevelType.msoBevelCircle, 20f, MsoPresetMaterial.msoMetal, 0f }, new object[] { to.ThreeD.BevelTopType, to.ThreeD.Depth, to.ThreeD.PresetMaterial, to.ThreeD.RotationX });
+        }
+
+        [Theory]
+        [InlineData("button54", "选中的第一个图形需设置三维效果，其他形状复制该效果")]
+        [InlineData("button55", "先选中设置了3D旋转的图形，再同时选中要套用的图形")]
+        [InlineData("button56", "先选中设置了3D格式的图形，再同时选中要套用的图形")]
+        public void Brushes_NeedTheFirstShapeIn3D(string button, string message)
+        {
+            var plain = Rect(0, 10, 0);
+            var bevelled = Bevelled(100);
+            Select(plain, bevelled);
+            host.Click(button);
+            Assert.Equal(message, Assert.Single(host.Messages));
+            Assert.Equal(MsoTriState.msoFalse, plain.ThreeD.Visible);
+        }
     }
 }

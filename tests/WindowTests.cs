@@ -186,5 +186,72 @@ namespace Tests
             Assert.Equal(box, Assert.Single(Shapes.Cast<PowerPoint.Shape>()));
             ClosesAndEnables("button194", "参照线生成器");
         }
+
+        [Fact]
+        public void ThreeDCopy_CopiesTheTickedParts()
+        {
+            Opens("button57", "3D格式同步器");
+            var from = Rect(0, 0, 0);
+            from.ThreeD.BevelTopType = MsoBevelType.msoBevelCircle;
+            from.ThreeD.Depth = 20;
+            from.ThreeD.RotationX = 30;
+            from.ThreeD.Z = 7;
+            var to = Rect(100, 0, 0);
+            Select(from, to);
+            Host.Type("3D格式同步器", 5, "false");
+            host.Press("3D格式同步器", "同步");
+            Assert.Equal(new object[] { MsoBevelType.msoBevelCircle, 20f, 0f, 7f }, new object[] { to.ThreeD.BevelTopType, to.ThreeD.Depth, to.ThreeD.RotationX, to.ThreeD.Z });
+            Select(to, from);
+            to.ThreeD.Visible = MsoTriState.msoFalse;
+            host.Press("3D格式同步器", "同步");
+            Assert.Equal("选中的第一个图形需设置三维效果，其他形状复制该效果", Assert.Single(host.Messages));
+            ClosesAndEnables("button57", "3D格式同步器");
+        }
+
+        [Fact]
+        public void GifTools_MakesPicturesGifVideoAndMp3()
+        {
+            Opens("button60", "转媒体文件");
+            var media = System.IO.Path.Combine(folder, "演示文稿1 的媒体");
+            Rect(0, 0, Rgb(255, 0, 0)).Select();
+            host.Press("转媒体文件", "导出JPG");
+            Assert.Single(System.IO.Directory.GetFiles(media, "*.jpg"));
+            host.Presentation.Slides.Add(2, PowerPoint.PpSlideLayout.ppLayoutBlank);
+            var wav = System.IO.Path.Combine(folder, "beep.wav");
+            using (var writer = new NAudio.Wave.WaveFileWriter(wav, new NAudio.Wave.WaveFormat(8000, 16, 1)))
+                for (int i = 0; i < 8000; i++) writer.WriteSample((float)System.Math.Sin(i / 5.0));
+            host.Presentation.Slides[2].Shapes.AddMediaObject2(wav, MsoTriState.msoTrue);
+            host.Application.ActiveWindow.Selection.Unselect();
+            host.Press("转媒体文件", "导出PNG");
+            Assert.Equal(new[] { "演示文稿1_1.png", "演示文稿1_2.png" }, System.IO.Directory.GetFiles(media, "*.png").Select(System.IO.Path.GetFileName).OrderBy(f => f));
+            using (var png = new Bitmap(System.IO.Path.Combine(media, "演示文稿1_1.png")))
+            {
+                Assert.Equal(new[] { 1920, 1080 }, new[] { png.Width, png.Height });
+                Assert.Equal(Color.Red.ToArgb(), png.GetPixel(10, 10).ToArgb());
+            }
+
+            Host.Type("转媒体文件", 0, "3");
+            host.Press("转媒体文件", "导出GIF动画");
+            using (var gif = SixLabors.ImageSharp.Image.Load(System.IO.Path.Combine(media, "演示文稿1.gif")))
+            {
+                Assert.Equal(2, gif.Frames.Count);
+                Assert.Equal(300, SixLabors.ImageSharp.MetadataExtensions.GetGifMetadata(gif.Frames[1].Metadata).FrameDelay);
+            }
+            host.Press("转媒体文件", "导出FLV视频");
+            var video = FFMpegCore.FFProbe.Analyse(System.IO.Path.Combine(media, "演示文稿1.flv"));
+            Assert.Equal("flv1", video.PrimaryVideoStream.CodecName);
+            Assert.InRange(video.Duration.TotalSeconds, 5.5, 6.5);
+            host.Press("转媒体文件", "导出MP3音频");
+            Assert.Equal("mp3", FFMpegCore.FFProbe.Analyse(System.IO.Path.Combine(media, "beep.mp3")).PrimaryAudioStream.CodecName);
+            ClosesAndEnables("button60", "转媒体文件");
+        }
+
+        [Fact]
+        public void GifTools_Mp3NeedsLinkedSounds()
+        {
+            Opens("button60", "转媒体文件");
+            host.Press("转媒体文件", "导出MP3音频");
+            Assert.Equal("所选幻灯片中没有链接的声音", Assert.Single(host.Messages));
+        }
     }
 }

@@ -1210,7 +1210,7 @@ namespace OneKeyTools
 						Slide slide = (Slide)obj2;
 						slide.FollowMasterBackground = MsoTriState.msoFalse;
 						slide.Background.Fill.Solid();
-						slide.Background.Fill.BackColor.RGB = 0;
+						slide.Background.Fill.ForeColor.RGB = 0;
 					}
 					catch
 					{
@@ -1276,7 +1276,7 @@ namespace OneKeyTools
 						Slide slide = (Slide)obj2;
 						slide.FollowMasterBackground = MsoTriState.msoFalse;
 						slide.Background.Fill.Solid();
-						slide.Background.Fill.BackColor.RGB = 16777215;
+						slide.Background.Fill.ForeColor.RGB = 16777215;
 					}
 					catch
 					{
