@@ -240,7 +240,10 @@ namespace Example
             if (presentation.Saved == MsoTriState.msoTrue) sb.AppendLine("saved as " + presentation.FullName);
             foreach (PowerPoint.Slide slide in presentation.Slides)
             {
-                sb.AppendLine("slide " + slide.SlideIndex + (slide.FollowMasterBackground == MsoTriState.msoFalse ? " background=" + Fill(slide.Background.Fill) : ""));
+                var notes = slide.NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text;
+                sb.AppendLine("slide " + slide.SlideIndex + (slide.FollowMasterBackground == MsoTriState.msoFalse ? " background=" + Fill(slide.Background.Fill) : "")
+                    + (slide.Comments.Count > 0 ? " comments=" + slide.Comments.Count : "") + (notes != "" ? " notes=\"" + notes.Replace("\r\n", "\\n") + "\"" : "")
+                    + (slide.TimeLine.MainSequence.Count > 0 ? " effects=" + string.Join(",", slide.TimeLine.MainSequence.Cast<PowerPoint.Effect>().Select(f => f.Shape.Name + ":" + f.EffectType.ToString().Substring(13))) : ""));
                 foreach (PowerPoint.Shape s in slide.Shapes) Describe(sb, s, "  ");
             }
             return sb.ToString();
@@ -279,7 +282,7 @@ namespace Example
                 if (s.HasTextFrame == MsoTriState.msoTrue && s.TextFrame.HasText == MsoTriState.msoTrue)
                 {
                     var text = s.TextFrame.TextRange;
-                    sb.Append(" text=\"" + text.Text.Replace("\r", "\\r") + "\" colors=");
+                    sb.Append(" text=\"" + text.Text.Replace("\r", "\\r").Replace("\n", "\\n") + "\" colors=");
                     sb.Append(string.Join(",", Enumerable.Range(1, text.Length).Select(i => Hex(text.Characters(i, 1).Font.Color.RGB))));
                     sb.Append(" sizes=" + string.Join(",", Enumerable.Range(1, text.Length).Select(i => text.Characters(i, 1).Font.Size)));
                     var textFill = s.TextFrame2.TextRange.Font.Fill;

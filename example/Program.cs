@@ -36,6 +36,7 @@ namespace Example
     ///   selectslides INDEX...       unselect     answer FILE           print
     ///   click CONTROL [ctrl|shift|ctrl+shift]    press WINDOW BUTTON [ctrl|shift]
     ///   export NAME FILE            (the shape as a PNG picture)
+    ///   notes TEXT                  comment TEXT          (the current slide's notes; a comment on it)
     ///   install FOLDER              (the add-in's install folder, in the registry as its installer writes it)
     ///   type WINDOW INDEX TEXT      (the INDEX-th text or number box of the window, from 0; \n ends a line)
     /// </summary>
@@ -141,6 +142,12 @@ namespace Example
                 case "install":
                     // What the add-in's installer writes: the folder it is installed in.
                     using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Lanveto\OneKeyTools10")) key.SetValue("Path", Path.GetFullPath(a[0]));
+                    break;
+                case "notes":
+                    Current.NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = a[0];
+                    break;
+                case "comment":
+                    Current.Comments.Add(0, 0, "作者", "作", a[0]);
                     break;
                 case "export":
                     Find(a[0]).Export(Path.GetFullPath(a[1]), PowerPoint.PpShapeFormat.ppShapeFormatPNG);

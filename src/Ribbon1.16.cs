@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using NAudio.Wave;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.Eventing;
@@ -448,7 +447,7 @@ namespace OneKeyTools10
                 }
                 String folder_name;
                 // All images go into a folder next to the presentation, named after it.
-                folder_name = Globals.ThisAddIn.Application.ActivePresentation.Path + "\\" + pptname + " 的幻灯片\\";
+                folder_name = Globals.ThisAddIn.Application.ActivePresentation.Path + Path.DirectorySeparatorChar + pptname + " 的幻灯片" + Path.DirectorySeparatorChar;
                 //获取设置
                 float n_w = Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideWidth;
                 float n_h = Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideHeight;

@@ -497,7 +497,7 @@ namespace OneKeyTools10
                 }
                 // All exports go into a folder named after the presentation, next to the
                 // presentation file. The folder is created on first use and reused afterwards.
-                string foldername = app.ActivePresentation.Path + "\\" + pptname + " 的元素" + "\\";
+                string foldername = app.ActivePresentation.Path + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);
@@ -530,7 +530,7 @@ namespace OneKeyTools10
                 {
                     pptname = pptname.Replace(".ppt", "");
                 }
-                string foldername = app.ActivePresentation.Path + "\\" + pptname + " 的元素" + "\\";
+                string foldername = app.ActivePresentation.Path + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);

@@ -41,6 +41,7 @@ namespace OneKeyTools10
             this.button98 = this.Factory.CreateRibbonButton();
             this.button140 = this.Factory.CreateRibbonButton();
             this.button62 = this.Factory.CreateRibbonButton();
+            this.button145 = this.Factory.CreateRibbonButton();
             this.group2 = this.Factory.CreateRibbonGroup();
             this.button47 = this.Factory.CreateRibbonButton();
             this.button48 = this.Factory.CreateRibbonButton();
@@ -54,6 +55,7 @@ namespace OneKeyTools10
             this.button55 = this.Factory.CreateRibbonButton();
             this.button56 = this.Factory.CreateRibbonButton();
             this.button57 = this.Factory.CreateRibbonButton();
+            this.button69 = this.Factory.CreateRibbonButton();
             this.group3 = this.Factory.CreateRibbonGroup();
             this.button80 = this.Factory.CreateRibbonButton();
             this.button104 = this.Factory.CreateRibbonButton();
@@ -92,10 +94,18 @@ namespace OneKeyTools10
             this.button158 = this.Factory.CreateRibbonButton();
             this.button159 = this.Factory.CreateRibbonButton();
             this.button160 = this.Factory.CreateRibbonButton();
+            this.button144 = this.Factory.CreateRibbonButton();
+            this.button172 = this.Factory.CreateRibbonButton();
+            this.button176 = this.Factory.CreateRibbonButton();
+            this.button177 = this.Factory.CreateRibbonButton();
+            this.button169 = this.Factory.CreateRibbonButton();
             this.button115 = this.Factory.CreateRibbonButton();
             this.button138 = this.Factory.CreateRibbonButton();
             this.button192 = this.Factory.CreateRibbonButton();
             this.group7 = this.Factory.CreateRibbonGroup();
+            this.button161 = this.Factory.CreateRibbonButton();
+            this.button162 = this.Factory.CreateRibbonButton();
+            this.button168 = this.Factory.CreateRibbonButton();
             this.button137 = this.Factory.CreateRibbonButton();
             this.button139 = this.Factory.CreateRibbonButton();
             this.button194 = this.Factory.CreateRibbonButton();
@@ -104,15 +114,22 @@ namespace OneKeyTools10
             this.splitButton7 = this.Factory.CreateRibbonSplitButton();
             this.button58 = this.Factory.CreateRibbonButton();
             this.button59 = this.Factory.CreateRibbonButton();
+            this.splitButton2 = this.Factory.CreateRibbonSplitButton();
+            this.button127 = this.Factory.CreateRibbonButton();
             this.button61 = this.Factory.CreateRibbonButton();
             this.button68 = this.Factory.CreateRibbonButton();
             this.button60 = this.Factory.CreateRibbonButton();
+            this.button170 = this.Factory.CreateRibbonButton();
             this.group9 = this.Factory.CreateRibbonGroup();
             this.button116 = this.Factory.CreateRibbonButton();
             this.button143 = this.Factory.CreateRibbonButton();
             this.button175 = this.Factory.CreateRibbonButton();
             this.button154 = this.Factory.CreateRibbonButton();
-            this.button127 = this.Factory.CreateRibbonButton();
+            this.button164 = this.Factory.CreateRibbonButton();
+            this.button165 = this.Factory.CreateRibbonButton();
+            this.button166 = this.Factory.CreateRibbonButton();
+            this.button179 = this.Factory.CreateRibbonButton();
+            this.button181 = this.Factory.CreateRibbonButton();
             this.button128 = this.Factory.CreateRibbonButton();
             this.button27 = this.Factory.CreateRibbonButton();
             this.button66 = this.Factory.CreateRibbonButton();
@@ -144,6 +161,7 @@ namespace OneKeyTools10
             this.group1.Items.Add(this.button98);
             this.group1.Items.Add(this.button140);
             this.group1.Items.Add(this.button62);
+            this.group1.Items.Add(this.button145);
             this.group1.Label = "渐变";
             this.group1.Name = "group1";
             // 
@@ -201,6 +219,12 @@ namespace OneKeyTools10
             this.button62.Name = "button62";
             this.button62.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button62_Click);
             // 
+            // button145
+            // 
+            this.button145.Label = "渐变色位置排序";
+            this.button145.Name = "button145";
+            this.button145.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button145_Click);
+            // 
             // group2
             // 
             this.group2.Items.Add(this.button47);
@@ -215,6 +239,7 @@ namespace OneKeyTools10
             this.group2.Items.Add(this.button55);
             this.group2.Items.Add(this.button56);
             this.group2.Items.Add(this.button57);
+            this.group2.Items.Add(this.button69);
             this.group2.Label = "三维";
             this.group2.Name = "group2";
             // 
@@ -289,6 +314,12 @@ namespace OneKeyTools10
             this.button57.Label = "3D格式同步器";
             this.button57.Name = "button57";
             this.button57.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button57_Click);
+            // 
+            // button69
+            // 
+            this.button69.Label = "3D三折页";
+            this.button69.Name = "button69";
+            this.button69.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button69_Click);
             // 
             // group3
             // 
@@ -511,6 +542,11 @@ namespace OneKeyTools10
             this.group6.Items.Add(this.button158);
             this.group6.Items.Add(this.button159);
             this.group6.Items.Add(this.button160);
+            this.group6.Items.Add(this.button144);
+            this.group6.Items.Add(this.button172);
+            this.group6.Items.Add(this.button176);
+            this.group6.Items.Add(this.button177);
+            this.group6.Items.Add(this.button169);
             this.group6.Items.Add(this.button115);
             this.group6.Items.Add(this.button138);
             this.group6.Items.Add(this.button192);
@@ -553,6 +589,36 @@ namespace OneKeyTools10
             this.button160.Name = "button160";
             this.button160.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button160_Click);
             // 
+            // button144
+            // 
+            this.button144.Label = "矢量尖角化";
+            this.button144.Name = "button144";
+            this.button144.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button144_Click);
+            // 
+            // button172
+            // 
+            this.button172.Label = "字母拆分";
+            this.button172.Name = "button172";
+            this.button172.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button172_Click);
+            // 
+            // button176
+            // 
+            this.button176.Label = "形状转线条工具";
+            this.button176.Name = "button176";
+            this.button176.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button176_Click);
+            // 
+            // button177
+            // 
+            this.button177.Label = "节点调整";
+            this.button177.Name = "button177";
+            this.button177.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button177_Click);
+            // 
+            // button169
+            // 
+            this.button169.Label = "复制形状方向个数";
+            this.button169.Name = "button169";
+            this.button169.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button169_Click);
+            // 
             // button115
             // 
             this.button115.Label = "随机大小";
@@ -573,12 +639,33 @@ namespace OneKeyTools10
             // 
             // group7
             // 
+            this.group7.Items.Add(this.button161);
+            this.group7.Items.Add(this.button162);
+            this.group7.Items.Add(this.button168);
             this.group7.Items.Add(this.button137);
             this.group7.Items.Add(this.button139);
             this.group7.Items.Add(this.button194);
             this.group7.Items.Add(this.button70);
             this.group7.Label = "排列";
             this.group7.Name = "group7";
+            // 
+            // button161
+            // 
+            this.button161.Label = "靠左";
+            this.button161.Name = "button161";
+            this.button161.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button161_Click);
+            // 
+            // button162
+            // 
+            this.button162.Label = "居中";
+            this.button162.Name = "button162";
+            this.button162.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button162_Click);
+            // 
+            // button168
+            // 
+            this.button168.Label = "统一尺寸";
+            this.button168.Name = "button168";
+            this.button168.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button168_Click);
             // 
             // button137
             // 
@@ -607,9 +694,11 @@ namespace OneKeyTools10
             // group8
             // 
             this.group8.Items.Add(this.splitButton7);
+            this.group8.Items.Add(this.splitButton2);
             this.group8.Items.Add(this.button61);
             this.group8.Items.Add(this.button68);
             this.group8.Items.Add(this.button60);
+            this.group8.Items.Add(this.button170);
             this.group8.Label = "导出";
             this.group8.Name = "group8";
             // 
@@ -633,6 +722,19 @@ namespace OneKeyTools10
             this.button59.Name = "button59";
             this.button59.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button59_Click);
             // 
+            // splitButton2
+            // 
+            this.splitButton2.Items.Add(this.button127);
+            this.splitButton2.Label = "幻灯片图片导出JPG";
+            this.splitButton2.Name = "splitButton2";
+            this.splitButton2.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.SplitButton2_Click);
+            // 
+            // button127
+            // 
+            this.button127.Label = "设置";
+            this.button127.Name = "button127";
+            this.button127.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button127_Click);
+            // 
             // button61
             // 
             this.button61.Label = "形状导出png";
@@ -651,13 +753,23 @@ namespace OneKeyTools10
             this.button60.Name = "button60";
             this.button60.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button60_Click);
             // 
+            // button170
+            // 
+            this.button170.Label = "PPT拼图";
+            this.button170.Name = "button170";
+            this.button170.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button170_Click);
+            // 
             // group9
             // 
             this.group9.Items.Add(this.button116);
             this.group9.Items.Add(this.button143);
             this.group9.Items.Add(this.button175);
             this.group9.Items.Add(this.button154);
-            this.group9.Items.Add(this.button127);
+            this.group9.Items.Add(this.button164);
+            this.group9.Items.Add(this.button165);
+            this.group9.Items.Add(this.button166);
+            this.group9.Items.Add(this.button179);
+            this.group9.Items.Add(this.button181);
             this.group9.Items.Add(this.button128);
             this.group9.Items.Add(this.button27);
             this.group9.Items.Add(this.button66);
@@ -689,11 +801,35 @@ namespace OneKeyTools10
             this.button154.Name = "button154";
             this.button154.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button154_Click);
             // 
-            // button127
+            // button164
             // 
-            this.button127.Label = "设置";
-            this.button127.Name = "button127";
-            this.button127.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button127_Click);
+            this.button164.Label = "删除批注";
+            this.button164.Name = "button164";
+            this.button164.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button164_Click);
+            // 
+            // button165
+            // 
+            this.button165.Label = "删除备注";
+            this.button165.Name = "button165";
+            this.button165.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button165_Click);
+            // 
+            // button166
+            // 
+            this.button166.Label = "合并备注";
+            this.button166.Name = "button166";
+            this.button166.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button166_Click);
+            // 
+            // button179
+            // 
+            this.button179.Label = "字母流光效果";
+            this.button179.Name = "button179";
+            this.button179.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button179_Click);
+            // 
+            // button181
+            // 
+            this.button181.Label = "白板";
+            this.button181.Name = "button181";
+            this.button181.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.Button181_Click);
             // 
             // button128
             // 
@@ -724,6 +860,7 @@ namespace OneKeyTools10
             this.Name = "Ribbon1";
             this.RibbonType = "Microsoft.PowerPoint.Presentation";
             this.Tabs.Add(this.tab1);
+            this.Load += new Microsoft.Office.Tools.Ribbon.RibbonUIEventHandler(this.Ribbon1_Load);
         }
 
         #endregion
@@ -747,6 +884,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button98;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button140;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button62;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button145;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button47;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button48;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button49;
@@ -759,6 +897,7 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button55;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button56;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button57;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button69;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button80;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button104;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button121;
@@ -793,9 +932,17 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button158;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button159;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button160;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button144;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button172;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button176;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button177;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button169;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button115;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button138;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button192;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button161;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button162;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button168;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button137;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button139;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button194;
@@ -803,14 +950,21 @@ namespace OneKeyTools10
         internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitButton7;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button58;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button59;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton splitButton2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button127;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button61;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button68;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button60;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button170;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button116;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button143;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button175;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button154;
-        internal Microsoft.Office.Tools.Ribbon.RibbonButton button127;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button164;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button165;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button166;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button179;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button181;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button128;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button27;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton button66;

@@ -91,7 +91,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                 {
                     g.InterpolationMode = InterpolationMode.NearestNeighbor;
                     g.PixelOffsetMode = PixelOffsetMode.Half;
-                    g.DrawImage(s.picture, rect);
+                    g.DrawImage(s.picture, rect, s.PictureFormat.Source(), GraphicsUnit.Pixel);
                 }
                 else if (s.Fill.Type == MsoFillType.msoFillPicture)
                 {
@@ -127,8 +127,8 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class Shape
     {
         internal Bitmap picture;
-        internal PictureFormat pictureFormat = new PictureFormat();
-        public PictureFormat PictureFormat { get { return pictureFormat; } }
+        internal PictureFormat pictureFormat;
+        public PictureFormat PictureFormat { get { return pictureFormat ?? (pictureFormat = new PictureFormat { shape = this }); } }
 
         /// <summary>Writes the shape as a picture; with no size asked, at 96 dpi.</summary>
         public void Export(string PathName, PpShapeFormat Filter, int ScaleWidth = 0, int ScaleHeight = 0, PpExportMode ExportMode = PpExportMode.ppRelativeToSlide)
@@ -144,12 +144,54 @@ namespace Microsoft.Office.Interop.PowerPoint
         public void Copy() { slide.presentation.Application.clipboard = new List<Shape> { CloneFor(slide) }; }
     }
 
-    /// <summary>A picture's adjustments; brightness 0.5 is the picture as it is.</summary>
+    /// <summary>
+    /// A picture's adjustments; brightness 0.5 is the picture as it is. Crops are in points of
+    /// the picture's own size (96 dpi); cropping shrinks the shape on that side, as in PowerPoint.
+    /// </summary>
     public class PictureFormat
     {
+        internal Shape shape;
+        internal float cropLeft, cropTop, cropRight, cropBottom;
         public float Brightness { get; set; } = 0.5f;
-        public float Contrast { get; set; } = 0.5f;
-        internal PictureFormat Clone() { return (PictureFormat)MemberwiseClone(); }
+        public float CropLeft { get { return cropLeft; } set { Crop(value - cropLeft, 0, true); cropLeft = value; } }
+        public float CropRight { get { return cropRight; } set { Crop(value - cropRight, 0, false); cropRight = value; } }
+        public float CropTop { get { return cropTop; } set { Crop(0, value - cropTop, true); cropTop = value; } }
+        public float CropBottom { get { return cropBottom; } set { Crop(0, value - cropBottom, false); cropBottom = value; } }
+
+        // The shape's scale over the picture's uncropped part stays as it is.
+        void Crop(float dx, float dy, bool nearSide)
+        {
+            var image = shape.picture;
+            float ow = image.Width / Renderer.PixelsPerPoint - cropLeft - cropRight, oh = image.Height / Renderer.PixelsPerPoint - cropTop - cropBottom;
+            float sx = shape.Width / ow, sy = shape.Height / oh;
+            var locked = shape.LockAspectRatio;
+            shape.LockAspectRatio = MsoTriState.msoFalse;
+            if (dx != 0)
+            {
+                shape.Width -= dx * sx;
+                if (nearSide) shape.Left += dx * sx;
+            }
+            if (dy != 0)
+            {
+                shape.Height -= dy * sy;
+                if (nearSide) shape.Top += dy * sy;
+            }
+            shape.LockAspectRatio = locked;
+        }
+
+        /// <summary>The uncropped part of the picture, in pixels.</summary>
+        internal RectangleF Source()
+        {
+            float k = Renderer.PixelsPerPoint;
+            return new RectangleF(cropLeft * k, cropTop * k, shape.picture.Width - (cropLeft + cropRight) * k, shape.picture.Height - (cropTop + cropBottom) * k);
+        }
+
+        internal PictureFormat CloneFor(Shape s)
+        {
+            var c = (PictureFormat)MemberwiseClone();
+            c.shape = s;
+            return c;
+        }
     }
 
     public partial class Slide

@@ -244,10 +244,10 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class Slide
     {
         internal readonly Presentation presentation;
-        internal Slide(Presentation p)
+        internal Slide(Presentation p, bool counted = true)
         {
             presentation = p;
-            SlideID = p.nextId++;
+            if (counted) SlideID = p.nextId++;
             Shapes = new Shapes(this);
             CustomLayout = new CustomLayout(p.SlideMaster);
         }
@@ -420,6 +420,8 @@ namespace Microsoft.Office.Interop.PowerPoint
             bool replace = Replace != MsoTriState.msoFalse;
             foreach (var s in items) { s.Select(replace ? MsoTriState.msoTrue : MsoTriState.msoFalse); replace = false; }
         }
+
+        public void Copy() { items[0].slide.presentation.Application.clipboard = items.Select(s => s.CloneFor(s.slide)).ToList(); }
 
         /// <summary>Groups the shapes where the front-most of them stood.</summary>
         public Shape Group()
@@ -671,7 +673,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             copy.Line = Line.Clone();
             copy.ThreeD = ThreeD.Clone();
             copy.Shadow = Shadow.Clone();
-            copy.pictureFormat = pictureFormat.Clone();
+            copy.pictureFormat = pictureFormat?.CloneFor(copy);
             copy.nodes = nodes?.Select(n => n.Clone()).ToList();
             copy.actions = actions.Clone();
             copy.TextFrame = TextFrame.CloneFor(copy);

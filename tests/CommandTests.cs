@@ -249,19 +249,7 @@ namespace Tests
         [Fact]
         public void NotepadAndCalculatorAreStarted()
         {
-            var log = Path.Combine(folder, "started.log");
-            Environment.SetEnvironmentVariable("STANDIN_LOG", log);
-            try
-            {
-                Run("记事本");
-                Run("计算器");
-                for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < 2); i++) System.Threading.Thread.Sleep(100);
-                Assert.Equal(new[] { "calc.exe", "notepad.exe" }, File.ReadAllLines(log).Select(l => l.Trim()).OrderBy(l => l));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("STANDIN_LOG", null);
-            }
+            Assert.Equal(new[] { "calc.exe", "notepad.exe" }, Started(2, () => { Run("记事本"); Run("计算器"); }).OrderBy(l => l));
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -66,16 +65,14 @@ namespace Tests
             var picture = Picture(0, 0, Color.Red);
             Select(Rect(100, 0, 0), picture);
             var dir = Path.Combine(folder, "演示文稿1 的元素");
-            // The folder is opened with a Windows path ending in a backslash, which Mono's process
-            // start cannot pass as an argument, so the click ends in that error here.
-            Assert.IsType<Win32Exception>(Record.Exception(() => host.Click("button61")));
+            Assert.Equal(new[] { "Explorer.exe " + dir + "/" }, Started(1, () => host.Click("button61")));
             Assert.Equal(new[] { "演示文稿1_1.png", "演示文稿1_2.png" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
             using (var png = new Bitmap(Path.Combine(dir, "演示文稿1_2.png"))) Assert.Equal(Color.Red.ToArgb(), png.GetPixel(50, 50).ToArgb());
 
             host.Slide.Select();
-            Record.Exception(() => host.Click("button61"));
+            host.Click("button61");
             Assert.Equal(3, Directory.GetFiles(dir).Length);
-            Record.Exception(() => host.Click("button61", Keys.Control));
+            host.Click("button61", Keys.Control);
             Assert.Equal(5, Directory.GetFiles(dir).Length);
         }
 

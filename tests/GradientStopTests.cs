@@ -139,5 +139,20 @@ namespace Tests
             host.Click("button191");
             Assert.StartsWith("支持的情形有：", Assert.Single(host.Messages));
         }
+
+        [Fact]
+        public void Button145_SortsTheStopsThenFillsWithTheLowestOne()
+        {
+            var s = Rect(0, 0, 0);
+            Stops(s.Fill, Unsorted);
+            var box = TextBox("abc");
+            Stops(box.TextFrame2.TextRange.Font.Fill, Unsorted);
+            Select(s, box);
+            host.Click("button145");
+            Assert.Equal(new object[] { MsoFillType.msoFillSolid, 65280 }, new object[] { s.Fill.Type, s.Fill.ForeColor.RGB });
+            Assert.Equal(MsoFillType.msoFillGradient, box.TextFrame2.TextRange.Font.Fill.Type);
+            host.Click("button145", Keys.Control);
+            Assert.Equal(new object[] { MsoFillType.msoFillSolid, 65280 }, new object[] { box.TextFrame2.TextRange.Font.Fill.Type, box.TextFrame2.TextRange.Font.Fill.ForeColor.RGB });
+        }
     }
 }

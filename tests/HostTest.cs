@@ -64,6 +64,24 @@ namespace Tests
 
         protected PowerPoint.Shape Last { get { return Shapes[Shapes.Count]; } }
 
+        /// <summary>The lines that the stand-in programs (Explorer.exe...) wrote while the action ran, once there are that many.</summary>
+        protected string[] Started(int count, Action action)
+        {
+            var log = Path.Combine(folder, "started.log");
+            Environment.SetEnvironmentVariable("STANDIN_LOG", log);
+            try
+            {
+                action();
+                for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); i++) System.Threading.Thread.Sleep(100);
+                return File.Exists(log) ? File.ReadAllLines(log).Select(l => l.Trim()).ToArray() : new string[0];
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("STANDIN_LOG", null);
+                File.Delete(log);
+            }
+        }
+
         protected void Select(params PowerPoint.Shape[] shapes)
         {
             for (int i = 0; i < shapes.Length; i++) shapes[i].Select(i == 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse);

@@ -92,5 +92,28 @@ namespace Tests
             host.Click("button190");
             Assert.Equal("先选中矢量的形状或线条，再选中准备复制的图形", Assert.Single(host.Messages));
         }
+
+        [Fact]
+        public void Button144_MakesCurvesStraight()
+        {
+            var o = Shapes.AddShape(MsoAutoShapeType.msoShapeOval, 0, 0, 100, 100);
+            o.Select();
+            host.Click("button144");
+            Assert.Equal(5, o.Nodes.Count);
+            Assert.All(Enumerable.Range(1, 5), i => Assert.Equal(MsoSegmentType.msoSegmentLine, o.Nodes[i].SegmentType));
+            Assert.Equal(new[] { 100f, 50 }, Point(o, 1));
+            Picture(0, 0, System.Drawing.Color.Red).Select();
+            host.Click("button144");
+            Assert.Equal("只支持矢量形状", Assert.Single(host.Messages));
+        }
+
+        [Fact]
+        public void Button172_GathersAllNodesAtTheCentre()
+        {
+            var r = Rect(100, 100, 0, 60, 40);
+            r.Select();
+            host.Click("button172");
+            Assert.All(Enumerable.Range(1, r.Nodes.Count), i => Assert.Equal(new[] { 130f, 120 }, Point(r, i)));
+        }
     }
 }

@@ -132,8 +132,9 @@ namespace Tests
             host.Click("button3");
             var result = Assert.Single(Shapes.Cast<PowerPoint.Shape>());
             Assert.NotEqual(source, result);
-            int changes = Enumerable.Range(1, 99).Count(x => Pixel(result, x / 100.0).ToArgb() != Pixel(result, (x - 1) / 100.0).ToArgb());
-            Assert.InRange(changes, 1, 10);
+            // Red and blue stripes 3.75 points wide alternate 19 times along a row; in 10-point blocks far fewer.
+            var row = Enumerable.Range(0, 100).Select(x => Pixel(result, x / 100.0).R > 128).ToArray();
+            Assert.InRange(Enumerable.Range(1, 99).Count(x => row[x] != row[x - 1]), 1, 8);
         }
 
         [Fact]

@@ -120,5 +120,38 @@ namespace Tests
             host.Click("button122");
             Assert.Equal("有2个图形不符合要求，请选中纯色填充或纯色线条的形状", Assert.Single(host.Messages));
         }
+
+        [Fact]
+        public void Button161AndButton162_AlignTopLeftAndCentres()
+        {
+            var a = Rect(100, 50, 0, 40, 40);
+            var b = Rect(300, 200, 0, 20, 60);
+            Select(a, b);
+            host.Click("button161");
+            Assert.Equal(new[] { 100f, 50, 100, 50 }, new[] { a.Left, a.Top, b.Left, b.Top });
+            host.Click("button162");
+            Assert.Equal(new[] { 110f, 50 }, new[] { b.Left, b.Top });
+            a.Select();
+            host.Click("button161");
+            Assert.Equal(new[] { 0f, 0 }, new[] { a.Left, a.Top });
+            host.Click("button162");
+            Assert.Equal(new[] { 460f, 250 }, new[] { a.Left, a.Top });
+        }
+
+        [Fact]
+        public void Button168_BringsShapesToTheSlideSizeCroppingPictures()
+        {
+            var wide = Picture(0, 0, System.Drawing.Color.Red, System.Drawing.Color.Blue, System.Drawing.Color.Lime, System.Drawing.Color.Yellow);
+            wide.LockAspectRatio = MsoTriState.msoFalse;
+            wide.Height = 30;
+            var box = Rect(10, 10, 0, 20, 20);
+            Select(wide, box);
+            host.Click("button168");
+            Assert.All(new[] { wide, box }, s => Assert.Equal(new[] { 0f, 0, 960, 540 }, new[] { s.Left, s.Top, s.Width, s.Height }));
+            Assert.Equal(new[] { 0f, 0 }, new[] { wide.PictureFormat.CropLeft, wide.PictureFormat.CropRight });
+            // Back at its own 75 x 75 points, a 16:9 slide keeps 42.1875 of its height.
+            Assert.Equal(16.40625f, wide.PictureFormat.CropTop, 3);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), Pixel(wide, 0.1, 0.5).ToArgb());
+        }
     }
 }

@@ -143,20 +143,77 @@ namespace Tests
         [Fact]
         public void Button193_OpensTheInstallFolderThatTheRegistryNames()
         {
-            var log = Path.Combine(folder, "started.log");
             using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Lanveto\" + typeof(OneKeyTools10.ThisAddIn).Namespace))
                 key.SetValue("Path", folder);
-            Environment.SetEnvironmentVariable("STANDIN_LOG", log);
-            try
+            Assert.Equal(new[] { "Explorer.exe " + folder }, Started(1, () => host.Click("button193")));
+        }
+
+        string Notes(PowerPoint.Slide s) { return s.NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text; }
+
+        [Fact]
+        public void SplitButton2_ExportsSlidesAsJpgOfTheSetWidth()
+        {
+            host.Click("splitButton2");
+            Assert.Equal("请选中要导出的幻灯片", Assert.Single(host.Messages));
+            OneKeyTools10.Properties.Settings.Default.pwidth = 640;
+            Rect(0, 0, Rgb(255, 0, 0), 960, 270);
+            host.Presentation.Slides.Add(2, PowerPoint.PpSlideLayout.ppLayoutBlank);
+            host.Presentation.Slides.Range(new[] { 1, 2 }).Select();
+            var dir = Path.Combine(folder, "演示文稿1 的幻灯片");
+            Assert.Equal(new[] { "Explorer.exe " + dir + "/" }, Started(1, () => host.Click("splitButton2")));
+            Assert.Equal(new[] { "演示文稿1_1.jpg", "演示文稿1_2.jpg" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
+            using (var jpg = new System.Drawing.Bitmap(Path.Combine(dir, "演示文稿1_1.jpg")))
             {
-                host.Click("button193");
-                for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
-                Assert.Equal("Explorer.exe " + folder, File.ReadAllText(log).Trim());
+                Assert.Equal(new[] { 640, 360 }, new[] { jpg.Width, jpg.Height });
+                var top = jpg.GetPixel(320, 40);
+                Assert.True(top.R > 240 && top.G < 20, top.ToString());
             }
-            finally
-            {
-                Environment.SetEnvironmentVariable("STANDIN_LOG", null);
-            }
+        }
+
+        [Fact]
+        public void Button164_DeletesTheCommentsOfSelectedSlides()
+        {
+            host.Slide.Comments.Add(0, 0, "甲", "甲", "一");
+            host.Slide.Comments.Add(0, 0, "乙", "乙", "二");
+            host.Slide.Select();
+            host.Click("button164");
+            Assert.Equal(0, host.Slide.Comments.Count);
+            host.Application.ActiveWindow.Selection.Unselect();
+            host.Click("button164");
+            Assert.Equal("请选中要删除批注的幻灯片页面", Assert.Single(host.Messages));
+        }
+
+        [Fact]
+        public void Button166MergesAndButton165DeletesTheNotes()
+        {
+            host.Presentation.Slides.Add(2, PowerPoint.PpSlideLayout.ppLayoutBlank);
+            host.Slide.NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = "第一页";
+            host.Presentation.Slides[2].NotesPage.Shapes.Placeholders[2].TextFrame.TextRange.Text = " 第二页 ";
+            host.Presentation.Slides.Range(new[] { 1, 2 }).Select();
+            host.Click("button166");
+            var merged = Shapes["notecount"];
+            Assert.Equal(Environment.NewLine + "第一页" + Environment.NewLine + "第二页", merged.TextFrame.TextRange.Text);
+            Assert.Equal(new object[] { -300f, PowerPoint.PpAutoSize.ppAutoSizeShapeToFitText }, new object[] { merged.Left, merged.TextFrame.AutoSize });
+            host.Click("button165");
+            Assert.Equal(new[] { "", "" }, host.Presentation.Slides.Cast<PowerPoint.Slide>().Select(Notes));
+            host.Click("button166");
+            Assert.Equal("所选页面中无备注文字", Assert.Single(host.Messages));
+        }
+
+        [Fact]
+        public void Button179_MakesALetterPerShapeFlashingByCharacter()
+        {
+            var a = Rect(0, 0, Rgb(255, 0, 0), 30, 30);
+            var b = Rect(50, 0, Rgb(0, 0, 255), 30, 30);
+            Select(a, b);
+            host.Click("button179");
+            Assert.Equal("请手动修改动画的字母延迟为“100”", Assert.Single(host.Messages));
+            var box = Last;
+            Assert.Equal(new object[] { "__", MsoPresetTextEffectShape.msoTextEffectShapePlainText, -12f }, new object[] { box.TextFrame.TextRange.Text, box.TextEffect.PresetShape, box.TextFrame2.TextRange.Font.Spacing });
+            Assert.Equal(new[] { MsoFillType.msoFillPicture, MsoFillType.msoFillPicture }, new[] { 1, 2 }.Select(i => box.TextFrame2.TextRange.get_Characters(i, 1).Font.Fill.Type).ToArray());
+            var effect = (PowerPoint.Effect)host.Slide.TimeLine.MainSequence[1];
+            Assert.Equal(new object[] { box, PowerPoint.MsoAnimEffect.msoAnimEffectFlashOnce, PowerPoint.MsoAnimTextUnitEffect.msoAnimTextUnitEffectByCharacter, 0.1f },
+                new object[] { effect.Shape, effect.EffectType, effect.TextUnitEffect, effect.Timing.Duration });
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.Office.Core;
 using Xunit;
 
@@ -168,6 +169,24 @@ namespace Tests
             host.Click(button);
             Assert.Equal(message, Assert.Single(host.Messages));
             Assert.Equal(MsoTriState.msoFalse, plain.ThreeD.Visible);
+        }
+
+        [Fact]
+        public void Button69_FoldsAPictureIntoThreePanels()
+        {
+            var picture = Picture(100, 100, System.Drawing.Color.Red, System.Drawing.Color.Lime, System.Drawing.Color.Blue);
+            var name = picture.Name;
+            picture.Select();
+            host.Click("button69");
+            Assert.Equal(name, picture.Name);
+            var panels = Shapes.Cast<Microsoft.Office.Interop.PowerPoint.Shape>().Where(s => s.Type == MsoShapeType.msoGroup).ToArray();
+            Assert.Equal(3, panels.Length);
+            Assert.Equal(new[] { 30f, 330, 30 }, panels.Select(p => p.ThreeD.RotationX));
+            Assert.Equal(new[] { -10.83f, 0, 10.83f }, panels.Select(p => (float)System.Math.Round(p.ThreeD.Z, 2)));
+            Assert.All(panels, p => Assert.Equal(new[] { 175f, 100 }, new[] { p.Left, p.Top }));
+            var strips = panels.Select(p => p.GroupItems.Cast<Microsoft.Office.Interop.PowerPoint.Shape>().First(s => s.Type == MsoShapeType.msoPicture)).ToArray();
+            Assert.All(strips, s => Assert.Equal(25, s.Width, 2));
+            Assert.Equal(new[] { System.Drawing.Color.Red.ToArgb(), System.Drawing.Color.Lime.ToArgb(), System.Drawing.Color.Blue.ToArgb() }, strips.Select(s => Pixel(s).ToArgb()));
         }
     }
 }

@@ -253,5 +253,88 @@ namespace Tests
             host.Press("转媒体文件", "导出MP3音频");
             Assert.Equal("所选幻灯片中没有链接的声音", Assert.Single(host.Messages));
         }
+
+        [Fact]
+        public void DuplicateNum_CopiesTowardsTheChosenSide()
+        {
+            Opens("button169", "复制形状方向个数");
+            var s = Rect(10, 100, 0, 20, 20);
+            s.Select();
+            Host.Type("复制形状方向个数", 0, "2");
+            Host.Type("复制形状方向个数", 1, "5");
+            host.Press("复制形状方向个数", "向下复制");
+            Assert.Equal(new[] { 125f, 150 }, host.Application.ActiveWindow.Selection.ShapeRange.Cast<PowerPoint.Shape>().Select(c => c.Top));
+            Assert.All(Shapes.Cast<PowerPoint.Shape>(), c => Assert.Equal(10, c.Left));
+            ClosesAndEnables("button169", "复制形状方向个数");
+        }
+
+        [Fact]
+        public void PictureJigsaw_MakesOnePictureOfThePicturesInRows()
+        {
+            Opens("button170", "PPT拼图");
+            Select(Picture(400, 300, Color.Red), Picture(0, 0, Color.Lime), Picture(200, 0, Color.Blue));
+            host.Press("PPT拼图", "拼图");
+            var jigsaw = Assert.Single(Shapes.Cast<PowerPoint.Shape>());
+            Assert.Equal(new[] { 400f, 300, 150, 150 }, new[] { jigsaw.Left, jigsaw.Top, jigsaw.Width, jigsaw.Height });
+            Assert.Equal(new[] { Color.Red.ToArgb(), Color.Lime.ToArgb(), Color.Blue.ToArgb() }, new[] { Pixel(jigsaw, 0.25, 0.25), Pixel(jigsaw, 0.75, 0.25), Pixel(jigsaw, 0.25, 0.75) }.Select(c => c.ToArgb()));
+            Assert.Equal(0, Pixel(jigsaw, 0.75, 0.75).A);
+            Rect(0, 0, 0).Select();
+            host.Press("PPT拼图", "拼图");
+            Assert.Equal("请选中至少两张图片", Assert.Single(host.Messages));
+            ClosesAndEnables("button170", "PPT拼图");
+        }
+
+        [Fact]
+        public void ShapeToLine_ReplacesOutlinesWithLines()
+        {
+            Opens("button176", "形状转线条工具");
+            var r = Rect(300, 10, 0, 100, 50);
+            r.Line.ForeColor.RGB = Rgb(255, 0, 0);
+            var o = Shapes.AddShape(MsoAutoShapeType.msoShapeOval, 0, 0, 100, 100);
+            Select(r, o);
+            host.Press("形状转线条工具", "转为线条");
+            var groups = Shapes.Cast<PowerPoint.Shape>().ToArray();
+            Assert.Equal(new[] { 4, 32 }, groups.Select(g => g.GroupItems.Count));
+            Assert.All(groups[0].GroupItems.Cast<PowerPoint.Shape>(), l => Assert.Equal(new object[] { MsoShapeType.msoLine, Rgb(255, 0, 0) }, new object[] { l.Type, l.Line.ForeColor.RGB }));
+            Assert.Equal(new[] { 300f, 10, 100, 50 }, new[] { groups[0].Left, groups[0].Top, groups[0].Width, groups[0].Height });
+            Assert.Equal(groups, host.Application.ActiveWindow.Selection.ShapeRange.Cast<PowerPoint.Shape>());
+            ClosesAndEnables("button176", "形状转线条工具");
+        }
+
+        [Fact]
+        public void PointsAdjust_ReadsAndMovesANode()
+        {
+            Opens("button177", "节点调整");
+            var r = Rect(100, 100, 0, 100, 50);
+            r.Select();
+            Host.Type("节点调整", 0, "3");
+            host.Press("节点调整", "读取节点");
+            Assert.Equal(new[] { "200.00", "150.00" }, new[] { 1, 2 }.Select(i => Host.Window("节点调整").Controls.OfType<System.Windows.Forms.NumericUpDown>().ElementAt(i).Text));
+            Host.Type("节点调整", 1, "250");
+            host.Press("节点调整", "移动节点");
+            Assert.Equal(new[] { 100f, 150 }, new[] { r.Left, r.Width });
+            Host.Type("节点调整", 0, "9");
+            host.Press("节点调整", "读取节点");
+            Assert.Equal("该形状只有5个节点", Assert.Single(host.Messages));
+            ClosesAndEnables("button177", "节点调整");
+        }
+
+        [Fact]
+        public void Whiteboard_DrawsWithTheMouseAndOpensAgainOnEachClick()
+        {
+            host.Click("button181");
+            host.Click("button181");
+            Assert.True(host.Control("button181").Enabled);
+            var boards = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "白板").ToArray();
+            Assert.Equal(2, boards.Length);
+            boards[0].Close();
+            var board = boards[1].Controls.OfType<System.Windows.Forms.PictureBox>().First();
+            Host.Drag(board.PointToScreen(new Point(100, 100)), board.PointToScreen(new Point(300, 100)));
+            var image = (Bitmap)board.Image;
+            Assert.NotEqual(Color.White.ToArgb(), image.GetPixel(200, 100).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), image.GetPixel(200, 200).ToArgb());
+            host.Press("白板", "清空");
+            Assert.Equal(Color.White.ToArgb(), image.GetPixel(200, 100).ToArgb());
+        }
     }
 }
