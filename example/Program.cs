@@ -255,19 +255,20 @@ namespace Example
             this.host = host;
             Text = "PowerPoint (example host)";
             Size = new Size(1100, 700);
-            var ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            var ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 300, AutoScroll = true, WrapContents = false };
             foreach (var group in host.Ribbon.Tabs.SelectMany(t => t.Groups))
             {
-                var box = new GroupBox { Text = group.Label, AutoSize = true };
-                var row = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, MaximumSize = new Size(520, 0) };
+                var box = new GroupBox { Text = group.Label, Height = 275 };
+                var row = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
                 var controls = group.Items.SelectMany(c => c is RibbonSplitButton sb ? new[] { c }.Concat(sb.Items) : new[] { c }).ToList();
                 if (group.DialogLauncher != null) controls.Add(group.DialogLauncher);
                 foreach (var control in controls.OfType<RibbonButton>())
                 {
-                    var button = new Button { Text = control.Label ?? "↘", AutoSize = true, Tag = control };
+                    var button = new Button { Text = control.Label ?? "↘", Width = 170, Tag = control };
                     button.Click += (s, e) => { host.Click(control.Name ?? group.Name + ".DialogLauncher"); Refresh(); };
                     row.Controls.Add(button);
                 }
+                box.Width = (controls.Count + 7) / 8 * 176 + 12;
                 box.Controls.Add(row);
                 ribbon.Controls.Add(box);
             }

@@ -12,6 +12,8 @@ namespace Tests
     {
         static readonly Color Base = Color.FromArgb(200, 100, 50), Top = Color.FromArgb(128, 128, 255);
 
+        public static readonly object[][] Blends = new[] { "button4", "button96", "button97", "button106", "button107", "button108", "button109", "button110", "button119" }.Select(b => new object[] { b }).ToArray();
+
         static void Near(Color expected, Color actual)
         {
             Assert.True(System.Math.Abs(expected.R - actual.R) <= 2 && System.Math.Abs(expected.G - actual.G) <= 2 && System.Math.Abs(expected.B - actual.B) <= 2 && System.Math.Abs(expected.A - actual.A) <= 2,
@@ -44,15 +46,7 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("button4")]
-        [InlineData("button96")]
-        [InlineData("button97")]
-        [InlineData("button106")]
-        [InlineData("button107")]
-        [InlineData("button108")]
-        [InlineData("button109")]
-        [InlineData("button110")]
-        [InlineData("button119")]
+        [MemberData(nameof(Blends))]
         public void BlendWithPicMix0KeepsThePartOutsideTheOverlap(string button)
         {
             Settings.Default.PicMix = 0;
@@ -63,15 +57,7 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("button4")]
-        [InlineData("button96")]
-        [InlineData("button97")]
-        [InlineData("button106")]
-        [InlineData("button107")]
-        [InlineData("button108")]
-        [InlineData("button109")]
-        [InlineData("button110")]
-        [InlineData("button119")]
+        [MemberData(nameof(Blends))]
         public void BlendNeedsTwoOverlappingPictures(string button)
         {
             Select(Picture(0, 0, Base));
