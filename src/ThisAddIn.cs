@@ -25,11 +25,6 @@ namespace OneKeyTools10
             Globals.ThisAddIn = this;
         }
 
-        protected override void FinishInitialization()
-        {
-            this.OnStartup();
-        }
-
         protected override IRibbonExtension[] CreateRibbonObjects()
         {
             return new IRibbonExtension[] { new Ribbon1() };

@@ -41,7 +41,6 @@ namespace Microsoft.Office.Interop.PowerPoint
             set { if (write != null) write(value); else Set(c => c.rgb = value); }
         }
         public float Brightness { get { return Get(c => c.brightness); } set { Set(c => c.brightness = value); } }
-        public MsoColorType Type { get { return MsoColorType.msoColorTypeRGB; } }
         internal ColorFormat Clone() { return new ColorFormat { rgb = RGB, brightness = Brightness }; }
     }
 

@@ -64,8 +64,6 @@ namespace Microsoft.Office.Core
 
     public enum MsoAlignCmd { msoAlignLefts = 0, msoAlignCenters = 1, msoAlignRights = 2, msoAlignTops = 3, msoAlignMiddles = 4, msoAlignBottoms = 5 }
 
-    public enum MsoDistributeCmd { msoDistributeHorizontally = 0, msoDistributeVertically = 1 }
-
     public enum MsoGradientStyle
     {
         msoGradientMixed = -2, msoGradientHorizontal = 1, msoGradientVertical = 2, msoGradientDiagonalUp = 3,
@@ -149,8 +147,6 @@ namespace Microsoft.Office.Core
     public enum MsoScaleFrom { msoScaleFromTopLeft = 0, msoScaleFromMiddle = 1, msoScaleFromBottomRight = 2 }
 
     public enum MsoFlipCmd { msoFlipHorizontal = 0, msoFlipVertical = 1 }
-
-    public enum MsoColorType { msoColorTypeMixed = -2, msoColorTypeRGB = 1, msoColorTypeScheme = 2, msoColorTypeCMYK = 3, msoColorTypeCMS = 4, msoColorTypeInk = 5 }
 
     public enum MsoThemeColorIndex
     {

@@ -226,7 +226,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
 
         /// <summary>The clipboard's shapes, on top of this slide, where they were.</summary>
-        public ShapeRange Paste()
+        internal ShapeRange Paste()
         {
             var app = slide.presentation.Application;
             return new ShapeRange(app.clipboard.Select(s => Add(s.CloneFor(slide))).ToList());

@@ -55,7 +55,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         internal Presentation(Application app)
         {
             Application = app;
-            SlideMaster = new Master(this);
+            SlideMaster = new Master();
             Slides = new Slides(this);
         }
         public Application Application { get; }
@@ -81,8 +81,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Master
     {
-        internal Master(Presentation p) { Parent = p; }
-        public Presentation Parent { get; }
         public OfficeTheme Theme { get; } = new OfficeTheme();
     }
 
@@ -244,14 +242,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     public partial class Slide
     {
         internal readonly Presentation presentation;
-        internal Slide(Presentation p, bool counted = true)
+        internal Slide(Presentation p)
         {
             presentation = p;
-            if (counted) SlideID = p.nextId++;
             Shapes = new Shapes(this);
             CustomLayout = new CustomLayout(p.SlideMaster);
         }
-        public int SlideID { get; }
         public Shapes Shapes { get; }
         public PpSlideLayout Layout { get; set; }
         public Master Master { get { return presentation.SlideMaster; } }
@@ -498,7 +494,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
         }
 
-        public int Id { get; }
+        internal int Id { get; private set; }
         public string Name { get; set; }
         public MsoShapeType Type { get; internal set; }
         public MsoAutoShapeType AutoShapeType { get; set; } = MsoAutoShapeType.msoShapeNotPrimitive;
@@ -664,8 +660,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         internal Shape CloneFor(Slide target)
         {
             var copy = (Shape)MemberwiseClone();
-            typeof(Shape).GetField("<Id>k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(copy, target.presentation.nextId++);
+            copy.Id = target.presentation.nextId++;
             copy.Name = null;
             copy.slide = target;
             copy.parentGroup = null;

@@ -23,15 +23,11 @@ namespace Microsoft.Office.Tools
         {
             services = serviceProvider;
         }
-        public event EventHandler Startup;
-        public event EventHandler Shutdown;
         public Ribbon.IRibbonExtension[] Ribbons { get; private set; }
 
         protected virtual void Initialize() { }
-        protected virtual void FinishInitialization() { }
         protected virtual Ribbon.IRibbonExtension[] CreateRibbonObjects() { return new Ribbon.IRibbonExtension[0]; }
         protected T GetHostItem<T>(Type type, string name) { return (T)services.GetService(type); }
-        protected void OnStartup() { Startup?.Invoke(this, EventArgs.Empty); }
 
         /// <summary>Starts the add-in class for a host application, as Office and the runtime do.</summary>
         public static AddInBase Start(Type addInType, object application)
@@ -41,13 +37,9 @@ namespace Microsoft.Office.Tools
                 null, new object[] { factory, new HostServices(application) }, null);
             addIn.Initialize();
             addIn.Ribbons = addIn.CreateRibbonObjects();
-            addIn.FinishInitialization();
             foreach (var ribbon in addIn.Ribbons.OfType<Ribbon.RibbonBase>()) ribbon.RaiseLoad();
             return addIn;
         }
-
-        /// <summary>Closes the add-in as Office does when it quits.</summary>
-        public void Stop() { Shutdown?.Invoke(this, EventArgs.Empty); }
 
         class HostServices : IServiceProvider
         {
@@ -91,7 +83,6 @@ namespace Microsoft.Office.Tools.Ribbon
     public abstract class RibbonControl : RibbonComponent
     {
         public bool Enabled { get; set; } = true;
-        public string ScreenTip { get; set; }
     }
 
     public class RibbonButton : RibbonControl

@@ -33,8 +33,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         readonly List<Comment> list;
         internal Comment(List<Comment> list) { this.list = list; }
-        public string Author { get; internal set; }
-        public string Text { get; internal set; }
         public void Delete() { list.Remove(this); }
     }
 
@@ -47,7 +45,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public IEnumerator GetEnumerator() { return items.ToList().GetEnumerator(); }
         public Comment Add(float Left, float Top, string Author, string AuthorInitials, string Text)
         {
-            var c = new Comment(items) { Author = Author, Text = Text };
+            var c = new Comment(items);
             items.Add(c);
             return c;
         }
@@ -56,7 +54,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class Timing
     {
         public float Duration { get; set; } = 0.5f;
-        public MsoAnimTriggerType TriggerType { get; set; }
     }
 
     public class Effect
@@ -79,7 +76,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Effect AddEffect(Shape Shape, MsoAnimEffect effectId, MsoAnimateByLevel Level = MsoAnimateByLevel.msoAnimateLevelNone, MsoAnimTriggerType trigger = MsoAnimTriggerType.msoAnimTriggerOnPageClick, int Index = -1)
         {
             var effect = new Effect { Shape = Shape, EffectType = effectId };
-            effect.Timing.TriggerType = trigger;
             items.Insert(Index == -1 ? items.Count : Index - 1, effect);
             return effect;
         }
@@ -123,7 +119,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             {
                 if (notes == null)
                 {
-                    var page = new Slide(presentation, false);
+                    var page = new Slide(presentation);
                     page.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, 72, 54, 468, 263).Name = "Slide Image Placeholder 1";
                     page.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 72, 333, 468, 315).Name = "Notes Placeholder 2";
                     notes = new SlideRange(new[] { page });

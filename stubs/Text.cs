@@ -1,6 +1,5 @@
 // Stand-in for PowerPoint's text model (TextFrame, TextRange, Font): a shape's text with a
-// format for each character. Characters and paragraphs are counted from 1 within their range;
-// paragraphs end at "\r" as in PowerPoint.
+// format for each character. Characters are counted from 1 within their range, as in PowerPoint.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public FillFormat Fill = NewFill();
         public float Size = 18, BaselineOffset, Spacing, Kerning;
         public string Name = "等线", NameFarEast = "等线";
-        public MsoTriState Bold = MsoTriState.msoFalse, Italic = MsoTriState.msoFalse, Underline = MsoTriState.msoFalse;
         public string ClickLink, OverLink;
         public string Link(PpMouseActivation a) { return a == PpMouseActivation.ppMouseClick ? ClickLink : OverLink; }
         public void SetLink(PpMouseActivation a, string v) { if (a == PpMouseActivation.ppMouseClick) ClickLink = v; else OverLink = v; }
@@ -94,28 +92,6 @@ namespace Microsoft.Office.Interop.PowerPoint
             return new TextRange(frame, start + s, Math.Max(0, Math.Min(Length, length - s)));
         }
 
-        List<TextRange> ParagraphList()
-        {
-            var list = new List<TextRange>();
-            int s = 0;
-            for (int i = 0; i < length; i++)
-            {
-                if (frame.text[start + i] == '\r') { list.Add(new TextRange(frame, start + s, i + 1 - s)); s = i + 1; }
-            }
-            if (s < length || list.Count == 0) list.Add(new TextRange(frame, start + s, length - s));
-            return list;
-        }
-
-        public TextRange Paragraphs(int Start = -1, int Length = -1)
-        {
-            var list = ParagraphList();
-            if (Start == -1) return new TextRange(frame, start, length);
-            if (Length == -1) Length = 1;
-            var picked = list.Skip(Start - 1).Take(Length).ToList();
-            if (picked.Count == 0) return new TextRange(frame, start + length, 0);
-            return new TextRange(frame, picked[0].start, picked.Last().start + picked.Last().length - picked[0].start);
-        }
-
         public void Select() { frame.shape.slide.presentation.Application.ActiveWindow.Selection.SelectText(this); }
     }
 
@@ -132,9 +108,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string NameFarEast { get { return First.NameFarEast; } set { Set(f => f.NameFarEast = value); } }
         public float Size { get { return First.Size; } set { Set(f => f.Size = value); } }
         public string Name { get { return First.Name; } set { Set(f => f.Name = value); } }
-        public MsoTriState Bold { get { return First.Bold; } set { Set(f => f.Bold = value); } }
-        public MsoTriState Italic { get { return First.Italic; } set { Set(f => f.Italic = value); } }
-        public MsoTriState Underline { get { return First.Underline; } set { Set(f => f.Underline = value); } }
     }
 }
 
