@@ -16,11 +16,11 @@ namespace OneKeyTools10
 
         public OK_FocusOn() : base("聚焦", Globals.Ribbons.Ribbon1.button128)
         {
-            AddButton("聚焦所选形状", Focus, "用半透明黑色遮罩盖住页面，只留所选形状在上面");
+            AddButton("聚焦所选形状", FocusOn, "用半透明黑色遮罩盖住页面，只留所选形状在上面");
             AddButton("取消聚焦", Unfocus, accent: false);
         }
 
-        new void Focus()
+        void FocusOn()
         {
             var sel = app.ActiveWindow.Selection;
             if (sel.Type != PpSelectionType.ppSelectionShapes)

@@ -21,7 +21,7 @@ namespace OneKeyTools10
             AddLabel("纵坐标");
             y = AddRow(new NumericUpDown { Minimum = -10000, Maximum = 10000, DecimalPlaces = 2 }, 23);
             AddButton("读取节点", Read, accent: false);
-            AddButton("移动节点", Move);
+            AddButton("移动节点", MoveNode);
         }
 
         ShapeNodes Nodes()
@@ -60,7 +60,7 @@ namespace OneKeyTools10
             y.Value = (decimal)p[1, 2];
         }
 
-        new void Move()
+        void MoveNode()
         {
             Nodes()?.SetPosition((int)index.Value, (float)x.Value, (float)y.Value);
         }
