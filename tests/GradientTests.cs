@@ -63,11 +63,15 @@ namespace Tests
             Steps(members.Skip(1).Select(s => Hsl(s.Fill.ForeColor.RGB)[0]).ToArray(), 56, 70, 84);
         }
 
-        [Fact]
-        public void Button39_NothingSelectedListsTheSupportedCases()
+        [Theory]
+        [InlineData("button39")]
+        [InlineData("button40")]
+        [InlineData("button41")]
+        [InlineData("button42")]
+        public void NothingSelectedListsTheSupportedCases(string button)
         {
             var row = Row(Rgb(255, 0, 0), Rgb(0, 255, 0), Rgb(0, 0, 255));
-            host.Click("button39");
+            host.Click(button);
             Assert.StartsWith(Cases, Assert.Single(host.Messages));
             Assert.Equal(Rgb(0, 255, 0), row[1].Fill.ForeColor.RGB);
         }

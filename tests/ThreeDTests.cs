@@ -48,11 +48,15 @@ namespace Tests
             Assert.Equal(20, g.ThreeD.RotationX);
         }
 
-        [Fact]
-        public void Button48_NothingSelected()
+        [Theory]
+        [InlineData("button47", "请先选中至少一个图形")]
+        [InlineData("button48", "请选中一个图形")]
+        [InlineData("button49", "请选中一个图形")]
+        [InlineData("button53", "什么都没选呢")]
+        public void NothingSelected(string button, string message)
         {
-            host.Click("button48");
-            Assert.Equal("请选中一个图形", Assert.Single(host.Messages));
+            host.Click(button);
+            Assert.Equal(message, Assert.Single(host.Messages));
         }
 
         [Fact]
