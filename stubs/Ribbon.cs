@@ -1,6 +1,6 @@
 // Stand-in for the VSTO runtime (Microsoft.Office.Tools and Microsoft.Office.Tools.Ribbon), which
-// only runs inside Office on Windows. It starts an add-in as the runtime does (Initialize, the
-// ribbon objects, InternalStartup and Startup) and keeps the ribbon's tabs, groups and controls
+// only runs inside Office on Windows. It starts an add-in as the runtime does (Initialize, then
+// the ribbon objects and their Load) and keeps the ribbon's tabs, groups and controls
 // with their Label, Enabled and events. PerformClick is the host's part: it raises a control's
 // Click as a user's click on the Office ribbon would.
 using System;
