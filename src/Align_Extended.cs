@@ -76,8 +76,9 @@ namespace OneKeyTools10
         void RemoveLines()
         {
             var slide = (Slide)app.ActiveWindow.View.Slide;
-            foreach (Shape s in slide.Shapes)
+            for (int i = slide.Shapes.Count; i >= 1; i--)
             {
+                Shape s = slide.Shapes[i];
                 if (s.Name.StartsWith("OK_line_")) s.Delete();
             }
         }

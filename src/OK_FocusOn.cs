@@ -42,8 +42,9 @@ namespace OneKeyTools10
         void Unfocus()
         {
             var slide = (Slide)app.ActiveWindow.View.Slide;
-            foreach (Shape s in slide.Shapes)
+            for (int i = slide.Shapes.Count; i >= 1; i--)
             {
+                Shape s = slide.Shapes[i];
                 if (s.Name == MaskName) s.Delete();
             }
         }

@@ -37,18 +37,16 @@ namespace OneKeyTools10
                     shape.Nodes.Delete(2);
                 }
 
-                // The count is read after any conversion, because the conversion can change the
-                // number of nodes.
-                int nodesCount = shape.Nodes.Count;
                 // √12 = 2√3. Dividing a span by it gives the offset of the peak from the edge's
                 // midpoint. For an edge of length L, that offset is L/(2√3), the height of an
                 // equilateral triangle whose side is L/3. Each bump is therefore an equilateral
                 // spike on the middle third of the edge.
                 float multiple = (float)Math.Sqrt(12.0);
-                // Each pass adds three nodes, so the count grows by 3 and n jumps by 4 to reach
-                // the start of the next original edge. The loop stops before the last node, so the
-                // segment from the last node is never split.
-                for (int n = 1; n < nodesCount; nodesCount += 3, n += 4)
+                // Each pass adds three nodes, and n jumps by 4 to reach the start of the next
+                // original edge. A curve made a line loses its control points, so the bound is the
+                // live node count. The loop stops before the last node, so the segment from the
+                // last node is never split.
+                for (int n = 1; n < shape.Nodes.Count; n += 4)
                 {
                     // The segment is forced to a straight line so the 1/3, 2/3 and peak points
                     // computed from the two end nodes describe the edge as drawn.

@@ -40,9 +40,11 @@ namespace OneKeyTools10
                     obj.Nodes.Insert(1, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
                     obj.Nodes.Delete(2);
                 }
-                int m, n;
+                int n;
                 //每条线分成三条相同长度线段
-                for (m = obj.Nodes.Count,n = 1; n < m;m+=2, n += 3)
+                // Each pass adds two nodes, and a curve made a line loses its control points, so
+                // the bound is the live node count; n steps by 3 over the added nodes.
+                for (n = 1; n < obj.Nodes.Count; n += 3)
                 {
                     // Both segments are made straight so that the thirds can be found from the end
                     // points alone.

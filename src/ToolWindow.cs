@@ -64,9 +64,11 @@ namespace OneKeyTools10
             return button;
         }
 
+        /// <summary>A label row, as high as its text needs when wrapped at the row's width.</summary>
         protected void AddLabel(string text)
         {
-            AddRow(new Label { Text = text, TextAlign = ContentAlignment.BottomLeft }, 20);
+            int height = TextRenderer.MeasureText(text, Font, new Size(154, 0), TextFormatFlags.WordBreak).Height;
+            AddRow(new Label { Text = text, TextAlign = ContentAlignment.BottomLeft }, Math.Max(20, height));
         }
 
         /// <summary>

@@ -573,15 +573,15 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
         }
 
-        /// <summary>Scales the height by a factor of the current size, or of a picture's own size; the shape stays put at its top left, middle or bottom right.</summary>
+        /// <summary>Scales the height by a factor of the current size, or of a picture's own size less its crops; the shape stays put at its top left, middle or bottom right.</summary>
         public void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
         {
-            ScaleFrom(fScale, () => Height = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Height / Renderer.PixelsPerPoint : Height) * Factor);
+            ScaleFrom(fScale, () => Height = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Height / Renderer.PixelsPerPoint - PictureFormat.CropTop - PictureFormat.CropBottom : Height) * Factor);
         }
 
         public void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
         {
-            ScaleFrom(fScale, () => Width = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Width / Renderer.PixelsPerPoint : Width) * Factor);
+            ScaleFrom(fScale, () => Width = (RelativeToOriginalSize == MsoTriState.msoTrue && picture != null ? picture.Width / Renderer.PixelsPerPoint - PictureFormat.CropLeft - PictureFormat.CropRight : Width) * Factor);
         }
 
         void ScaleFrom(MsoScaleFrom from, Action scale)

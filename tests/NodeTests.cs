@@ -13,6 +13,12 @@ namespace Tests
             return new[] { p[1, 1], p[1, 2] };
         }
 
+        static void AllLines(PowerPoint.Shape s, int count)
+        {
+            Assert.Equal(count, s.Nodes.Count);
+            Assert.All(Enumerable.Range(1, count), i => Assert.Equal(MsoSegmentType.msoSegmentLine, s.Nodes[i].SegmentType));
+        }
+
         PowerPoint.Shape Polyline(params float[] xy)
         {
             var s = Rect(0, 0, 0);
@@ -24,11 +30,13 @@ namespace Tests
         }
 
         [Fact]
-        public void Button132_AddsAPeakInTheMiddleThirdOfEachSide()
+        public void Button132_AddsAPeakInTheMiddleThirdOfEachSideAlsoOfCurves()
         {
+            var o = Shapes.AddShape(MsoAutoShapeType.msoShapeOval, 300, 0, 100, 100);
             var r = Rect(100, 100, 0, 90, 90);
-            r.Select();
+            Select(o, r);
             host.Click("button132");
+            AllLines(o, 17);
             Assert.Equal(17, r.Nodes.Count);
             Assert.Equal(new[] { 130f, 100 }, Point(r, 2));
             Assert.Equal(145f, Point(r, 3)[0], 2);
@@ -38,11 +46,13 @@ namespace Tests
         }
 
         [Fact]
-        public void Button159_SplitsEachSideIntoThirds()
+        public void Button159_SplitsEachSideIntoThirdsAlsoOfCurves()
         {
+            var o = Shapes.AddShape(MsoAutoShapeType.msoShapeOval, 0, 0, 100, 100);
             var r = Rect(300, 100, 0, 90, 60);
-            r.Select();
+            Select(o, r);
             host.Click("button159");
+            AllLines(o, 13);
             Assert.Equal(13, r.Nodes.Count);
             Assert.Equal(new[] { new[] { 300f, 100 }, new[] { 330f, 100 }, new[] { 360f, 100 }, new[] { 390f, 100 }, new[] { 390f, 120 } },
                 Enumerable.Range(1, 5).Select(i => Point(r, i)));
@@ -67,8 +77,7 @@ namespace Tests
             Assert.Equal(MsoShapeType.msoFreeform, o.Type);
             Assert.Equal(9, r.Nodes.Count);
             Assert.Equal(new[] { 50f, 0 }, Point(r, 2));
-            Assert.Equal(9, o.Nodes.Count);
-            Assert.All(Enumerable.Range(1, 9), i => Assert.Equal(MsoSegmentType.msoSegmentLine, o.Nodes[i].SegmentType));
+            AllLines(o, 9);
         }
 
         [Fact]

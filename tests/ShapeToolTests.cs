@@ -152,6 +152,11 @@ namespace Tests
             // Back at its own 75 x 75 points, a 16:9 slide keeps 42.1875 of its height.
             Assert.Equal(16.40625f, wide.PictureFormat.CropTop, 3);
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), Pixel(wide, 0.1, 0.5).ToArgb());
+            // A second click starts again from the whole picture, not from its cropped part.
+            wide.Select();
+            host.Click("button168");
+            Assert.Equal(new[] { 0f, 0, 960, 540 }, new[] { wide.Left, wide.Top, wide.Width, wide.Height });
+            Assert.Equal(16.40625f, wide.PictureFormat.CropTop, 3);
         }
     }
 }
