@@ -704,7 +704,6 @@ namespace OneKeyTools10
                 }
             }
         }
-    
 
         /// <summary>
         /// Opens the theme-colour window from group3's dialog launcher. The launcher stays
