@@ -35,6 +35,7 @@ namespace OneKeyTools10
             {
                 PowerPoint.TextRange ctext = activeshape.TextRange;
                 int n = ctext.Text.Count();
+                if (n < 2) return; // a single character has nothing to step towards
 
                 // Office packs colours with red in the lowest byte, so 0x0080FF splits into red
                 // 255, green 128, blue 0. The first and last characters give the two ends of the
@@ -118,7 +119,7 @@ namespace OneKeyTools10
                 return;
 
             }
-            else if (activeshape.Type == PpSelectionType.ppSelectionShapes || (activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && ((activeshape.ShapeRange.Count == 1) || ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && (activeshape.ShapeRange.Count >= 3)))))
+            else if (activeshape.Type == PpSelectionType.ppSelectionShapes && ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && (activeshape.ShapeRange.Count == 1)) || ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && (activeshape.ShapeRange.Count >= 3))))
             {
                 // When items inside a group are selected, the child range is used so the run
                 // covers them and not the whole group.
@@ -273,6 +274,7 @@ namespace OneKeyTools10
                 else
                 {
                     // Several shapes use the first and last in selection order as the two ends.
+                    if (m < 2) return; // one shape picked inside a group has no second end
                     PowerPoint.Shape firsts = shs1[1];
                     PowerPoint.Shape lasts = shs1[m];
 
@@ -415,6 +417,7 @@ namespace OneKeyTools10
             {
                 PowerPoint.TextRange ctext = activeshape.TextRange;
                 int n = ctext.Text.Count();
+                if (n < 2) return; // a single character has nothing to step towards
 
                 int firsthandrgb = ctext.Characters(1, (-1)).Font.Color.RGB;
                 int lasthandrgb = ctext.Characters(n, (-1)).Font.Color.RGB;
@@ -480,7 +483,7 @@ namespace OneKeyTools10
                 return;
 
             }
-            else if (activeshape.Type == PpSelectionType.ppSelectionShapes || (activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && ((activeshape.ShapeRange.Count == 1) || ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && (activeshape.ShapeRange.Count >= 3)))))
+            else if (activeshape.Type == PpSelectionType.ppSelectionShapes && ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && (activeshape.ShapeRange.Count == 1)) || ((activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || activeshape.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && (activeshape.ShapeRange.Count >= 3))))
             {
                 PowerPoint.ShapeRange shs1 = activeshape.ShapeRange; if (activeshape.HasChildShapeRange) { shs1 = activeshape.ChildShapeRange; }
 
@@ -555,9 +558,8 @@ namespace OneKeyTools10
                             m = m - 1;
                         }
 
-                        // This fill test also accepts a picture in the last position, but the
-                        // inner test still requires a filled last item.
-                        if ((firsts.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || firsts.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || lasts.Type == Microsoft.Office.Core.MsoShapeType.msoPicture || firsts.Type == Microsoft.Office.Core.MsoShapeType.msoPicture) && (firsts.Fill.Visible == MsoTriState.msoTrue))
+                        // The same fill test as when the colours were read.
+                        if ((firsts.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || firsts.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || firsts.Type == Microsoft.Office.Core.MsoShapeType.msoPicture) && (firsts.Fill.Visible == MsoTriState.msoTrue))
                         {
                             if ((lasts.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || lasts.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || lasts.Type == Microsoft.Office.Core.MsoShapeType.msoPicture) && (lasts.Fill.Visible == MsoTriState.msoTrue))
                             {
@@ -618,6 +620,7 @@ namespace OneKeyTools10
                 }
                 else
                 {
+                    if (m < 2) return; // one shape picked inside a group has no second end
                     PowerPoint.Shape firsts = shs1[1];
                     PowerPoint.Shape lasts = shs1[m];
 

@@ -31,6 +31,8 @@ namespace OneKeyTools10
                 Microsoft.Office.Interop.PowerPoint.TextRange sRange = oSelection.TextRange;
                 //渐变色
                 int totalChars = sRange.Text.Count();
+                // A single character has no hue to step towards, so it is left as it is.
+                if (totalChars < 2) return;
                 //获取首尾字符的RGB颜色
                 int cmin = sRange.Characters(1, -1).Font.Color.RGB;
                 // The last character's colour is only used as the hue target. The loop overwrites
@@ -89,9 +91,9 @@ namespace OneKeyTools10
 
             }
             else if (oSelection.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes
-                || oSelection.ShapeRange[1].Type == MsoShapeType.msoGroup//选中一个组合、不同的组合
-                   && (oSelection.ShapeRange.Count == 1 || oSelection.ShapeRange[1].Type == MsoShapeType.msoFreeform || oSelection.ShapeRange[1].Type == MsoShapeType.msoAutoShape || oSelection.ShapeRange[1].Type == MsoShapeType.msoPicture || oSelection.ShapeRange[1].Type == MsoShapeType.msoLine)
-                   && oSelection.ShapeRange.Count >= 3)//选中一个组合之间选中至少3个自选图形
+                && (oSelection.ShapeRange[1].Type == MsoShapeType.msoGroup//选中一个组合、不同的组合
+                   && oSelection.ShapeRange.Count == 1 || (oSelection.ShapeRange[1].Type == MsoShapeType.msoFreeform || oSelection.ShapeRange[1].Type == MsoShapeType.msoAutoShape || oSelection.ShapeRange[1].Type == MsoShapeType.msoPicture || oSelection.ShapeRange[1].Type == MsoShapeType.msoLine)
+                   && oSelection.ShapeRange.Count >= 3))//选中一个组合之间选中至少3个自选图形
             {
 
                 Microsoft.Office.Interop.PowerPoint.ShapeRange sArray = oSelection.ShapeRange;
@@ -151,10 +153,10 @@ namespace OneKeyTools10
                         // choice.
                         if (H2 - H < 3)
                             H2 = H + 128;
-                        // The even step is used only while the gap is at least n-2. For example,
+                        // The even step is used only while the gap is at least n-1. For example,
                         // gap 10 with 8 shapes gives step 10/7 = 1. Smaller gaps go to the modulo
                         // pattern below, because the step would be zero.
-                        if (Math.Abs(H2 - H) >= totalcountofshapes - 2)//4以上颜色分布在颜色环上
+                        if (Math.Abs(H2 - H) >= totalcountofshapes - 1)//4以上颜色分布在颜色环上
                         {
                             // The step is truncated, so the last shape may fall short of H2. For
                             // example, gap 128 over 6 shapes gives step 25, and shape 6 is at
@@ -232,6 +234,8 @@ namespace OneKeyTools10
                 {//有前提条件：所有待配色形状应为纯色
                     //按最前面的形状和最后一个形状的颜色差分布
                     //首先拿到这两个形状
+                    // One shape picked inside a group has no second shape to step towards.
+                    if (totalcountofshapes < 2) return;
                     Microsoft.Office.Interop.PowerPoint.Shape first = sArray[1];
                     // The shapes are taken in selection-collection order. That order decides which
                     // shape is the start and which is the end.
@@ -268,9 +272,9 @@ namespace OneKeyTools10
                     // within 3 steps above it, becomes H+128.
                     if (H2 - H < 3)
                         H2 = H + 128;
-                    // Same threshold as the group branch: the gap must be at least n-2 for the
+                    // Same threshold as the group branch: the gap must be at least n-1 for the
                     // even step, otherwise the modulo cycle below is used.
-                    if (Math.Abs(H2 - H) >= totalcountofshapes - 2)//4以上颜色分布在颜色环上
+                    if (Math.Abs(H2 - H) >= totalcountofshapes - 1)//4以上颜色分布在颜色环上
                     {
                         int tween = (H2 - H) / (totalcountofshapes - 1);
                         if ((first.Type == MsoShapeType.msoAutoShape || first.Type == MsoShapeType.msoFreeform || first.Type == MsoShapeType.msoPicture) && first.Fill.Visible == MsoTriState.msoTrue && (last.Type == MsoShapeType.msoAutoShape || last.Type == MsoShapeType.msoFreeform || last.Type == MsoShapeType.msoPicture) && last.Fill.Visible == MsoTriState.msoTrue)

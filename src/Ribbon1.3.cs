@@ -41,6 +41,8 @@ namespace OneKeyTools10
                 // The count is taken from the characters of the string, and it sets both the last
                 // index and the number of steps.
                 int textCnt = radText.Text.Count(); // 文本数
+                // A single character has no saturation to step towards, so it is left as it is.
+                if (textCnt < 2) return;
                 // The first and last characters set the colour range. The characters between them
                 // are recoloured, and so is the last one.
                 int bTCr = radText.Characters(1, -1).Font.Color.RGB; // 前色
@@ -74,7 +76,7 @@ namespace OneKeyTools10
                     finishS = beginS + 128;
                 }
 
-                if (Math.Abs(finishS - beginS) >= textCnt - 2)
+                if (Math.Abs(finishS - beginS) >= textCnt - 1)
                 {
                     // Even step: for example, S 50 to 150 over 6 characters gives 100/5 = 20, so
                     // characters 2 to 6 get 70, 90, 110, 130 and 150.
@@ -116,7 +118,7 @@ namespace OneKeyTools10
                     }
                 }
             }
-            else if (curSel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes || (curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && ((curSel.ShapeRange.Count == 1) || ((curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && curSel.ShapeRange.Count >= 3))))
+            else if (curSel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes && ((curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && (curSel.ShapeRange.Count == 1)) || ((curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || curSel.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && curSel.ShapeRange.Count >= 3)))
             {
                 Microsoft.Office.Interop.PowerPoint.ShapeRange curSelShapeRange = curSel.ShapeRange;
                 // When items inside a group are selected, the child range replaces the outer one,
@@ -198,7 +200,7 @@ namespace OneKeyTools10
 
                         // If the saturation span is wide enough for the item count, the items are
                         // spread evenly. Otherwise the saturation cycles through small offsets.
-                        if (Math.Abs(finishS - beginS) >= curSelCnt - 2)
+                        if (Math.Abs(finishS - beginS) >= curSelCnt - 1)
                         {
                             // Integer division drops the remainder, so the last item can fall
                             // short of finishS. For example, S 40 to 170 over 5 items gives a step
@@ -311,7 +313,9 @@ namespace OneKeyTools10
                 else
                 {
                     // The first and last shapes in the range set the colour range. What counts as
-                    // first and last follows the range order, not the order on the slide.
+                    // first and last follows the range order, not the order on the slide. One
+                    // shape picked inside a group has no range.
+                    if (curSelCnt < 2) return;
                     Microsoft.Office.Interop.PowerPoint.Shape startShape = curSelShapeRange[1];
                     Microsoft.Office.Interop.PowerPoint.Shape finishShape = curSelShapeRange[curSelCnt];
                     int startColor = 0;
@@ -362,7 +366,7 @@ namespace OneKeyTools10
                         finishS = beginS + 128;
                     }
 
-                    if (Math.Abs(finishS - beginS) >= curSelCnt - 2)
+                    if (Math.Abs(finishS - beginS) >= curSelCnt - 1)
                     {
                         // For example, S 40 to 200 over 5 shapes gives a step of 160/4 = 40, so
                         // shapes 2 to 5 get 80, 120, 160 and 200.

@@ -30,6 +30,8 @@ namespace OneKeyTools10
                 // Text.Count() counts UTF-16 characters. This count serves as both the number of
                 // gradient steps and the index of the last character whose colour is sampled.
                 int intdl = t.Text.Count();
+                // A single character has no luminance to step towards, so it is left as it is.
+                if (intdl < 2) return;
                 // Characters are 1-based, so character 1 is the start colour and character intdl
                 // is the end colour.
                 int colorfore = t.Characters(1, -1).Font.Color.RGB;
@@ -67,9 +69,9 @@ namespace OneKeyTools10
                     lumRgbback = lumRgbfore + 128;
                 }
 
-                // An even spread needs a gap of at least count - 2. Otherwise the integer step
+                // An even spread needs a gap of at least count - 1. Otherwise the integer step
                 // computed below would be 0 and every item would get the first item's luminance.
-                if (Math.Abs(lumRgbback - lumRgbfore) >= intdl - 2)
+                if (Math.Abs(lumRgbback - lumRgbfore) >= intdl - 1)
                 {
 
                     // Integer step between neighbours. For example, luminance 60 to 180 over 5
@@ -112,7 +114,7 @@ namespace OneKeyTools10
 
 
             }
-            else if (s.Type == PpSelectionType.ppSelectionShapes || s.ShapeRange[1].Type == MsoShapeType.msoGroup && (s.ShapeRange.Count == 1 || (s.ShapeRange[1].Type == MsoShapeType.msoFreeform || s.ShapeRange[1].Type == MsoShapeType.msoAutoShape || s.ShapeRange[1].Type == MsoShapeType.msoPicture || s.ShapeRange[1].Type == MsoShapeType.msoLine) && s.ShapeRange.Count >= 3))//选择的实体形状至少有3个，且都有纯色填充。
+            else if (s.Type == PpSelectionType.ppSelectionShapes && (s.ShapeRange[1].Type == MsoShapeType.msoGroup && s.ShapeRange.Count == 1 || (s.ShapeRange[1].Type == MsoShapeType.msoFreeform || s.ShapeRange[1].Type == MsoShapeType.msoAutoShape || s.ShapeRange[1].Type == MsoShapeType.msoPicture || s.ShapeRange[1].Type == MsoShapeType.msoLine) && s.ShapeRange.Count >= 3))//选择的实体形状至少有3个，且都有纯色填充。
             {
                 ShapeRange sr = app.ActiveWindow.Selection.ShapeRange;
                 // Shapes picked inside a group are reached through ChildShapeRange, so the
@@ -177,13 +179,13 @@ namespace OneKeyTools10
                             lumRgbback = lumRgbfore + 128;
                         }
 
-                        if (Math.Abs(lumRgbback - lumRgbfore) >= count - 2)
+                        if (Math.Abs(lumRgbback - lumRgbfore) >= count - 1)
                         {
 
                             int jiange = (lumRgbback - lumRgbfore) / (count - 1);
                             // The same fill-or-outline test decides which property is written, so
                             // the gradient goes to the same property the colours were read from.
-                            if ((SF.Type == MsoShapeType.msoAutoShape || SF.Type == MsoShapeType.msoFreeform || SL.Type == MsoShapeType.msoPicture || SF.Type == MsoShapeType.msoPicture) && SF.Fill.Visible == MsoTriState.msoTrue && (SL.Type == MsoShapeType.msoAutoShape || SL.Type == MsoShapeType.msoFreeform || SL.Type == MsoShapeType.msoPicture) && SL.Fill.Visible == MsoTriState.msoTrue)//形状且有填充
+                            if ((SF.Type == MsoShapeType.msoAutoShape || SF.Type == MsoShapeType.msoFreeform || SF.Type == MsoShapeType.msoPicture) && SF.Fill.Visible == MsoTriState.msoTrue && (SL.Type == MsoShapeType.msoAutoShape || SL.Type == MsoShapeType.msoFreeform || SL.Type == MsoShapeType.msoPicture) && SL.Fill.Visible == MsoTriState.msoTrue)//形状且有填充
                             {
 
                                 for (int i = 2; i <= count; i++)
@@ -262,7 +264,8 @@ namespace OneKeyTools10
                 else
                 {
                     // For a plain multi-selection, the first and last shapes in selection order
-                    // define the gradient ends.
+                    // define the gradient ends. One shape picked inside a group has no second end.
+                    if (count < 2) return;
                     Shape SF = sr[1];
                     Shape SL = sr[count];
 
@@ -305,7 +308,7 @@ namespace OneKeyTools10
                         lumRgbback = lumRgbfore + 128;
                     }
 
-                    if (Math.Abs(lumRgbback - lumRgbfore) >= count - 2)
+                    if (Math.Abs(lumRgbback - lumRgbfore) >= count - 1)
                     {
 
                         int jiange = (lumRgbback - lumRgbfore) / (count - 1);

@@ -51,6 +51,7 @@ namespace OneKeyTools10
 				ppTextRange = ppApp.TextRange;
 				// Characters() is 1-based, so the first and last characters are 1 and this count.
 				textLength = ppTextRange.Text.Count();
+				if (textLength < 2) return; // a single character has nothing to step towards
 				// Only the first and last characters are read. Their colours are the two ends of
 				// the gradient.
 				colorDefault = ppTextRange.Characters(1).Font.Color.RGB;
@@ -129,7 +130,7 @@ namespace OneKeyTools10
 					ppTextRange.Characters(i).Font.Color.RGB = rgb;
 				}
 			}
-			else if (ppApp.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes || (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && (ppApp.ShapeRange.Count == 1 || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && ppApp.ShapeRange.Count >= 3))
+			else if (ppApp.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes && (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && ppApp.ShapeRange.Count == 1 || (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && ppApp.ShapeRange.Count >= 3))
 			{
 				Microsoft.Office.Interop.PowerPoint.ShapeRange ppShapeRange;
 				int shapesCount;
@@ -292,6 +293,7 @@ namespace OneKeyTools10
 				{
 					// For several selected shapes, the ends are the first and last shapes in the
 					// range's order.
+					if (shapesCount < 2) return; // one shape picked inside a group has no second end
 					ppShapeLatest = ppShapeRange[1];
 					ppShapeLast = ppShapeRange[shapesCount];
 					
@@ -433,6 +435,7 @@ namespace OneKeyTools10
 				
 				ppTextRange = ppApp.TextRange;
 				textLength = ppTextRange.Text.Count();
+				if (textLength < 2) return; // a single character has nothing to step towards
 				colorDefault = ppTextRange.Characters(1).Font.Color.RGB;
 				// The last character is read only for its hue.
 				colorLast = ppTextRange.Characters(textLength).Font.Color.RGB;
@@ -484,7 +487,7 @@ namespace OneKeyTools10
 					ppTextRange.Characters(i).Font.Color.RGB = rgb;
 				}
 			}
-			else if (ppApp.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes || (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && (ppApp.ShapeRange.Count == 1 || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && ppApp.ShapeRange.Count >= 3))
+			else if (ppApp.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes && (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoGroup && ppApp.ShapeRange.Count == 1 || (ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoFreeform || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoPicture || ppApp.ShapeRange[1].Type == Microsoft.Office.Core.MsoShapeType.msoLine) && ppApp.ShapeRange.Count >= 3))
 			{
 				Microsoft.Office.Interop.PowerPoint.ShapeRange ppShapeRange;
 				int shapesCount;
@@ -596,6 +599,7 @@ namespace OneKeyTools10
 				}
 				else
 				{
+					if (shapesCount < 2) return; // one shape picked inside a group has no second end
 					ppShapeLatest = ppShapeRange[1];
 					ppShapeLast = ppShapeRange[shapesCount];
 					

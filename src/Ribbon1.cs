@@ -49,6 +49,8 @@ namespace OneKeyTools10
                 // the gradient rather than the shape fill.
                 var range = SelectRange.TextRange;
                 int charactercount = range.Text.Count();
+                // A single character has no colour to step towards, so it is left as it is.
+                if (charactercount < 2) return;
                 // Characters are indexed from 1. The first and last characters supply the two end
                 // colours of the gradient.
                 int startincolor = range.Characters(1, -1).Font.Color.RGB;
@@ -102,14 +104,15 @@ namespace OneKeyTools10
                 int maxoffset = Math.Max(Math.Abs(endhslred - starthslred),
                                          Math.Max(Math.Abs(endhslgreen - starthslgreen),
                                                   Math.Abs(endhslblue - starthslblue)));
-                // Even stepping is used when the widest difference is at least count - 2. For
+                // Even stepping is used when the widest difference is at least count - 1, so the
+                // step is at least 1. For
                 // example, start 10 and end 100 over 4 characters gives step 90/3 = 30, so the
                 // values are 10, 40, 70, 100. Integer division truncates. With an end of 101 the
                 // step is still 30, so the last item gets 100, not the end value.
-                if (maxoffset >= charactercount - 2)
+                if (maxoffset >= charactercount - 1)
                 {
                     // Dividing by count - 1 means the last item lands on, or just short of, the
-                    // end value. A count of 1 makes this divisor 0.
+                    // end value.
                     redstep = (endhslred - starthslred) / (charactercount - 1);
                     greenstep = (endhslgreen - starthslgreen) / (charactercount - 1);
                     bluestep = (endhslblue - starthslblue) / (charactercount - 1);
@@ -214,14 +217,13 @@ namespace OneKeyTools10
                 }
             }//选中文字调色
             else if (SelectRange.Type == PowerPoint.PpSelectionType.ppSelectionShapes
-                      || (SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoGroup
-                          && (SelectRange.ShapeRange.Count == 1
+                      && ((SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoGroup
+                          && SelectRange.ShapeRange.Count == 1)
                               || ((SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoFreeform
                                    || SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoAutoShape
                                    || SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoPicture
                                    || SelectRange.ShapeRange[1].Type == Office.MsoShapeType.msoLine)
                                   && SelectRange.ShapeRange.Count >= 3)
-                              )
                           )
                       )
             {
@@ -321,7 +323,7 @@ namespace OneKeyTools10
 
                         // Same even-step test as for text. The member count takes the place of the
                         // character count.
-                        if (maxoffset >= charactercount - 2)
+                        if (maxoffset >= charactercount - 1)
                         {
                             redstep = (endhslred - starthslred) / (charactercount - 1);
                             greenstep = (endhslgreen - starthslgreen) / (charactercount - 1);
@@ -482,7 +484,9 @@ namespace OneKeyTools10
                 else
                 {
                     // For several selected shapes, or several shapes inside a group, the first and
-                    // last in selection order are the ends of the gradient.
+                    // last in selection order are the ends of the gradient. One shape picked inside
+                    // a group has none.
+                    if (charactercount < 2) return;
                     var startshape = range[1];
                     var endshape = range[charactercount];
                     int startincolor = 0;
@@ -554,9 +558,9 @@ namespace OneKeyTools10
                     int maxoffset = Math.Max(Math.Abs(endhslred - starthslred),
                                              Math.Max(Math.Abs(endhslgreen - starthslgreen),
                                                       Math.Abs(endhslblue - starthslblue)));
-                    // Even stepping when the spread is at least count - 2. For example, 5 shapes
+                    // Even stepping when the spread is at least count - 1. For example, 5 shapes
                     // with a largest difference of 40 give a step of 40/4 = 10.
-                    if (maxoffset >= charactercount - 2)
+                    if (maxoffset >= charactercount - 1)
                     {
                         redstep = (endhslred - starthslred) / (charactercount - 1);
                         greenstep = (endhslgreen - starthslgreen) / (charactercount - 1);

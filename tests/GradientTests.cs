@@ -76,6 +76,28 @@ namespace Tests
             Assert.Equal(Rgb(0, 255, 0), row[1].Fill.ForeColor.RGB);
         }
 
+        [Theory]
+        [InlineData("button39")]
+        [InlineData("button40")]
+        [InlineData("button41")]
+        [InlineData("button42")]
+        public void OneItemTwoShapesOrSlidesAreLeftAsTheyAre(string button)
+        {
+            var row = Row(Rgb(255, 0, 0), Rgb(0, 0, 255));
+            var box = Shapes.AddTextbox(PowerPoint.MsoTextOrientation.msoTextOrientationHorizontal, 10, 100, 200, 40);
+            box.TextFrame.TextRange.Text = "X";
+            box.TextFrame.TextRange.Font.Color.RGB = Rgb(255, 0, 0);
+            var members = Row(Rgb(255, 0, 0), Rgb(0, 255, 0), Rgb(0, 0, 255));
+            Group(members);
+            foreach (var select in new System.Action[] { () => Select(row[0]), () => Select(row), () => box.Select(), () => box.TextFrame.TextRange.Select(), () => Select(members[1]), () => host.Slide.Select() })
+            {
+                select();
+                host.Click(button);
+            }
+            Assert.Equal(new[] { Rgb(255, 0, 0), Rgb(0, 0, 255), Rgb(255, 0, 0), Rgb(0, 255, 0) },
+                new[] { row[0].Fill.ForeColor.RGB, row[1].Fill.ForeColor.RGB, box.TextFrame.TextRange.Font.Color.RGB, members[1].Fill.ForeColor.RGB });
+        }
+
         [Fact]
         public void Button39_GroupOfTwoIsRefused()
         {
