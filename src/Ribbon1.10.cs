@@ -18,11 +18,11 @@ namespace OneKeyTools10
         /// </summary>
         public void Button115_Click(object sender, RibbonControlEventArgs e)
         {
-            // With no selection the message is shown and nothing changes; a text selection or a
-            // single shape holding text goes to the character branch, and every other selection
-            // goes to the shape branch.
+            // With no selection, or slides, the message is shown and nothing changes; a text
+            // selection or a single shape holding text goes to the character branch, and every
+            // other selection goes to the shape branch.
             PowerPoint.Selection sel = app.ActiveWindow.Selection;
-            if (sel.Type == PowerPoint.PpSelectionType.ppSelectionNone)
+            if (sel.Type == PowerPoint.PpSelectionType.ppSelectionNone || sel.Type == PowerPoint.PpSelectionType.ppSelectionSlides)
             {
                 System.Windows.Forms.MessageBox.Show("请至少选择2个形状或1个文本框");
             }
@@ -368,8 +368,8 @@ namespace OneKeyTools10
                         shape.ActionSettings[PowerPoint.PpMouseActivation.ppMouseOver].Hyperlink.Delete();
                     }
                     // The text of a shape is checked as a whole range, so only an action applying
-                    // to that entire range is seen here.
-                    if (shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
+                    // to that entire range is seen here. Pictures and lines have no text frame.
+                    if (shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue && shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                     {
                         if (shape.TextFrame.TextRange.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Action != PowerPoint.PpActionType.ppActionNone)
                         {//处理鼠标点击超链接

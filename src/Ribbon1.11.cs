@@ -129,9 +129,9 @@ namespace OneKeyTools10
                     {
                         // Random.Next excludes its upper bound. The value is the new right edge,
                         // so subtracting the width keeps the left side at 0 or more and the right
-                        // side inside the slide width. If the shape is at least as wide as the
-                        // slide, the range is empty or inverted.
-                        int h = new Random().Next((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth);
+                        // side inside the slide width. A shape wider than the slide draws its
+                        // right edge between the slide width and its own, so it still covers it.
+                        int h = new Random().Next(Math.Min((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth), Math.Max((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth));
                         shapes[1].Left = (float)h - shapes[1].Width;
                     }
                     else
@@ -197,7 +197,7 @@ namespace OneKeyTools10
                     {
                         // This is the same scheme as the horizontal case, using bottom edges (Top
                         // + Height) and the slide height.
-                        int q = new Random().Next((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight);
+                        int q = new Random().Next(Math.Min((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight), Math.Max((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight));
                         shapes[1].Top = (float)q - shapes[1].Height;
                     }
                     else
@@ -261,10 +261,10 @@ namespace OneKeyTools10
                         // in quick succession can share a time-based seed.
                         Random random = new Random();
 
-                        int h = random.Next((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth);
+                        int h = random.Next(Math.Min((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth), Math.Max((int)shapes[1].Width, (int)app.ActivePresentation.PageSetup.SlideWidth));
                         shapes[1].Left = (float)h - shapes[1].Width; 
 
-                        int q = random.Next((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight);
+                        int q = random.Next(Math.Min((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight), Math.Max((int)shapes[1].Height, (int)app.ActivePresentation.PageSetup.SlideHeight));
                         shapes[1].Top = (float)q - shapes[1].Height;
                     }
                     else

@@ -406,9 +406,10 @@ namespace OneKeyTools10
             {
 
                 Slide sld = app.ActiveWindow.View.Slide;
-                string addresspp = this.app.ActivePresentation.Path;
-                ShapeRange shins = shsel.ShapeRange;
-                for (int i = 1,iLen= shins.Count; i <= iLen; i++)
+                string addresspp = System.IO.Path.GetTempPath();
+                // The shapes are listed first, because each one is deleted inside the loop.
+                var shins = shsel.ShapeRange.Cast<Shape>().ToList();
+                for (int i = 0,iLen= shins.Count; i < iLen; i++)
                 {
                     Shape shp = shins[i];
                     // The shape is copied and pasted as a PNG only to measure its rendered size.
@@ -417,9 +418,7 @@ namespace OneKeyTools10
                     Shape sstore = sld.Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse)[1];
                     if (sstore.Width >= sstore.Height)
                     {
-                        // Temporary files are written next to the presentation by appending the
-                        // file name to ActivePresentation.Path. No separator is added between the
-                        // folder and the name.
+                        // Temporary files are written to the temporary folder.
                         shp.Export(addresspp + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, Microsoft.Office.Interop.PowerPoint.PpExportMode.ppRelativeToSlide);
                         Bitmap xxbmp = new Bitmap(addresspp + "xshape.png");
                         int width=xxbmp.Width;

@@ -260,9 +260,9 @@ namespace OneKeyTools10
         {
             //提示信息
             Selection selection = Globals.ThisAddIn.Application.ActiveWindow.Selection;
-            // Only an empty selection is turned away here. A slide or text selection still goes on
-            // to read ShapeRange.
-            if (selection.Type == PpSelectionType.ppSelectionNone)
+            // An empty or slide selection is turned away here, since it has no ShapeRange. A text
+            // selection still goes on to read ShapeRange.
+            if (selection.Type == PpSelectionType.ppSelectionNone || selection.Type == PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请选中一个矢量正方形");
                 return;

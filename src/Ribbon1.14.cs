@@ -108,9 +108,10 @@ namespace OneKeyTools10
                         float endx = obj.Nodes[n + 2].Points[1, 1];
                         float endy = obj.Nodes[n + 2].Points[1, 2];
 
-                    // The middle node counts as collinear when the absolute dx/dy ratios from the
-                    // start node to the middle and end nodes are equal.
-                    if (Math.Abs((midx - startx) /(midy - starty ))== Math.Abs((endx - startx)/(endy - starty)))
+                    // The middle node counts as collinear when the directions from the start node
+                    // to the middle and end nodes are parallel: their cross product is next to
+                    // nothing beside their lengths, which leaves room for rounding.
+                    if (Math.Abs((midx - startx) * (endy - starty) - (midy - starty) * (endx - startx)) < 1e-4 * Math.Sqrt(((midx - startx) * (midx - startx) + (midy - starty) * (midy - starty)) * ((endx - startx) * (endx - startx) + (endy - starty) * (endy - starty))))
                     {
                         obj.Nodes.Delete(n + 1);
                         // The bound is lowered because the deletion shifts later nodes down by

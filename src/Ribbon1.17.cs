@@ -454,7 +454,7 @@ namespace OneKeyTools10
                 int a = 0;
                 // In the shape case only the selected shapes are checked, not the rest of the
                 // slide.
-                foreach (Shape shp in selection.ShapeRange)
+                foreach (Shape shp in selection.ShapeRange.Cast<Shape>().ToList())
                 {
                     if (shp.Type == MsoShapeType.msoMedia && shp.MediaType == PpMediaType.ppMediaTypeSound)
                     {

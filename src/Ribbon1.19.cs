@@ -21,7 +21,7 @@ namespace OneKeyTools10
         {
             Selection sel = app.ActiveWindow.Selection;
             Slide slide = app.ActiveWindow.View.Slide;
-            string put_Path = app.ActivePresentation.Path;
+            string put_Path = System.IO.Path.GetTempPath();
 
             // Exactly three shapes are required, because each of the three is indexed directly
             // below.
@@ -172,7 +172,7 @@ namespace OneKeyTools10
         {
             Selection sel = app.ActiveWindow.Selection;
             Slide slide = app.ActiveWindow.View.Slide;
-            string put_Path = app.ActivePresentation.Path;
+            string put_Path = System.IO.Path.GetTempPath();
             if (sel.Type == PpSelectionType.ppSelectionNone)
             {
                 MessageBox.Show("请先选中一张图片");
@@ -243,6 +243,7 @@ namespace OneKeyTools10
             }
             bmp.Dispose();
             System.IO.File.Delete(put_Path + "xshape.png");
+            System.IO.File.Delete(put_Path + "xshape1.png");
             pic.Delete();
             #endregion
         }
@@ -255,7 +256,7 @@ namespace OneKeyTools10
         {
             Selection sel = app.ActiveWindow.Selection;
             Slide slide = app.ActiveWindow.View.Slide;
-            string put_Path = app.ActivePresentation.Path;
+            string put_Path = System.IO.Path.GetTempPath();
 
             // At least two pictures are needed, one base and one to blend.
             if (sel.Type == PpSelectionType.ppSelectionNone || sel.ShapeRange.Count < 2)

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace OneKeyTools10
@@ -33,7 +34,7 @@ namespace OneKeyTools10
             }
             else if (sel.Type == PpSelectionType.ppSelectionShapes)
             {
-                foreach (Shape shape in sel.ShapeRange)
+                foreach (Shape shape in sel.ShapeRange.Cast<Shape>().ToList())
                 {
                     // The center is taken before any resizing. The picture is placed by this
                     // center, so it stays centered even though the pasted size differs from the
@@ -201,7 +202,7 @@ namespace OneKeyTools10
                 }
                 // Files go into "<path>\<name> 的元素\". The folder is created on first use and then
                 // shared by later exports.
-                string picFlord = app.ActivePresentation.Path + "\\" + PPTName + " 的元素\\";
+                string picFlord = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + "\\" + PPTName + " 的元素\\";
                 if (!Directory.Exists(picFlord))
                 {
                     Directory.CreateDirectory(picFlord);
@@ -214,9 +215,10 @@ namespace OneKeyTools10
                     // Each file is named after the current file count plus 1, re-read before each
                     // export. For example, with 3 files already in the folder, the next file is
                     // "<name>_4.png". The "+ i - i" part adds nothing. Any other files already in
-                    // the folder also count, so a generated name can match an existing file.
+                    // the folder also count, so a name that is taken moves on to the next free one.
                     int fileCount = dinfo.GetFiles().Length;
                     int fileName = fileCount + i-i+1;
+                    while (File.Exists(picFlord + PPTName + "_" + fileName + ".png")) fileName++;
                     string pName = PPTName + "_" + fileName;
                     shape.Export(picFlord + pName + ".png", PpShapeFormat.ppShapeFormatPNG);
                 }
@@ -234,7 +236,7 @@ namespace OneKeyTools10
                 {
                     PPTName = PPTName.Replace(".ppt", "");
                 }
-                string picFlord = app.ActivePresentation.Path + "\\" + PPTName + " 的元素\\";
+                string picFlord = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + "\\" + PPTName + " 的元素\\";
                 if (!Directory.Exists(picFlord))
                 {
                     Directory.CreateDirectory(picFlord);
@@ -253,6 +255,7 @@ namespace OneKeyTools10
                                 DirectoryInfo dinfo = new DirectoryInfo(picFlord);
                                 int fileCount = dinfo.GetFiles().Length;
                                 int fileName = fileCount + i - i + 1;
+                                while (File.Exists(picFlord + PPTName + "_" + fileName + ".png")) fileName++;
                                 string pName = PPTName + "_" + fileName;
                                 shape.Export(picFlord + pName + ".png", PpShapeFormat.ppShapeFormatPNG);
                             }
@@ -272,6 +275,7 @@ namespace OneKeyTools10
                                 DirectoryInfo dinfo = new DirectoryInfo(picFlord);
                                 int fileCount = dinfo.GetFiles().Length;
                                 int fileName = fileCount + i - i + 1;
+                                while (File.Exists(picFlord + PPTName + "_" + fileName + ".png")) fileName++;
                                 string pName = PPTName + "_" + fileName;
                                 shape.Export(picFlord + pName + ".png", PpShapeFormat.ppShapeFormatPNG);
                             }
@@ -290,7 +294,7 @@ namespace OneKeyTools10
         {
             //一键阴影
             Selection sel = app.ActiveWindow.Selection;
-            if (sel.Type == PpSelectionType.ppSelectionNone)
+            if (sel.Type == PpSelectionType.ppSelectionNone || sel.Type == PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请选中一个矢量形状");
                 return;
@@ -329,7 +333,7 @@ namespace OneKeyTools10
                     shape.Shadow.OffsetY = 4.2F;
                     // 调整文字
 
-                    shape.TextFrame.TextRange.Font.Color.RGB = 0;
+                    if (shape.HasTextFrame == MsoTriState.msoTrue) shape.TextFrame.TextRange.Font.Color.RGB = 0;
                 }
             }
         }
@@ -343,7 +347,7 @@ namespace OneKeyTools10
         {
             //一键模糊
             Selection sel = app.ActiveWindow.Selection;
-            if (sel.Type == PpSelectionType.ppSelectionNone)
+            if (sel.Type == PpSelectionType.ppSelectionNone || sel.Type == PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请先选中一张图片");
                 return;

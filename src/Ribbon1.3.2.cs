@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
@@ -21,11 +22,10 @@ namespace OneKeyTools10
                 return;
             }
             PowerPoint.Slide currentSlide = app.ActiveWindow.View.Slide;
-            string picpath = app.ActivePresentation.Path;
-            var selectedItems = currentSelection.ShapeRange;
-            // The count is captured once, and items are read by index from a range obtained before
-            // any deletion.
-            for (int i = selectedItems.Count,k=1;k<=i;k++)
+            string picpath = System.IO.Path.GetTempPath();
+            // The shapes are listed first, because each one is deleted inside the loop.
+            var selectedItems = currentSelection.ShapeRange.Cast<PowerPoint.Shape>().ToList();
+            for (int i = selectedItems.Count,k=0;k<i;k++)
             {
                 var selectedItem = selectedItems[k];
                 selectedItem.Copy();
@@ -217,7 +217,7 @@ namespace OneKeyTools10
                     PowerPoint.Shape newShape = currentSlide.Shapes.AddPicture(picpath + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, selectedItem.Left, selectedItem.Top + selectedItem.Height/2-PasteImge.Height/2 , PasteImge.Height,PasteImge.Height);
                     PasteImge.Delete();
                     // The temporary PNGs are removed once the picture has been inserted, so
-                    // nothing is left beside the presentation.
+                    // nothing is left in the temporary folder.
                     File.Delete(picpath + "xshape.png");
                     File.Delete(picpath + "xshape2.png");
                     selectedItem.Delete();
@@ -512,7 +512,7 @@ namespace OneKeyTools10
         //去圆心
         public void Button156_Click(object sender, RibbonControlEventArgs e) {
             var currentSelection = app.ActiveWindow.Selection;
-            if (currentSelection.Type == PpSelectionType.ppSelectionNone)
+            if (currentSelection.Type == PpSelectionType.ppSelectionNone || currentSelection.Type == PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请选中一个矢量正方形");
                 return;

@@ -341,9 +341,9 @@ namespace OneKeyTools10
             }
             if (selection.Type == PowerPoint.PpSelectionType.ppSelectionShapes)
             {
-                // Here the live ShapeRange is enumerated while shapes are deleted, unlike the
-                // list-based loop in SplitButton7_Click.
-                foreach (PowerPoint.Shape sh in selection.ShapeRange)
+                // The shapes are listed first, as in SplitButton7_Click, because each one is
+                // deleted inside the loop.
+                foreach (PowerPoint.Shape sh in selection.ShapeRange.Cast<PowerPoint.Shape>().ToList())
                 {
                     sh.Copy();
                     //pastespecial第一次粘贴无效
@@ -403,7 +403,7 @@ namespace OneKeyTools10
             }
             if (selection.Type == PowerPoint.PpSelectionType.ppSelectionShapes)
             {
-                foreach (PowerPoint.Shape sh in selection.ShapeRange)
+                foreach (PowerPoint.Shape sh in selection.ShapeRange.Cast<PowerPoint.Shape>().ToList())
                 {
                     sh.Copy();
                     //pastespecial第一次粘贴无效
@@ -496,8 +496,9 @@ namespace OneKeyTools10
                     pptname = pptname.Replace(".ppt", "");
                 }
                 // All exports go into a folder named after the presentation, next to the
-                // presentation file. The folder is created on first use and reused afterwards.
-                string foldername = app.ActivePresentation.Path + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
+                // presentation file, or in Documents when it was never saved. The folder is
+                // created on first use and reused afterwards.
+                string foldername = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);
@@ -509,8 +510,10 @@ namespace OneKeyTools10
                     DirectoryInfo folderinfo = new DirectoryInfo(foldername);
                     // The file number is the count of files already in the folder plus one. It is
                     // recounted for every shape, so numbering carries on past earlier exports. For
-                    // example, 3 existing files make the next file name_4.png.
+                    // example, 3 existing files make the next file name_4.png; if that name is
+                    // taken, the next free number is used.
                     var length = folderinfo.GetFiles().Length + (i - i + 1);
+                    while (File.Exists(foldername + pptname + "_" + length + ".png")) length++;
                     string filename = pptname + "_" + length;
                     // Passing 0 for width and height leaves the export at the size PowerPoint
                     // chooses for the shape relative to the slide.
@@ -530,7 +533,7 @@ namespace OneKeyTools10
                 {
                     pptname = pptname.Replace(".ppt", "");
                 }
-                string foldername = app.ActivePresentation.Path + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
+                string foldername = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);
@@ -550,6 +553,7 @@ namespace OneKeyTools10
                             {
                                 DirectoryInfo folderinfo = new DirectoryInfo(foldername);
                                 var length = folderinfo.GetFiles().Length + (i - i + 1);
+                                while (File.Exists(foldername + pptname + "_" + length + ".png")) length++;
                                 string filename = pptname + "_" + length;
                                 shape.Export(foldername + filename + ".png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                             }
@@ -573,6 +577,7 @@ namespace OneKeyTools10
                             {
                                 DirectoryInfo folderinfo = new DirectoryInfo(foldername);
                                 var length = folderinfo.GetFiles().Length + (i - i + 1);
+                                while (File.Exists(foldername + pptname + "_" + length + ".png")) length++;
                                 string filename = pptname + "_" + length;
                                 shape.Export(foldername + filename + ".png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
                             }
@@ -586,7 +591,7 @@ namespace OneKeyTools10
         public void Button62_Click(object sender, RibbonControlEventArgs e)//渐变矢量形状
         {
             var selection = app.ActiveWindow.Selection;
-            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone)
+            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == PowerPoint.PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请选中一个矢量形状");
                 return;
@@ -623,8 +628,8 @@ namespace OneKeyTools10
                 shape.Shadow.OffsetX = 4.2f;
                 shape.Shadow.OffsetY = 4.2f;
                 // This sets the font colour of the shape's text as well. It is applied to every
-                // shape in the loop.
-                shape.TextFrame.TextRange.Font.Color.RGB = 0;
+                // shape in the loop that can hold text.
+                if (shape.HasTextFrame == MsoTriState.msoTrue) shape.TextFrame.TextRange.Font.Color.RGB = 0;
             }
         }
 
@@ -633,7 +638,7 @@ namespace OneKeyTools10
         public void Button63_Click(object sender, RibbonControlEventArgs e)//图片加柔化边缘
         {
             var selection = app.ActiveWindow.Selection;
-            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone)
+            if (selection.Type == PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == PowerPoint.PpSelectionType.ppSelectionSlides)
             {
                 MessageBox.Show("请先选中一张图片");
                 return;
@@ -736,10 +741,9 @@ namespace OneKeyTools10
 
                 // 开始遍历转换
                 sel.Unselect(); // 先反选，否则会报错
-                // The path is formed with no separator, so the temporary file sits beside the
-                // presentation folder, named "<folder>xshape.png". It is overwritten and deleted
+                // The temporary file sits in the temporary folder. It is overwritten and deleted
                 // for every shape.
-                string shapeToPicPath = app.ActivePresentation.Path + "xshape.png";
+                string shapeToPicPath = System.IO.Path.GetTempPath() + "xshape.png";
                 int shapesCount = shapesToProcess.Count;
                 for (int i = 0; i < shapesCount; i++)
                 {

@@ -156,7 +156,7 @@ namespace OneKeyTools10
         {
             Microsoft.Office.Interop.PowerPoint.Selection sel = this.app.ActiveWindow.Selection;
             ShapeRange shapes = sel.ShapeRange;
-            string path = this.app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             Microsoft.Office.Interop.PowerPoint.Shape backshape = shapes[1];
             // The centre-to-pixel mapping assumes the background is axis-aligned, so a rotated
             // background is refused.
@@ -235,7 +235,7 @@ namespace OneKeyTools10
         {
             Microsoft.Office.Interop.PowerPoint.Selection sel = this.app.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide dcurslide = this.app.ActiveWindow.View.Slide;
-            string path = this.app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             if (sel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone)
             {
                 MessageBox.Show("请先选中一张图片");
@@ -304,7 +304,7 @@ namespace OneKeyTools10
         {
             Microsoft.Office.Interop.PowerPoint.Selection sel = this.app.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide dcurslide = this.app.ActiveWindow.View.Slide;
-            string path = this.app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             if (sel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || sel.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");

@@ -20,8 +20,8 @@ namespace OneKeyTools10
             // The slide shown in the active window receives all pasted and added pictures.
             Selection sela = app.ActiveWindow.Selection;
             Slide slidea = (Slide)app.ActiveWindow.View.Slide;
-            // Temporary PNG files are written using the presentation's folder path as a prefix.
-            string prepath = app.ActivePresentation.Path;
+            // Temporary PNG files are written to the system's temporary folder.
+            string prepath = System.IO.Path.GetTempPath();
             // With nothing selected, ShapeRange cannot be read, so the method stops here.
             if (sela.Type == PpSelectionType.ppSelectionNone)
             {
@@ -88,7 +88,7 @@ namespace OneKeyTools10
         {
             Selection sela = app.ActiveWindow.Selection;
             Slide slidea = (Slide)app.ActiveWindow.View.Slide;
-            string prepath = app.ActivePresentation.Path;
+            string prepath = System.IO.Path.GetTempPath();
             // Blending needs a base picture plus at least one other, so fewer than two shapes ends
             // here.
             if (sela.Type == PpSelectionType.ppSelectionNone || sela.ShapeRange.Count < 2)
@@ -301,7 +301,7 @@ namespace OneKeyTools10
         {
             Selection sela = app.ActiveWindow.Selection;
             Slide slidea = (Slide)app.ActiveWindow.View.Slide;
-            string prepath = app.ActivePresentation.Path;
+            string prepath = System.IO.Path.GetTempPath();
             if (sela.Type == PpSelectionType.ppSelectionNone || sela.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");

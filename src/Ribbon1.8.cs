@@ -13,7 +13,7 @@ namespace OneKeyTools10 {
         public unsafe void Button108_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e) {
             PowerPoint.Selection sele = app.ActiveWindow.Selection;
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
-            string path = app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             // Needs a selection of at least two shapes, because the first is the base layer and
             // each later one is blended against it.
             if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
@@ -40,7 +40,7 @@ namespace OneKeyTools10 {
                             s_0.Left = x - s_0.Width / 2;
                             s_0.Top = y - s_0.Height / 2;
                         }
-                        // The export goes to a fixed file name in the presentation's folder. The
+                        // The export goes to a fixed file name in the temporary folder. The
                         // bitmap is then resized to the shape's size in points, so pixel offsets
                         // and slide positions use the same units.
                         s_0.Export(path + "xshape.png", PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, PowerPoint.PpExportMode.ppRelativeToSlide);
@@ -230,7 +230,7 @@ namespace OneKeyTools10 {
         public unsafe void Button109_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e) {
             PowerPoint.Selection sele = app.ActiveWindow.Selection;
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
-            string path = app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             // At least two shapes are required, because the first is always the base layer.
             if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
                 MessageBox.Show("至少选择两张图片");
@@ -441,7 +441,7 @@ namespace OneKeyTools10 {
         public unsafe void Button110_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e) {
             PowerPoint.Selection sele = app.ActiveWindow.Selection;
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
-            string path = app.ActivePresentation.Path;
+            string path = System.IO.Path.GetTempPath();
             // At least two shapes are required. The first is the base.
             if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
                 MessageBox.Show("至少选择两张图片");

@@ -27,7 +27,7 @@ namespace OneKeyTools10
 			Selection selection = this.app.ActiveWindow.Selection;
 			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
-			string path = this.app.ActivePresentation.Path;
+			string path = System.IO.Path.GetTempPath();
 			// Exactly four pictures are needed, one per channel.
 			bool flag = num == PpSelectionType.ppSelectionNone || selection.ShapeRange.Count != 4;
 			if (flag)
@@ -184,7 +184,7 @@ namespace OneKeyTools10
 			Selection selection = this.app.ActiveWindow.Selection;
 			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
-			string path = this.app.ActivePresentation.Path;
+			string path = System.IO.Path.GetTempPath();
 			bool flag = num == PpSelectionType.ppSelectionNone;
 			if (flag)
 			{
@@ -261,6 +261,7 @@ namespace OneKeyTools10
 				}
 				bitmap.Dispose();
 				File.Delete(path + "xshape.png");
+				File.Delete(path + "xshape1.png");
 				shape2.Delete();
 			}
 		}
@@ -273,7 +274,7 @@ namespace OneKeyTools10
 			Selection selection = this.app.ActiveWindow.Selection;
 			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
-			string path = this.app.ActivePresentation.Path;
+			string path = System.IO.Path.GetTempPath();
 			// At least a base picture and one picture to blend over it are needed.
 			bool flag = num == PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2;
 			if (flag)

@@ -16,16 +16,15 @@ namespace OneKeyTools10
         /// <summary>
         /// Darken blend: each later selected picture is merged with the first over the area where
         /// they overlap, keeping the smaller value of each colour channel. Temporary PNGs are
-        /// written next to the presentation file.
+        /// written to the temporary folder.
         /// </summary>
         unsafe public void Button96_Click(object sender, RibbonControlEventArgs e)
         {
             Microsoft.Office.Interop.PowerPoint.Selection selection = Globals.ThisAddIn.Application.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide currentpage = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
-            // The path has no trailing separator, so the temporary files land in the parent folder
-            // with the folder name as a prefix. For an unsaved presentation the path is empty, and
-            // the files go to the working directory.
-            string activepath = Globals.ThisAddIn.Application.ActivePresentation.Path;
+            // The temporary files go to the temporary folder, whose path ends with a separator,
+            // also for an unsaved presentation.
+            string activepath = System.IO.Path.GetTempPath();
             if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");

@@ -20,7 +20,7 @@ namespace OneKeyTools10
         {
             Microsoft.Office.Interop.PowerPoint.Selection selection = Globals.ThisAddIn.Application.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide currentpage = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
-            string activepath = Globals.ThisAddIn.Application.ActivePresentation.Path;
+            string activepath = System.IO.Path.GetTempPath();
             if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");

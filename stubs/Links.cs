@@ -91,13 +91,13 @@ namespace Microsoft.Office.Interop.PowerPoint
                     {
                         var setting = s.ActionSettings[a];
                         if (setting.Action != PpActionType.ppActionNone) links.Add(setting.Hyperlink);
-                        var chars = s.TextFrame.chars;
+                        var chars = s.frame.chars;
                         for (int i = 0; i < chars.Count; i++)
                         {
                             if (chars[i].Link(a) == null || (i > 0 && chars[i - 1].Link(a) == chars[i].Link(a))) continue;
                             int end = i;
                             while (end + 1 < chars.Count && chars[end + 1].Link(a) == chars[i].Link(a)) end++;
-                            links.Add(new TextRange(s.TextFrame, i, end - i + 1).ActionSettings[a].Hyperlink);
+                            links.Add(new TextRange(s.frame, i, end - i + 1).ActionSettings[a].Hyperlink);
                         }
                     }
                 }

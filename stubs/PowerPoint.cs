@@ -476,7 +476,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             Type = type;
             Id = p.nextId++;
-            TextFrame = new TextFrame(this);
+            frame = new TextFrame(this);
         }
 
         internal string DefaultName()
@@ -509,7 +509,9 @@ namespace Microsoft.Office.Interop.PowerPoint
         public ThreeDFormat ThreeD { get; private set; } = new ThreeDFormat();
         public ShadowFormat Shadow { get; private set; } = new ShadowFormat();
         public MsoTriState Visible { get; set; } = MsoTriState.msoTrue;
-        public TextFrame TextFrame { get; private set; }
+        internal TextFrame frame;
+        /// <summary>A shape that can hold no text (a picture, a line, a group) has no text frame to give.</summary>
+        public TextFrame TextFrame { get { return HasTextFrame == MsoTriState.msoTrue ? frame : throw new COMException("The specified value is out of range."); } }
         public TextFrame2 TextFrame2 { get { return new TextFrame2(TextFrame); } }
         public GroupShapes GroupItems
         {
@@ -671,7 +673,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             copy.pictureFormat = pictureFormat?.CloneFor(copy);
             copy.nodes = nodes?.Select(n => n.Clone()).ToList();
             copy.actions = actions.Clone();
-            copy.TextFrame = TextFrame.CloneFor(copy);
+            copy.frame = frame.CloneFor(copy);
             copy.children = children.Select(c => { var cc = c.CloneFor(target); cc.parentGroup = copy; cc.Name = c.Name; return cc; }).ToList();
             return copy;
         }

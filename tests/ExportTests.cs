@@ -77,6 +77,24 @@ namespace Tests
         }
 
         [Fact]
+        public void Button61_ExportsANeverSavedPresentationIntoDocuments()
+        {
+            host.Presentation.Path = "";
+            host.Presentation.Name = "addin-test-" + System.Guid.NewGuid().ToString("N");
+            var dir = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), host.Presentation.Name + " 的元素");
+            Rect(0, 0, 0).Select();
+            try
+            {
+                Assert.Equal(new[] { "Explorer.exe " + dir + "/" }, Started(1, () => host.Click("button61")));
+                Assert.Single(Directory.GetFiles(dir));
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void Button62_GivesGradientOutlineShadowAndTextStyle()
         {
             var s = Rect(0, 0, 0);
@@ -85,6 +103,10 @@ namespace Tests
             Assert.Equal(new[] { 12566463, 16777215 }, new[] { s.Fill.GradientStops[1].Color.RGB, s.Fill.GradientStops[2].Color.RGB });
             Assert.Equal(new[] { 0.2f, 0.8f }, new[] { s.Fill.GradientStops[1].Position, s.Fill.GradientStops[2].Position });
             Assert.Equal(new object[] { 15921906, 2.25f, 0.77f, 7f, 4.2f }, new object[] { s.Line.ForeColor.RGB, s.Line.Weight, s.Shadow.Transparency, s.Shadow.Blur, s.Shadow.OffsetX });
+
+            host.Slide.Select();
+            host.Click("button62");
+            Assert.Equal("请选中一个矢量形状", Assert.Single(host.Messages));
         }
 
         [Fact]
@@ -97,6 +119,10 @@ namespace Tests
             host.Click("button63");
             var effect = Assert.Single(picture.Fill.PictureEffects.Cast<PictureEffect>());
             Assert.Equal(new object[] { MsoPictureEffectType.msoEffectBlur, 10f }, new object[] { effect.Type, effect.EffectParameters[1].Value });
+
+            host.Slide.Select();
+            host.Click("button63");
+            Assert.Equal("请先选中一张图片", Assert.Single(host.Messages));
         }
 
         [Fact]

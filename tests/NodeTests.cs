@@ -62,9 +62,12 @@ namespace Tests
         public void Button160_DeletesEveryInLineNode()
         {
             var s = Polyline(0, 0, 10, 0, 20, 0, 30, 0, 40, 10);
-            s.Select();
+            var turn = Polyline(0, 0, 10, 10, 20, -20);
+            var slope = Polyline(0, 0, 0.1f, 0.3f, 0.7f, 2.1f);
+            Select(s, turn, slope);
             host.Click("button160");
             Assert.Equal(new[] { new[] { 0f, 0 }, new[] { 30f, 0 }, new[] { 40f, 10 } }, Enumerable.Range(1, s.Nodes.Count).Select(i => Point(s, i)));
+            Assert.Equal(new[] { 3, 2 }, new[] { turn.Nodes.Count, slope.Nodes.Count });
         }
 
         [Fact]

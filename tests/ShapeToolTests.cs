@@ -32,6 +32,10 @@ namespace Tests
             box.TextFrame.TextRange.Select();
             host.Click("button115");
             Assert.All(Enumerable.Range(1, 6), i => Assert.InRange(box.TextFrame.TextRange.Characters(i, 1).Font.Size, 10, 19));
+
+            host.Slide.Select();
+            host.Click("button115");
+            Assert.Equal("请至少选择2个形状或1个文本框", Assert.Single(host.Messages));
         }
 
         [Fact]
@@ -43,7 +47,7 @@ namespace Tests
             var t = Shapes.AddTextbox(PowerPoint.MsoTextOrientation.msoTextOrientationHorizontal, 0, 100, 200, 50);
             t.TextFrame.TextRange.Text = "link";
             t.TextFrame.TextRange.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.Address = "http://t";
-            a.Select();
+            Select(Picture(0, 200, System.Drawing.Color.Red), a);
             host.Click("button116");
             Assert.Equal(PowerPoint.PpActionType.ppActionNone, a.ActionSettings[PowerPoint.PpMouseActivation.ppMouseClick].Action);
             Assert.Equal(PowerPoint.PpActionType.ppActionNone, a.ActionSettings[PowerPoint.PpMouseActivation.ppMouseOver].Action);

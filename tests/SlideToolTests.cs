@@ -44,6 +44,10 @@ namespace Tests
             var d = s.ThreeD;
             Assert.Equal(new object[] { MsoBevelType.msoBevelAngle, 50f, 80f, MsoBevelType.msoBevelAngle, 50f, 80f, 80f, 90f, 300f, 270f },
                 new object[] { d.BevelTopType, d.BevelTopInset, d.BevelTopDepth, d.BevelBottomType, d.BevelBottomInset, d.BevelBottomDepth, d.Z, d.RotationX, d.RotationY, d.RotationZ });
+
+            host.Slide.Select();
+            host.Click("button156");
+            Assert.Equal("请选中一个矢量正方形", Assert.Single(host.Messages));
         }
 
         [Fact]

@@ -743,12 +743,15 @@ namespace OneKeyTools
 				{
 					shapeRange = selection.ShapeRange;
 				}
+				// The first group's pieces replace the selection; later groups' pieces are added.
+				MsoTriState replace = MsoTriState.msoTrue;
 				foreach (object obj in shapeRange)
 				{
 					Shape shape = (Shape)obj;
 					if (shape.Type == MsoShapeType.msoGroup)
 					{
-						shape.Ungroup().Select(MsoTriState.msoTrue);
+						shape.Ungroup().Select(replace);
+						replace = MsoTriState.msoFalse;
 					}
 				}
 				return;
@@ -1152,19 +1155,19 @@ namespace OneKeyTools
 
 		/// <summary>
 		/// Offers a Save As dialog with .pptx and .ppt filters. The suggested file name is the
-		/// current name with "_1" appended. The file is saved in the default format, without
-		/// embedding fonts.
+		/// current name, without its extension, with "_1" appended. The file is saved in the
+		/// default format, or in the 97-2003 format for the .ppt filter, without embedding fonts.
 		/// </summary>
 		public void 另存为()
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Filter = "PowerPoint 演示文稿（*.pptx）|*.pptx|PowerPoint 97-2003 演示文稿（*.ppt）|*.ppt";
-			saveFileDialog.FileName = this.app.ActivePresentation.Name + "_1";
+			saveFileDialog.FileName = System.IO.Path.GetFileNameWithoutExtension(this.app.ActivePresentation.Name) + "_1";
 			saveFileDialog.RestoreDirectory = true;
 			saveFileDialog.AddExtension = true;
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				this.app.ActivePresentation.SaveAs(saveFileDialog.FileName, PpSaveAsFileType.ppSaveAsDefault, MsoTriState.msoFalse);
+				this.app.ActivePresentation.SaveAs(saveFileDialog.FileName, saveFileDialog.FilterIndex == 2 ? PpSaveAsFileType.ppSaveAsPresentation : PpSaveAsFileType.ppSaveAsDefault, MsoTriState.msoFalse);
 			}
 		}
 
