@@ -68,7 +68,7 @@ namespace OneKeyTools10
         public void Button78_Click(object sender, RibbonControlEventArgs e)
         {
             PPT.Selection sel = app.ActiveWindow.Selection;
-            if (sel.Type == PPT.PpSelectionType.ppSelectionNone)
+            if (sel.Type == PPT.PpSelectionType.ppSelectionNone || sel.Type == PPT.PpSelectionType.ppSelectionSlides)
             {
                 System.Windows.Forms.MessageBox.Show("请选择一个渐变形状");
             }
@@ -115,18 +115,18 @@ namespace OneKeyTools10
                                         arr_sorted[k - 1, 4] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Color.Brightness;
                                         list.Add(shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position);
                                     }
-                                    // The stops are first put in position order so that reversing
-                                    // the positions later mirrors the gradient. For example,
-                                    // positions 0, 0.3 and 1 stay in that order and are then given
-                                    // 1, 0.3 and 0.
+                                    // The stops are first put in position order, and then each
+                                    // position p is mirrored to 1 - p. For example, positions 0,
+                                    // 0.2 and 1 stay in that order and are then given 1, 0.8 and
+                                    // 0.
                                     list.Sort();
                                     for (int k = 0; k < list.Count; k++)
                                     {
                                         for (int l = 0; l < arr_sorted.Length / 5; l++)
                                         {
-                                            // The lookup takes the first stop with an equal
-                                            // position, so when two stops share a position, both
-                                            // sorted slots receive that first stop's data.
+                                            // A stop that is taken is marked with position -1,
+                                            // so when two stops share a position, each sorted
+                                            // slot receives its own stop's data.
                                             if (arr_sorted[l, 1] == list[k])
                                             {
                                                 arr[k, 0] = arr_sorted[l, 0];
@@ -134,6 +134,7 @@ namespace OneKeyTools10
                                                 arr[k, 2] = arr_sorted[l, 2];
                                                 arr[k, 3] = arr_sorted[l, 3];
                                                 arr[k, 4] = arr_sorted[l, 4];
+                                                arr_sorted[l, 1] = -1;
                                                 break;
                                             }
                                         }
@@ -158,10 +159,9 @@ namespace OneKeyTools10
                                     // Each stop keeps its colour, transparency and brightness but
                                     // takes the mirrored position. This reverses the gradient's
                                     // direction.
-                                    list2.Reverse();
                                     for (int k = 1; k <= num; k++)
                                     {
-                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position = list2[k - 1];
+                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position = 1 - list2[k - 1];
                                     }
                                 }
                             }
@@ -197,6 +197,7 @@ namespace OneKeyTools10
                                             arr[i2, 2] = arr_sorted[j, 2];
                                             arr[i2, 3] = arr_sorted[j, 3];
                                             arr[i2, 4] = arr_sorted[j, 4];
+                                            arr_sorted[j, 1] = -1;
                                             break;
                                         }
                                     }
@@ -213,10 +214,9 @@ namespace OneKeyTools10
                                 {
                                     list2.Add(shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position);
                                 }
-                                list2.Reverse();
                                 for (int i2 = 1; i2 <= num; i2++)
                                 {
-                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position = list2[i2 - 1];
+                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position = 1 - list2[i2 - 1];
                                 }
                             }
                         }
@@ -254,8 +254,8 @@ namespace OneKeyTools10
                                     list.Sort();
                                     for (int k = 0; k < list.Count; k++)
                                     {
-                                        // Here too, an equal position matches the first stop
-                                        // found.
+                                        // Here too, a taken stop is marked so that it is
+                                        // not matched again.
                                         for (int l = 0; l < arr_sorted.Length / 5; l++)
                                         {
                                             if (arr_sorted[l, 1] == list[k])
@@ -265,6 +265,7 @@ namespace OneKeyTools10
                                                 arr[k, 2] = arr_sorted[l, 2];
                                                 arr[k, 3] = arr_sorted[l, 3];
                                                 arr[k, 4] = arr_sorted[l, 4];
+                                                arr_sorted[l, 1] = -1;
                                                 break;
                                             }
                                         }
@@ -281,12 +282,11 @@ namespace OneKeyTools10
                                     {
                                         list2.Add(shape.Fill.GradientStops[k].Position);
                                     }
-                                    list2.Reverse();
-                                    // After this loop, the first stop sits where the last one was,
-                                    // and so on down the list.
+                                    // After this loop, each stop sits at the mirror of its
+                                    // position, so the gradient runs the other way.
                                     for (int k = 1; k <= num; k++)
                                     {
-                                        shape.Fill.GradientStops[k].Position = list2[k - 1];
+                                        shape.Fill.GradientStops[k].Position = 1 - list2[k - 1];
                                     }
                                 }
                             }
@@ -322,6 +322,7 @@ namespace OneKeyTools10
                                             arr[i2, 2] = arr_sorted[j, 2];
                                             arr[i2, 3] = arr_sorted[j, 3];
                                             arr[i2, 4] = arr_sorted[j, 4];
+                                            arr_sorted[j, 1] = -1;
                                             break;
                                         }
                                     }
@@ -338,10 +339,9 @@ namespace OneKeyTools10
                                 {
                                     list2.Add(shp_tmp.Fill.GradientStops[i2].Position);
                                 }
-                                list2.Reverse();
                                 for (int i2 = 1; i2 <= num; i2++)
                                 {
-                                    shp_tmp.Fill.GradientStops[i2].Position = list2[i2 - 1];
+                                    shp_tmp.Fill.GradientStops[i2].Position = 1 - list2[i2 - 1];
                                 }
                             }
                         }
@@ -358,8 +358,8 @@ namespace OneKeyTools10
         public void Button98_Click(object sender, RibbonControlEventArgs e)
         {
             PPT.Selection sel = app.ActiveWindow.Selection;
-            // When nothing is selected, only a prompt is shown.
-            if (sel.Type == PPT.PpSelectionType.ppSelectionNone)
+            // When nothing, or slides, are selected, only a prompt is shown.
+            if (sel.Type == PPT.PpSelectionType.ppSelectionNone || sel.Type == PPT.PpSelectionType.ppSelectionSlides)
             {
                 System.Windows.Forms.MessageBox.Show("请选择一个纯色或渐变形状");
             }

@@ -171,8 +171,10 @@ namespace OneKeyTools10
                                                 arr_new[j, 2] = arr_old[k, 2];
                                                 arr_new[j, 3] = arr_old[k, 3];
                                                 arr_new[j, 4] = arr_old[k, 4];
+                                                arr_old[k, 1] = -1;
                                                 // Stops at once on the first row whose position
-                                                // matches.
+                                                // matches; that row is marked with -1, so a second
+                                                // stop at the same position takes its own row.
                                                 break;
                                             }
                                         }
@@ -185,8 +187,6 @@ namespace OneKeyTools10
                                         shp.TextFrame2.TextRange.Font.Fill.GradientStops[j + 1].Transparency = arr_new[j, 3];
                                         shp.TextFrame2.TextRange.Font.Fill.GradientStops[j + 1].Color.Brightness = arr_new[j, 4];
                                     }
-                                    shp.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = shp.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
-                                    shp.TextFrame2.TextRange.Font.Fill.Solid();
                                 }
 
                             }
@@ -227,6 +227,7 @@ namespace OneKeyTools10
                                         arr_new[j, 2] = arr_old[k, 2];
                                         arr_new[j, 3] = arr_old[k, 3];
                                         arr_new[j, 4] = arr_old[k, 4];
+                                        arr_old[k, 1] = -1;
                                         break;
                                     }
                                 }
@@ -239,8 +240,6 @@ namespace OneKeyTools10
                                 sld.TextFrame2.TextRange.Font.Fill.GradientStops[j + 1].Transparency = arr_new[j, 3];
                                 sld.TextFrame2.TextRange.Font.Fill.GradientStops[j + 1].Color.Brightness = arr_new[j, 4];
                             }
-                            sld.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = sld.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
-                            sld.TextFrame2.TextRange.Font.Fill.Solid();
                         }
                     }
                 }
@@ -289,6 +288,7 @@ namespace OneKeyTools10
                                         arr_new[j, 2] = arr_old[k, 2];
                                         arr_new[j, 3] = arr_old[k, 3];
                                         arr_new[j, 4] = arr_old[k, 4];
+                                        arr_old[k, 1] = -1;
                                         break;
                                     }
                                 }
@@ -301,8 +301,6 @@ namespace OneKeyTools10
                                 shp.Fill.GradientStops[j + 1].Transparency = arr_new[j, 3];
                                 shp.Fill.GradientStops[j + 1].Color.Brightness = arr_new[j, 4];
                             }
-                            shp.Fill.ForeColor.RGB = shp.Fill.GradientStops[1].Color.RGB;
-                            shp.Fill.Solid();
                         }
 
 
@@ -339,6 +337,7 @@ namespace OneKeyTools10
                                 arr_new[j, 2] = arr_old[k, 2];
                                 arr_new[j, 3] = arr_old[k, 3];
                                 arr_new[j, 4] = arr_old[k, 4];
+                                arr_old[k, 1] = -1;
                                 break;
                             }
                         }
@@ -351,8 +350,6 @@ namespace OneKeyTools10
                         sld.Fill.GradientStops[j + 1].Transparency = arr_new[j, 3];
                         sld.Fill.GradientStops[j + 1].Color.Brightness = arr_new[j, 4];
                     }
-                    sld.Fill.ForeColor.RGB = sld.Fill.GradientStops[1].Color.RGB;
-                    sld.Fill.Solid();
                 }
             }
 

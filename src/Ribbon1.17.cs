@@ -110,10 +110,10 @@ namespace OneKeyTools10
                 // the hue adjustment, to read S and L.
                 var end_H = end_HSL % 256;
 
-                // The test is on the signed difference, so any end hue below or close to the start
-                // hue counts as too near, and the end hue is moved half a wheel away. Example:
-                // start 200, end 10 gives 10 - 200 < 3, so end becomes 328 % 256 = 72.
-                if (end_H - start_H < 3)//如果色调差值小于3，则换为一半以外不受影响的色调
+                // An end hue within 2 of the start hue counts as too near, and the end hue is moved
+                // half a wheel away. Example: start 200, end 201 gives a difference of 1 < 3, so
+                // end becomes 328 % 256 = 72.
+                if (Math.Abs(end_H - start_H) < 3)//如果色调差值小于3，则换为一半以外不受影响的色调
                 {
                     // With start_H in 0..255, start_H + 128 is never negative, so only the > 255
                     // branch can be taken here.
@@ -153,7 +153,7 @@ namespace OneKeyTools10
                     tr.Characters(i, -1).Font.Color.RGB = RandomResult_H;
                 }
             }
-            else if (a.Type == PpSelectionType.ppSelectionShapes || ((a.ShapeRange)[1].Type == MsoShapeType.msoGroup && (a.ShapeRange.Count == 1 || (((a.ShapeRange)[1].Type == MsoShapeType.msoFreeform || (a.ShapeRange)[1].Type == MsoShapeType.msoAutoShape || (a.ShapeRange)[1].Type == MsoShapeType.msoLine) && a.ShapeRange.Count >= 3))))
+            else if (a.Type == PpSelectionType.ppSelectionShapes && (((a.ShapeRange)[1].Type == MsoShapeType.msoGroup && a.ShapeRange.Count == 1) || (((a.ShapeRange)[1].Type == MsoShapeType.msoFreeform || (a.ShapeRange)[1].Type == MsoShapeType.msoAutoShape || (a.ShapeRange)[1].Type == MsoShapeType.msoLine) && a.ShapeRange.Count >= 3)))
             {
                 var sr = a.ShapeRange;
                 if (a.HasChildShapeRange)
@@ -202,7 +202,7 @@ namespace OneKeyTools10
                         var start_S = start_HSL % 256; start_HSL = start_HSL / 256;
                         var start_L = start_HSL % 256;
                         var end_H = end_HSL % 256;
-                        if (end_H - start_H < 3)
+                        if (Math.Abs(end_H - start_H) < 3)
                         {
                             end_H = start_H + 128;
                             if (end_H > 255)
@@ -297,7 +297,7 @@ namespace OneKeyTools10
                     var start_S = start_HSL % 256; start_HSL = start_HSL / 256;
                     var start_L = start_HSL % 256;
                     var end_H = end_HSL % 256;
-                    if (end_H - start_H < 3)
+                    if (Math.Abs(end_H - start_H) < 3)
                     {
                         end_H = start_H + 128;
                         if (end_H > 255)

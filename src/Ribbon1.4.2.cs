@@ -26,7 +26,7 @@ namespace OneKeyTools10
 
             // 判断当前选择状态
             // Verify selections
-            if (selections.Type == PowerPoint.PpSelectionType.ppSelectionNone)
+            if (selections.Type == PowerPoint.PpSelectionType.ppSelectionNone || selections.Type == PowerPoint.PpSelectionType.ppSelectionSlides)
             {
                 // Nothing is selected, so there are no shapes whose gradient could be reversed.
                 // The method stops here after the prompt.
@@ -148,9 +148,9 @@ namespace OneKeyTools10
                                             {
                                                 // The test is exact float equality. That works here
                                                 // because both values were read from the same stop
-                                                // property. When two stops share a position, both
-                                                // sorted slots match the first such row, so that row
-                                                // is copied twice.
+                                                // property. A row that is taken is marked with
+                                                // position -1, so two stops at one position each get
+                                                // a slot.
                                                 if (gradientStops0[gsSeqSum0, 1] == gsPositions0[gsMatchSum0])
                                                 {
                                                     stopsThenSet0[gsMatchSum0, 0] = gradientStops0[gsSeqSum0, 0];
@@ -158,6 +158,7 @@ namespace OneKeyTools10
                                                     stopsThenSet0[gsMatchSum0, 2] = gradientStops0[gsSeqSum0, 2];
                                                     stopsThenSet0[gsMatchSum0, 3] = gradientStops0[gsSeqSum0, 3];
                                                     stopsThenSet0[gsMatchSum0, 4] = gradientStops0[gsSeqSum0, 4];
+                                                    gradientStops0[gsSeqSum0, 1] = -1;
                                                     break;
                                                 }
                                             }
@@ -180,25 +181,23 @@ namespace OneKeyTools10
                                         // Set gradient stops position
                                         List<float> gsReposition0 = new List<float>();
                                         // Positions are read again after the write-back, so this
-                                        // list is in ascending order. Reversing it and writing it
-                                        // onto the same stop indices moves the first colour to the
-                                        // far end and the last colour to the near end.
+                                        // list is in ascending order. Mirroring it (1 - p) onto the
+                                        // same stop indices moves the first colour to the far end
+                                        // and the last colour to the near end.
                                         for (int gsMatchSum0 = 1; gsMatchSum0 <= stopsSum0; gsMatchSum0++)
                                         {
                                             gsReposition0.Add(workChild0.TextFrame2.TextRange.Font.Fill.GradientStops[gsMatchSum0].Position);
                                         }
                                         // Example: red at 0, green at 0.3, blue at 1 reads as [0,
-                                        // 0.3, 1]. It is reversed to [1, 0.3, 0]. The result is
-                                        // red at 1, green at 0.3 and blue at 0. A middle stop
-                                        // keeps its own position; it is not mirrored to 0.7.
-                                        gsReposition0.Reverse();
+                                        // 0.3, 1]. It is mirrored to [1, 0.7, 0]. The result is
+                                        // red at 1, green at 0.7 and blue at 0.
 
                                         for (int gsSetPSum0 = 1; gsSetPSum0 <= stopsSum0; gsSetPSum0++)
                                         {
                                             // Only positions are written in this pass. Colour,
                                             // transparency and brightness stay on their indices
                                             // from the sorted write above.
-                                            workChild0.TextFrame2.TextRange.Font.Fill.GradientStops[gsSetPSum0].Position = gsReposition0[gsSetPSum0 - 1];
+                                            workChild0.TextFrame2.TextRange.Font.Fill.GradientStops[gsSetPSum0].Position = 1 - gsReposition0[gsSetPSum0 - 1];
                                         }
                                     }
                                 }
@@ -278,6 +277,7 @@ namespace OneKeyTools10
                                                 stopsThenSet0[gsMatchSum0, 2] = gradientStops0[gsSeqSum0, 2];
                                                 stopsThenSet0[gsMatchSum0, 3] = gradientStops0[gsSeqSum0, 3];
                                                 stopsThenSet0[gsMatchSum0, 4] = gradientStops0[gsSeqSum0, 4];
+                                                gradientStops0[gsSeqSum0, 1] = -1;
                                                 break;
                                             }
                                         }
@@ -297,20 +297,19 @@ namespace OneKeyTools10
                                     // 调整停止点（不能相同）
                                     // Set gradient stops position
                                     List<float> gsReposition0 = new List<float>();
-                                    // The ascending positions are re-read and then reversed. This
+                                    // The ascending positions are re-read and then mirrored. This
                                     // swaps which end each colour sits at.
                                     for (int gsMatchSum0 = 1; gsMatchSum0 <= stopsSum0; gsMatchSum0++)
                                     {
                                         gsReposition0.Add(workShape0.TextFrame2.TextRange.Font.Fill.GradientStops[gsMatchSum0].Position);
                                     }
-                                    // Example: [0, 0.25, 1] becomes [1, 0.25, 0].
-                                    gsReposition0.Reverse();
+                                    // Example: [0, 0.25, 1] becomes [1, 0.75, 0].
 
                                     for (int gsSetPSum0 = 1; gsSetPSum0 <= stopsSum0; gsSetPSum0++)
                                     {
                                         // Only Position changes here. The colours keep the sorted
                                         // index order.
-                                        workShape0.TextFrame2.TextRange.Font.Fill.GradientStops[gsSetPSum0].Position = gsReposition0[gsSetPSum0 - 1];
+                                        workShape0.TextFrame2.TextRange.Font.Fill.GradientStops[gsSetPSum0].Position = 1 - gsReposition0[gsSetPSum0 - 1];
                                     }
                                 }
                             }
@@ -398,7 +397,8 @@ namespace OneKeyTools10
                                         // Length / 5 gives the number of stops.
                                         for (int gsSeqSum1 = 0; gsSeqSum1 < gradientStops1.Length / 5; gsSeqSum1++)
                                         {
-                                            // Equal positions match the same first row each time.
+                                            // A taken row is marked, so equal positions match
+                                            // different rows.
                                             if (gradientStops1[gsSeqSum1, 1] == gsPositions1[gsMatchSum1])
                                             {
                                                 stopsThenSet1[gsMatchSum1, 0] = gradientStops1[gsSeqSum1, 0];
@@ -406,6 +406,7 @@ namespace OneKeyTools10
                                                 stopsThenSet1[gsMatchSum1, 2] = gradientStops1[gsSeqSum1, 2];
                                                 stopsThenSet1[gsMatchSum1, 3] = gradientStops1[gsSeqSum1, 3];
                                                 stopsThenSet1[gsMatchSum1, 4] = gradientStops1[gsSeqSum1, 4];
+                                                gradientStops1[gsSeqSum1, 1] = -1;
                                                 break;
                                             }
                                         }
@@ -432,10 +433,9 @@ namespace OneKeyTools10
                                     {
                                         gsReposition1.Add(workChild1.Fill.GradientStops[gsMatchSum1].Position);
                                     }
-                                    // Reversed positions are laid onto the same indices, so the
-                                    // colour order runs the other way. Example: [0, 0.5, 1]
-                                    // becomes [1, 0.5, 0].
-                                    gsReposition1.Reverse();
+                                    // Mirrored positions are laid onto the same indices, so the
+                                    // colour order runs the other way. Example: [0, 0.2, 1]
+                                    // becomes [1, 0.8, 0].
 
                                     // Only positions are updated here. The other stop properties
                                     // were already set.
@@ -443,7 +443,7 @@ namespace OneKeyTools10
                                     {
                                         // Index 1 gets the largest position and the last index
                                         // gets the smallest.
-                                        workChild1.Fill.GradientStops[gsSetPSum1].Position = gsReposition1[gsSetPSum1 - 1];
+                                        workChild1.Fill.GradientStops[gsSetPSum1].Position = 1 - gsReposition1[gsSetPSum1 - 1];
                                     }
                                 }
                             }
@@ -501,8 +501,8 @@ namespace OneKeyTools10
                                 // 重新排位置
                                 // Set position
                                 gsPositions1.Sort();
-                                // Rows are copied in ascending position order. The first equal
-                                // position is taken.
+                                // Rows are copied in ascending position order. A taken row is
+                                // marked, so an equal position takes the next row.
                                 for (int gsMatchSum1 = 0; gsMatchSum1 < gsPositions1.Count; gsMatchSum1++)
                                 {
                                     // The row count equals stopsSum1.
@@ -517,6 +517,7 @@ namespace OneKeyTools10
                                             stopsThenSet1[gsMatchSum1, 2] = gradientStops1[gsSeqSum1, 2];
                                             stopsThenSet1[gsMatchSum1, 3] = gradientStops1[gsSeqSum1, 3];
                                             stopsThenSet1[gsMatchSum1, 4] = gradientStops1[gsSeqSum1, 4];
+                                            gradientStops1[gsSeqSum1, 1] = -1;
                                             break;
                                         }
                                     }
@@ -537,20 +538,18 @@ namespace OneKeyTools10
                                 // 调整停止点（不能相同）
                                 // Set gradient stops position
                                 List<float> gsReposition1 = new List<float>();
-                                // The positions are re-read, now ascending, to be reversed.
+                                // The positions are re-read, now ascending, to be mirrored.
                                 for (int gsMatchSum1 = 1; gsMatchSum1 <= stopsSum1; gsMatchSum1++)
                                 {
                                     gsReposition1.Add(workShape1.Fill.GradientStops[gsMatchSum1].Position);
                                 }
-                                // Example: [0, 0.4, 1] becomes [1, 0.4, 0]. A middle stop keeps
-                                // its position.
-                                gsReposition1.Reverse();
+                                // Example: [0, 0.4, 1] becomes [1, 0.6, 0].
 
                                 for (int gsSetPSum1 = 1; gsSetPSum1 <= stopsSum1; gsSetPSum1++)
                                 {
-                                    // Each index gets the reversed position, which flips the
+                                    // Each index gets the mirrored position, which flips the
                                     // gradient direction of the colours.
-                                    workShape1.Fill.GradientStops[gsSetPSum1].Position = gsReposition1[gsSetPSum1 - 1];
+                                    workShape1.Fill.GradientStops[gsSetPSum1].Position = 1 - gsReposition1[gsSetPSum1 - 1];
                                 }
                             }
                         }
@@ -570,7 +569,7 @@ namespace OneKeyTools10
 
             // 判断当前选择状态
             // Verify selections
-            if (selections.Type == PowerPoint.PpSelectionType.ppSelectionNone)
+            if (selections.Type == PowerPoint.PpSelectionType.ppSelectionNone || selections.Type == PowerPoint.PpSelectionType.ppSelectionSlides)
             {
                 // An empty selection ends the method after the prompt.
                 MessageBox.Show("请选择一个纯色或渐变形状");

@@ -92,14 +92,21 @@ namespace Tests
             Stops(s.Fill, Unsorted);
             var box = TextBox("abc");
             Stops(box.TextFrame2.TextRange.Font.Fill, Unsorted);
-            Select(s, box);
-            // Green at 0.1, blue at 0.4 and red at 0.7 become red, blue and green at those places.
-            var reversed = new[] { new[] { 65280f, 0.7f, 0.2f }, new[] { 16711680f, 0.4f, 0 }, new[] { 255f, 0.1f, 0 } };
+            var edge = Rect(100, 0, 0);
+            Stops(edge.Fill, new[] { 255f, 0, 0 }, new[] { 65280f, 0.5f, 0 }, new[] { 16711680f, 0.5f, 0 });
+            Select(s, box, edge);
+            // Green at 0.1, blue at 0.4 and red at 0.7 move to the mirrored places 0.9, 0.6 and 0.3.
+            var reversed = new[] { new[] { 65280f, 1 - 0.1f, 0.2f }, new[] { 16711680f, 1 - 0.4f, 0 }, new[] { 255f, 1 - 0.7f, 0 } };
             host.Click("button78");
             Assert.Equal(reversed, Read(s.Fill));
+            Assert.Equal(new[] { new[] { 255f, 1, 0 }, new[] { 65280f, 0.5f, 0 }, new[] { 16711680f, 0.5f, 0 } }, Read(edge.Fill));
             Assert.Equal(Unsorted, Read(box.TextFrame2.TextRange.Font.Fill));
             host.Click("button78", Keys.Control);
             Assert.Equal(reversed, Read(box.TextFrame2.TextRange.Font.Fill));
+
+            host.Slide.Select();
+            host.Click("button78");
+            Assert.Equal("请选择一个渐变形状", Assert.Single(host.Messages));
         }
 
         [Fact]
@@ -117,6 +124,10 @@ namespace Tests
             Assert.Equal(new[] { (float)Rgb(1, 2, 3), Rgb(1, 2, 3) }, Read(solid.Fill).Select(g => g[0]));
             host.Click("button98", Keys.Control);
             Assert.Equal(new[] { (float)Rgb(4, 5, 6), Rgb(4, 5, 6) }, Read(box.TextFrame2.TextRange.Font.Fill).Select(g => g[0]));
+
+            host.Slide.Select();
+            host.Click("button98");
+            Assert.Equal("请选择一个纯色或渐变形状", Assert.Single(host.Messages));
         }
 
         [Fact]
@@ -135,24 +146,32 @@ namespace Tests
             Select(row);
             host.Click("button191");
             Assert.All(row.Skip(1).Take(2), s => Assert.InRange(Hsl(s.Fill.ForeColor.RGB)[0], 0, 87));
+            var two = new[] { Rect(0, 200, Rgb(255, 0, 0)), Rect(60, 200, Rgb(0, 0, 255)) };
+            Select(two);
+            host.Click("button191");
+            Assert.Equal(Rgb(0, 0, 255), two[1].Fill.ForeColor.RGB);
+            host.Slide.Select();
+            host.Click("button191");
+            Assert.Empty(host.Messages);
             host.Application.ActiveWindow.Selection.Unselect();
             host.Click("button191");
             Assert.StartsWith("支持的情形有：", Assert.Single(host.Messages));
         }
 
         [Fact]
-        public void Button145_SortsTheStopsThenFillsWithTheLowestOne()
+        public void Button145_SortsTheStopsByPosition()
         {
             var s = Rect(0, 0, 0);
             Stops(s.Fill, Unsorted);
             var box = TextBox("abc");
             Stops(box.TextFrame2.TextRange.Font.Fill, Unsorted);
             Select(s, box);
+            var sorted = new[] { Unsorted[1], Unsorted[2], Unsorted[0] };
             host.Click("button145");
-            Assert.Equal(new object[] { MsoFillType.msoFillSolid, 65280 }, new object[] { s.Fill.Type, s.Fill.ForeColor.RGB });
-            Assert.Equal(MsoFillType.msoFillGradient, box.TextFrame2.TextRange.Font.Fill.Type);
+            Assert.Equal(new object[] { MsoFillType.msoFillGradient, sorted }, new object[] { s.Fill.Type, Read(s.Fill) });
+            Assert.Equal(Unsorted, Read(box.TextFrame2.TextRange.Font.Fill));
             host.Click("button145", Keys.Control);
-            Assert.Equal(new object[] { MsoFillType.msoFillSolid, 65280 }, new object[] { box.TextFrame2.TextRange.Font.Fill.Type, box.TextFrame2.TextRange.Font.Fill.ForeColor.RGB });
+            Assert.Equal(new object[] { MsoFillType.msoFillGradient, sorted }, new object[] { box.TextFrame2.TextRange.Font.Fill.Type, Read(box.TextFrame2.TextRange.Font.Fill) });
         }
     }
 }
