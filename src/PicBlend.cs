@@ -442,15 +442,16 @@ namespace OneKeyTools10
                 float n3 = npic1.Top + npic1.Height / 2;
                 // n4 to n11 are the left, top, right and bottom edges of each bitmap on the slide.
                 // For example, a shape at Left 100 with Width 200 has its centre at 200; a
-                // 200-pixel bitmap on it then spans 100 to 300.
-                float n4 = n0 - bmp0.Width / 2;
-                float n5 = n1 - bmp1.Width / 2;
-                float n6 = n2 - bmp0.Height / 2;
-                float n7 = n3 - bmp1.Height / 2;
-                float n8 = n0 + bmp0.Width / 2;
-                float n9 = n1 + bmp1.Width / 2;
-                float n10 = n2 + bmp0.Height / 2;
-                float n11 = n3 + bmp1.Height / 2;
+                // 200-pixel bitmap on it then spans 100 to 300. Halves are kept, so a bitmap of
+                // an odd width spans exactly that width.
+                float n4 = n0 - bmp0.Width / 2f;
+                float n5 = n1 - bmp1.Width / 2f;
+                float n6 = n2 - bmp0.Height / 2f;
+                float n7 = n3 - bmp1.Height / 2f;
+                float n8 = n0 + bmp0.Width / 2f;
+                float n9 = n1 + bmp1.Width / 2f;
+                float n10 = n2 + bmp0.Height / 2f;
+                float n11 = n3 + bmp1.Height / 2f;
                 int wx = 0, wy = 0, wo = 0, wt = 0, xx = 0, xy = 0;
                 // Picture 1 sticks out past the left edge of picture 0. The overlap runs from n4
                 // to n9, and it starts n4 - n5 pixels into picture 1. For example, with n4 = 100,
@@ -1230,6 +1231,8 @@ namespace OneKeyTools10
             // reached only when the range has at least one shape, since Bmp is null otherwise.
             Bmp.Dispose();
             File.Delete(apath + "xshape.png");
+            // The flattened copy of a rotated base picture is removed; the original stays.
+            if (range[1].Rotation != 0) shape0.Delete();
         }
     }
 }

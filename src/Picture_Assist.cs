@@ -31,12 +31,12 @@ namespace OneKeyTools10
         void Blend(int type)
         {
             var sel = app.ActiveWindow.Selection;
-            if (sel.Type == PpSelectionType.ppSelectionNone || sel.ShapeRange.Count < 2)
+            if (sel.Type == PpSelectionType.ppSelectionNone || sel.Type == PpSelectionType.ppSelectionSlides || sel.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
                 return;
             }
-            pb.Blend(app.ActivePresentation.Path + Path.DirectorySeparatorChar, (Slide)app.ActiveWindow.View.Slide, sel.ShapeRange, type);
+            pb.Blend(Path.GetTempPath(), (Slide)app.ActiveWindow.View.Slide, sel.ShapeRange, type);
         }
     }
 }

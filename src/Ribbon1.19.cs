@@ -132,8 +132,9 @@ namespace OneKeyTools10
                     ptr_B[1] = ptr_G[0];
                     ptr_B[0] = ptr_R[0];
                     // The three alphas are multiplied and scaled back to 0..255. For example, 255
-                    // * 255 * 128 / 255 / 255 = 128. Any fully transparent input gives 0.
-                    ptr_R[3] = (byte)(ptr_B[3] * ptr_G[3] * ptr_R[3] / 255 / 255);
+                    // * 255 * 128 / 255 / 255 = 128. Any fully transparent input gives 0. The
+                    // result goes into bmp_B, the picture that is saved.
+                    ptr_B[3] = (byte)(ptr_B[3] * ptr_G[3] * ptr_R[3] / 255 / 255);
                     ptr_B += 4;
                     ptr_G += 4;
                     ptr_R += 4;
@@ -259,7 +260,7 @@ namespace OneKeyTools10
             string put_Path = System.IO.Path.GetTempPath();
 
             // At least two pictures are needed, one base and one to blend.
-            if (sel.Type == PpSelectionType.ppSelectionNone || sel.ShapeRange.Count < 2)
+            if (sel.Type == PpSelectionType.ppSelectionNone || sel.Type == PpSelectionType.ppSelectionSlides || sel.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
                 return;
@@ -656,7 +657,8 @@ namespace OneKeyTools10
             // The base bitmap is disposed only here, since every pass of the loop reads it.
             bmp.Dispose();
             System.IO.File.Delete(put_Path + "xshape.png");
-
+            // The flattened copy of a rotated base picture is removed; the original stays.
+            if (shapes[1].Rotation != 0.0) shape.Delete();
         }
         #endregion
 

@@ -305,7 +305,7 @@ namespace OneKeyTools10
             Microsoft.Office.Interop.PowerPoint.Selection sel = this.app.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide dcurslide = this.app.ActiveWindow.View.Slide;
             string path = System.IO.Path.GetTempPath();
-            if (sel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || sel.ShapeRange.Count < 2)
+            if (sel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || sel.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionSlides || sel.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
             }
@@ -469,8 +469,11 @@ namespace OneKeyTools10
                     tempshape.Delete();
                 }
                 // The background bitmap is kept until every picture has been blended, and is
-                // disposed only after the loop.
+                // disposed only after the loop, with its temporary file.
                 backbitmap.Dispose();
+                System.IO.File.Delete(path + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (shapes[1].Rotation != 0) backshape.Delete();
             }
         }
     }

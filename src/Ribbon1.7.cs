@@ -91,7 +91,7 @@ namespace OneKeyTools10
             string prepath = System.IO.Path.GetTempPath();
             // Blending needs a base picture plus at least one other, so fewer than two shapes ends
             // here.
-            if (sela.Type == PpSelectionType.ppSelectionNone || sela.ShapeRange.Count < 2)
+            if (sela.Type == PpSelectionType.ppSelectionNone || sela.Type == PpSelectionType.ppSelectionSlides || sela.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
                 return;
@@ -291,6 +291,8 @@ namespace OneKeyTools10
                 // It is released only after all pictures are processed.
                 sb1.Dispose();
                 File.Delete(prepath + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (xr[1].Rotation != 0) Pic1.Delete();
             }
         }
         /// <summary>
@@ -302,7 +304,7 @@ namespace OneKeyTools10
             Selection sela = app.ActiveWindow.Selection;
             Slide slidea = (Slide)app.ActiveWindow.View.Slide;
             string prepath = System.IO.Path.GetTempPath();
-            if (sela.Type == PpSelectionType.ppSelectionNone || sela.ShapeRange.Count < 2)
+            if (sela.Type == PpSelectionType.ppSelectionNone || sela.Type == PpSelectionType.ppSelectionSlides || sela.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
                 return;
@@ -449,6 +451,8 @@ namespace OneKeyTools10
                 }
                 sb1.Dispose();
                 File.Delete(prepath + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (xr[1].Rotation != 0) Pic1.Delete();
             }
         }
         #endregion

@@ -16,7 +16,7 @@ namespace OneKeyTools10 {
             string path = System.IO.Path.GetTempPath();
             // Needs a selection of at least two shapes, because the first is the base layer and
             // each later one is blended against it.
-            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
+            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.Type == PowerPoint.PpSelectionType.ppSelectionSlides || sele.ShapeRange.Count < 2) {
                 MessageBox.Show("至少选择两张图片");
             } else {
                 PowerPoint.ShapeRange ss = sele.ShapeRange;
@@ -219,6 +219,8 @@ namespace OneKeyTools10 {
                 // the last picture.
                 bmp_0.Dispose();
                 System.IO.File.Delete(path + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (ss[1].Rotation != 0f) s_0.Delete();
             }
         }
 
@@ -232,7 +234,7 @@ namespace OneKeyTools10 {
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
             string path = System.IO.Path.GetTempPath();
             // At least two shapes are required, because the first is always the base layer.
-            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
+            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.Type == PowerPoint.PpSelectionType.ppSelectionSlides || sele.ShapeRange.Count < 2) {
                 MessageBox.Show("至少选择两张图片");
             } else {
                 PowerPoint.ShapeRange ss = sele.ShapeRange;
@@ -431,6 +433,8 @@ namespace OneKeyTools10 {
                 }
                 bmp_0.Dispose();
                 System.IO.File.Delete(path + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (ss[1].Rotation != 0f) s_0.Delete();
             }
         }
 
@@ -443,7 +447,7 @@ namespace OneKeyTools10 {
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
             string path = System.IO.Path.GetTempPath();
             // At least two shapes are required. The first is the base.
-            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.ShapeRange.Count < 2) {
+            if (sele.Type == PowerPoint.PpSelectionType.ppSelectionNone || sele.Type == PowerPoint.PpSelectionType.ppSelectionSlides || sele.ShapeRange.Count < 2) {
                 MessageBox.Show("至少选择两张图片");
             } else {
                 PowerPoint.ShapeRange ss = sele.ShapeRange;
@@ -617,6 +621,8 @@ namespace OneKeyTools10 {
                 // The base bitmap and its file are released once all pictures are processed.
                 bmp_0.Dispose();
                 System.IO.File.Delete(path + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (ss[1].Rotation != 0f) s_0.Delete();
             }
         }
     }

@@ -276,7 +276,7 @@ namespace OneKeyTools10
 			Slide slide = this.app.ActiveWindow.View.Slide;
 			string path = System.IO.Path.GetTempPath();
 			// At least a base picture and one picture to blend over it are needed.
-			bool flag = num == PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2;
+			bool flag = num == PpSelectionType.ppSelectionNone || num == PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2;
 			if (flag)
 			{
 				MessageBox.Show("至少选择两张图片");
@@ -699,6 +699,8 @@ namespace OneKeyTools10
 				}
 				bitmap.Dispose();
 				File.Delete(path + "xshape.png");
+				// The flattened copy of a rotated base picture is removed; the original stays.
+				if (shapeRange[1].Rotation != 0f) shape.Delete();
 			}
 		}
 	}

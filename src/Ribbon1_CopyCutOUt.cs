@@ -25,7 +25,7 @@ namespace OneKeyTools10
             // The temporary files go to the temporary folder, whose path ends with a separator,
             // also for an unsaved presentation.
             string activepath = System.IO.Path.GetTempPath();
-            if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2)
+            if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
             }
@@ -44,7 +44,7 @@ namespace OneKeyTools10
                         shape1 = shile[i];
                         // A rotated picture is replaced by a PNG copy re-centred on the original's
                         // centre, so the export and the overlap maths work on an unrotated bitmap.
-                        // The first shape's copy stays on the slide.
+                        // The first shape's copy is removed after the loop.
                         if (shape1.Rotation != 0)
                         {
                             center1left = shape1.Left + shape1.Width / 2;
@@ -240,6 +240,8 @@ namespace OneKeyTools10
                 // file are released here.
                 image1.Dispose();
                 File.Delete(activepath+"xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (shile[1].Rotation != 0) shape1.Delete();
             }
         }
     }

@@ -21,7 +21,7 @@ namespace OneKeyTools10
             Microsoft.Office.Interop.PowerPoint.Selection selection = Globals.ThisAddIn.Application.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide currentpage = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             string activepath = System.IO.Path.GetTempPath();
-            if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.ShapeRange.Count < 2)
+            if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
             }
@@ -186,6 +186,8 @@ namespace OneKeyTools10
                 }
                 image1.Dispose();
                 File.Delete(activepath + "xshape.png");
+                // The flattened copy of a rotated base picture is removed; the original stays.
+                if (shile[1].Rotation != 0) shape1.Delete();
             }
         }
     }

@@ -20,16 +20,16 @@ namespace Tests
                 "expected " + expected + " but was " + actual);
         }
 
+        /// <summary>Each blend button with the colour it makes of Base under Top.</summary>
+        public static readonly object[][] Results =
+        {
+            new object[] { "button4", 100, 50, 50 }, new object[] { "button96", 128, 100, 50 }, new object[] { "button97", 228, 178, 255 },
+            new object[] { "button106", 73, 0, 50 }, new object[] { "button107", 255, 228, 255 }, new object[] { "button108", 201, 100, 99 },
+            new object[] { "button109", 200, 100, 112 }, new object[] { "button110", 200, 100, 255 }, new object[] { "button119", 200, 100, 255 },
+        };
+
         [Theory]
-        [InlineData("button4", 100, 50, 50)]
-        [InlineData("button96", 128, 100, 50)]
-        [InlineData("button97", 228, 178, 255)]
-        [InlineData("button106", 73, 0, 50)]
-        [InlineData("button107", 255, 228, 255)]
-        [InlineData("button108", 201, 100, 99)]
-        [InlineData("button109", 200, 100, 112)]
-        [InlineData("button110", 200, 100, 255)]
-        [InlineData("button119", 200, 100, 255)]
+        [MemberData(nameof(Results))]
         public void BlendWithPicMix1MakesAPictureOfTheOverlap(string button, int r, int g, int b)
         {
             Settings.Default.PicMix = 1;
@@ -46,14 +46,14 @@ namespace Tests
         }
 
         [Theory]
-        [MemberData(nameof(Blends))]
-        public void BlendWithPicMix0KeepsThePartOutsideTheOverlap(string button)
+        [MemberData(nameof(Results))]
+        public void BlendWithPicMix0KeepsThePartOutsideTheOverlap(string button, int r, int g, int b)
         {
             Settings.Default.PicMix = 0;
             Select(Picture(0, 0, Base), Picture(37.5f, 0, Top));
             host.Click(button);
             Near(Top, Pixel(Last, 0.75));
-            Assert.NotEqual(Top.ToArgb(), Pixel(Last, 0.25).ToArgb());
+            Near(Color.FromArgb(r, g, b), Pixel(Last, 0.25));
         }
 
         [Theory]
@@ -61,6 +61,9 @@ namespace Tests
         public void BlendNeedsTwoOverlappingPictures(string button)
         {
             Select(Picture(0, 0, Base));
+            host.Click(button);
+            Assert.Equal("至少选择两张图片", Assert.Single(host.Messages));
+            host.Slide.Select();
             host.Click(button);
             Assert.Equal("至少选择两张图片", Assert.Single(host.Messages));
 

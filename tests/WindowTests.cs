@@ -34,6 +34,9 @@ namespace Tests
             Assert.Equal(2, Shapes.Count);
             var c = Pixel(Last);
             Assert.Equal(new[] { 128, 100, 50 }, new int[] { c.R, c.G, c.B });
+            Select(back, Picture(0, 0, Color.FromArgb(128, 128, 255)));
+            host.Press("图片助手", "柔光");
+            Assert.InRange(Pixel(Last).B, 110, 114);
             back.Select();
             host.Press("图片助手", "滤色");
             Assert.Equal("至少选择两张图片", Assert.Single(host.Messages));
