@@ -445,7 +445,7 @@ namespace OneKeyTools10
                 String folder_name;
                 // All images go into a folder next to the presentation, named after it, or in
                 // Documents when it was never saved.
-                folder_name = (Globals.ThisAddIn.Application.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : Globals.ThisAddIn.Application.ActivePresentation.Path) + Path.DirectorySeparatorChar + pptname + " 的幻灯片" + Path.DirectorySeparatorChar;
+                folder_name = ExportFolder + Path.DirectorySeparatorChar + pptname + " 的幻灯片" + Path.DirectorySeparatorChar;
                 //获取设置
                 float n_w = Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideWidth;
                 float n_h = Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideHeight;

@@ -202,7 +202,7 @@ namespace OneKeyTools10
                 }
                 // Files go into "<path>\<name> 的元素\". The folder is created on first use and then
                 // shared by later exports.
-                string picFlord = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + "\\" + PPTName + " 的元素\\";
+                string picFlord = ExportFolder + "\\" + PPTName + " 的元素\\";
                 if (!Directory.Exists(picFlord))
                 {
                     Directory.CreateDirectory(picFlord);
@@ -236,7 +236,7 @@ namespace OneKeyTools10
                 {
                     PPTName = PPTName.Replace(".ppt", "");
                 }
-                string picFlord = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + "\\" + PPTName + " 的元素\\";
+                string picFlord = ExportFolder + "\\" + PPTName + " 的元素\\";
                 if (!Directory.Exists(picFlord))
                 {
                     Directory.CreateDirectory(picFlord);

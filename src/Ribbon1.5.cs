@@ -472,6 +472,15 @@ namespace OneKeyTools10
             }
         }
 
+        /// <summary>
+        /// The folder that export folders are made in: the presentation's own, or Documents when
+        /// the presentation was never saved and so has no folder.
+        /// </summary>
+        string ExportFolder
+        {
+            get { return app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path; }
+        }
+
         public void Button61_Click(object sender, RibbonControlEventArgs e)//形状导出png
         {
             var selection = app.ActiveWindow.Selection;
@@ -498,7 +507,7 @@ namespace OneKeyTools10
                 // All exports go into a folder named after the presentation, next to the
                 // presentation file, or in Documents when it was never saved. The folder is
                 // created on first use and reused afterwards.
-                string foldername = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
+                string foldername = ExportFolder + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);
@@ -533,7 +542,7 @@ namespace OneKeyTools10
                 {
                     pptname = pptname.Replace(".ppt", "");
                 }
-                string foldername = (app.ActivePresentation.Path == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : app.ActivePresentation.Path) + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
+                string foldername = ExportFolder + Path.DirectorySeparatorChar + pptname + " 的元素" + Path.DirectorySeparatorChar;
                 if (Directory.Exists(foldername) == false)
                 {
                     Directory.CreateDirectory(foldername);
