@@ -39,17 +39,17 @@ namespace OneKeyTools10
 
                 // Office RGB values keep red in the low byte, then green, then blue. Each
                 // component is peeled off with / 256 and % 256.
-                int refore = colorfore % 256;
-                int gefore = (colorfore / 256) % 256;
-                int before = (colorfore / 256 / 256) % 256;
+                int redfore = colorfore % 256;
+                int greenfore = (colorfore / 256) % 256;
+                int bluefore = (colorfore / 256 / 256) % 256;
 
-                int reback = colorback % 256;
-                int geback = (colorback / 256) % 256;
-                int beback = (colorback / 256 / 256) % 256;
+                int redback = colorback % 256;
+                int greenback = (colorback / 256) % 256;
+                int blueback = (colorback / 256 / 256) % 256;
 
 
-                int hslfore = pb.Rgb2Hsl(refore, gefore, before);
-                int hslback = pb.Rgb2Hsl(reback, geback, beback);
+                int hslfore = pb.Rgb2Hsl(redfore, greenfore, bluefore);
+                int hslback = pb.Rgb2Hsl(redback, greenback, blueback);
 
                 // Rgb2Hsl returns its result packed the same way: hue in the low byte, then
                 // saturation, then luminance.
@@ -154,17 +154,17 @@ namespace OneKeyTools10
                             colorBack = SL.Line.ForeColor.RGB;
                         }
 
-                        int refore = colorFore % 256;
-                        int gefore = (colorFore / 256) % 256;
-                        int before = (colorFore / 256 / 256) % 256;
+                        int redfore = colorFore % 256;
+                        int greenfore = (colorFore / 256) % 256;
+                        int bluefore = (colorFore / 256 / 256) % 256;
 
-                        int reback = colorBack % 256;
-                        int geback = (colorBack / 256) % 256;
-                        int beback = (colorBack / 256 / 256) % 256;
+                        int redback = colorBack % 256;
+                        int greenback = (colorBack / 256) % 256;
+                        int blueback = (colorBack / 256 / 256) % 256;
 
 
-                        int hslfore = pb.Rgb2Hsl(refore, gefore, before);
-                        int hslback = pb.Rgb2Hsl(reback, geback, beback);
+                        int hslfore = pb.Rgb2Hsl(redfore, greenfore, bluefore);
+                        int hslback = pb.Rgb2Hsl(redback, greenback, blueback);
 
                         int hueRgb = hslfore % 256;
                         int satRgb = (hslfore / 256) % 256;
@@ -283,17 +283,17 @@ namespace OneKeyTools10
                         colorBack = SL.Line.ForeColor.RGB;
                     }
 
-                    int refore = colorFore % 256;
-                    int gefore = (colorFore / 256) % 256;
-                    int before = (colorFore / 256 / 256) % 256;
+                    int redfore = colorFore % 256;
+                    int greenfore = (colorFore / 256) % 256;
+                    int bluefore = (colorFore / 256 / 256) % 256;
 
-                    int reback = colorBack % 256;
-                    int geback = (colorBack / 256) % 256;
-                    int beback = (colorBack / 256 / 256) % 256;
+                    int redback = colorBack % 256;
+                    int greenback = (colorBack / 256) % 256;
+                    int blueback = (colorBack / 256 / 256) % 256;
 
 
-                    int hslfore = pb.Rgb2Hsl(refore, gefore, before);
-                    int hslback = pb.Rgb2Hsl(reback, geback, beback);
+                    int hslfore = pb.Rgb2Hsl(redfore, greenfore, bluefore);
+                    int hslback = pb.Rgb2Hsl(redback, greenback, blueback);
 
                     int hueRgb = hslfore % 256;
                     int satRgb = (hslfore / 256) % 256;

@@ -58,7 +58,7 @@ namespace OneKeyTools10
 
                 // Office packs RGB with red in the low byte. For example, 33023 = 255 + 128*256
                 // unpacks to red 255, green 128, blue 0.
-                int starredincolor = startincolor % 256;
+                int startredincolor = startincolor % 256;
                 int startgreenincolor = (startincolor / 256) % 256;
                 int startblueincolor = (startincolor / 256 / 256) % 256;
 
@@ -68,15 +68,15 @@ namespace OneKeyTools10
 
                 // Each end colour is packed into one int again. The three components are then
                 // unpacked below in the same low-to-high byte order.
-                int starthslcolir = pb.Rgb2Hsl(starredincolor, startgreenincolor, startblueincolor);
-                int endhslcolir = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
+                int starthslcolor = pb.Rgb2Hsl(startredincolor, startgreenincolor, startblueincolor);
+                int endhslcolor = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
 
-                int starthslred = starthslcolir % 256;
-                int starthslgreen = (starthslcolir / 256) % 256;
-                int starthslblue = (starthslcolir / 256 / 256) % 256;
-                int endhslred = endhslcolir % 256;
-                int endhslgreen = (endhslcolir / 256) % 256;
-                int endhslblue = (endhslcolir / 256 / 256) % 256;
+                int starthslred = starthslcolor % 256;
+                int starthslgreen = (starthslcolor / 256) % 256;
+                int starthslblue = (starthslcolor / 256 / 256) % 256;
+                int endhslred = endhslcolor % 256;
+                int endhslgreen = (endhslcolor / 256) % 256;
+                int endhslblue = (endhslcolor / 256 / 256) % 256;
 
                 // If all three components of the two ends lie within 2 of each other, the spread
                 // would be too small to show. The end values are moved 128 away from the start so
@@ -280,7 +280,7 @@ namespace OneKeyTools10
 
                         // Same unpacking as in the text branch: red in the low byte, then green,
                         // then blue.
-                        int starredincolor = startincolor % 256;
+                        int startredincolor = startincolor % 256;
                         int startgreenincolor = (startincolor / 256) % 256;
                         int startblueincolor = (startincolor / 256 / 256) % 256;
 
@@ -288,15 +288,15 @@ namespace OneKeyTools10
                         int endgreenincolor = (endincolor / 256) % 256;
                         int endblueincolor = (endincolor / 256 / 256) % 256;
 
-                        int starthslcolir = pb.Rgb2Hsl(starredincolor, startgreenincolor, startblueincolor);
-                        int endhslcolir = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
+                        int starthslcolor = pb.Rgb2Hsl(startredincolor, startgreenincolor, startblueincolor);
+                        int endhslcolor = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
 
-                        int starthslred = starthslcolir % 256;
-                        int starthslgreen = (starthslcolir / 256) % 256;
-                        int starthslblue = (starthslcolir / 256 / 256) % 256;
-                        int endhslred = endhslcolir % 256;
-                        int endhslgreen = (endhslcolir / 256) % 256;
-                        int endhslblue = (endhslcolir / 256 / 256) % 256;
+                        int starthslred = starthslcolor % 256;
+                        int starthslgreen = (starthslcolor / 256) % 256;
+                        int starthslblue = (starthslcolor / 256 / 256) % 256;
+                        int endhslred = endhslcolor % 256;
+                        int endhslgreen = (endhslcolor / 256) % 256;
+                        int endhslblue = (endhslcolor / 256 / 256) % 256;
 
                         // Nearly equal ends are pushed 128 apart, as in the text branch.
                         if (Math.Abs(endhslred - starthslred) < 3 &&
@@ -518,7 +518,7 @@ namespace OneKeyTools10
                         endincolor = endshape.Line.ForeColor.RGB;
                     }
                     // Packed RGB is unpacked low byte first, as above.
-                    int starredincolor = startincolor % 256;
+                    int startredincolor = startincolor % 256;
                     int startgreenincolor = (startincolor / 256) % 256;
                     int startblueincolor = (startincolor / 256 / 256) % 256;
 
@@ -526,15 +526,15 @@ namespace OneKeyTools10
                     int endgreenincolor = (endincolor / 256) % 256;
                     int endblueincolor = (endincolor / 256 / 256) % 256;
 
-                    int starthslcolir = pb.Rgb2Hsl(starredincolor, startgreenincolor, startblueincolor);
-                    int endhslcolir = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
+                    int starthslcolor = pb.Rgb2Hsl(startredincolor, startgreenincolor, startblueincolor);
+                    int endhslcolor = pb.Rgb2Hsl(endredincolor, endgreenincolor, endblueincolor);
 
-                    int starthslred = starthslcolir % 256;
-                    int starthslgreen = (starthslcolir / 256) % 256;
-                    int starthslblue = (starthslcolir / 256 / 256) % 256;
-                    int endhslred = endhslcolir % 256;
-                    int endhslgreen = (endhslcolir / 256) % 256;
-                    int endhslblue = (endhslcolir / 256 / 256) % 256;
+                    int starthslred = starthslcolor % 256;
+                    int starthslgreen = (starthslcolor / 256) % 256;
+                    int starthslblue = (starthslcolor / 256 / 256) % 256;
+                    int endhslred = endhslcolor % 256;
+                    int endhslgreen = (endhslcolor / 256) % 256;
+                    int endhslblue = (endhslcolor / 256 / 256) % 256;
 
                     // Ends closer than 3 in every component are pushed 128 apart.
                     if (Math.Abs(endhslred - starthslred) < 3 &&

@@ -22,7 +22,6 @@ namespace OneKeyTools10
             if (cp == null || cp.IsDisposed)
             {
                 cp = new Color_Picker();
-                NativeWindow mainWindow = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 cp.Show();
                 button80.Enabled = false;
             }
