@@ -58,14 +58,14 @@ namespace OneKeyTools10
                 #region "HSL色相差值算法"
                 // The hue gap is taken the short way round a 256-step wheel. For example, hues 10
                 // and 250 give 240, which becomes 256-240 = 16.
-                int red = Math.Abs(maxh - minh);
-                if (red >= 128) red = 256 - red;
+                int huegap = Math.Abs(maxh - minh);
+                if (huegap >= 128) huegap = 256 - huegap;
                 // The direction matches the short way. For 10 to 250 the forward difference is 240
                 // (at least 128), so the hue walks backwards from 10. For 10 to 50 it walks
                 // forwards.
                 bool isclockwise = (maxh - minh < 128) && (maxh - minh >= 0) || (minh - maxh >= 128);
                 //基本功能2，根据所选颜色按颜色环均匀渐变，区分顺时针和逆时针。
-                int tweenb = red / (totalChars - 1);
+                int tweenb = huegap / (totalChars - 1);
                 if (isclockwise)
                 {
                     for (int i = 2; i <= totalChars; i++)

@@ -45,17 +45,17 @@ namespace OneKeyTools10
                 if (textCnt < 2) return;
                 // The first and last characters set the colour range. The characters between them
                 // are recoloured, and so is the last one.
-                int bTCr = radText.Characters(1, -1).Font.Color.RGB; // 前色
+                int beginTextColor = radText.Characters(1, -1).Font.Color.RGB; // 前色
 
-                int fTCr = radText.Characters(textCnt, -1).Font.Color.RGB; // 后色
+                int finishTextColor = radText.Characters(textCnt, -1).Font.Color.RGB; // 后色
                 // Splits the packed RGB value the Office way: R + G*256 + B*65536.
-                int beginR = bTCr % 256;
-                int beginG = (bTCr / 256) % 256;
-                int beginB = ((bTCr / 256) / 256) % 256;
+                int beginR = beginTextColor % 256;
+                int beginG = (beginTextColor / 256) % 256;
+                int beginB = ((beginTextColor / 256) / 256) % 256;
 
-                int finishR = fTCr % 256;
-                int finishG = (fTCr / 256) % 256;
-                int finishB = ((fTCr / 256) / 256) % 256;
+                int finishR = finishTextColor % 256;
+                int finishG = (finishTextColor / 256) % 256;
+                int finishB = ((finishTextColor / 256) / 256) % 256;
 
                 int beginHSL = pb.Rgb2Hsl(beginR, beginG, beginB);
                 int finishHSL = pb.Rgb2Hsl(finishR, finishG, finishB);
