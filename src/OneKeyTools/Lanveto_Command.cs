@@ -18,85 +18,85 @@ namespace OneKeyTools
 		/// </summary>
 		private int Hsl2Rgb(int h, int s, int l)
 		{
-			float num = (float)h / 255f;
-			float num2 = (float)s / 255f;
-			float num3 = (float)l / 255f;
-			float num4 = 0f;
-			float num5 = 0f;
-			float num6 = 0f;
+			float hue = h / 255f;
+			float saturation = s / 255f;
+			float lightness = l / 255f;
+			float red = 0f;
+			float green = 0f;
+			float blue = 0f;
 			// Zero saturation means grey, so all three channels equal the lightness. For example,
 			// l = 128 gives 128/255 ≈ 0.502, and each channel becomes (int)(0.502 * 255) = 128.
-			if (num2 == 0f)
+			if (saturation == 0f)
 			{
-				num4 = num3;
-				num5 = num3;
-				num6 = num3;
+				red = lightness;
+				green = lightness;
+				blue = lightness;
 			}
 			else
 			{
-				float num7 = 0f;
-				// num7 is the upper bound of the channel range and num8 is the lower bound.
+				float upper = 0f;
+				// upper is the upper bound of the channel range and lower is the lower bound.
 				// Lightness at or above one half uses the l + s − l·s branch. With l = 1 and s =
-				// 1, num7 = 1 and num8 = 2·1 − 1 = 1, so the result is white.
-				num7 = ((num3 >= 0.5f) ? (num3 + num2 - num3 * num2) : (num3 * (1f + num2)));
-				float num8 = 2f * num3 - num7;
+				// 1, upper = 1 and lower = 2·1 − 1 = 1, so the result is white.
+				upper = ((lightness >= 0.5f) ? (lightness + saturation - lightness * saturation) : (lightness * (1f + saturation)));
+				float lower = 2f * lightness - upper;
 				// The hue is shifted by plus and minus one third, one shift per channel: red takes
 				// h + 1/3, green takes h, and blue takes h − 1/3. Each shifted value is then
 				// wrapped back into 0–1 below.
-				float num9 = num + 120f / 360f;
-				float num10 = num;
-				float num11 = num - 120f / 360f;
-				if (num9 < 0f)
+				float redHue = hue + 120f / 360f;
+				float greenHue = hue;
+				float blueHue = hue - 120f / 360f;
+				if (redHue < 0f)
 				{
-					num9 += 1f;
+					redHue += 1f;
 				}
-				else if (num9 > 1f)
+				else if (redHue > 1f)
 				{
-					num9 -= 1f;
-				}
-				else
-				{
-					num9 += 0f;
-				}
-				if (num10 < 0f)
-				{
-					num10 += 1f;
-				}
-				else if (num10 > 1f)
-				{
-					num10 -= 1f;
+					redHue -= 1f;
 				}
 				else
 				{
-					num10 += 0f;
+					redHue += 0f;
 				}
-				if (num11 < 0f)
+				if (greenHue < 0f)
 				{
-					num11 += 1f;
+					greenHue += 1f;
 				}
-				else if (num11 > 1f)
+				else if (greenHue > 1f)
 				{
-					num11 -= 1f;
+					greenHue -= 1f;
 				}
 				else
 				{
-					num11 += 0f;
+					greenHue += 0f;
 				}
-				// Piecewise ramp over the wrapped hue. Below 1/6 it rises from num8 toward num7.
-				// From 1/6 to 1/2 it holds at num7. From 1/2 to 2/3 it falls back toward num8. At
-				// or above 2/3 it stays at num8.
-				num4 = ((num9 < 1f / 6f) ? (num8 + (num7 - num8) * 6f * num9) : ((num9 < 0.5f) ? num7 : ((num9 < 2f / 3f) ? (num8 + (num7 - num8) * 6f * (2f / 3f - num9)) : num8)));
-				num5 = ((num10 < 1f / 6f) ? (num8 + (num7 - num8) * 6f * num10) : ((num10 < 0.5f) ? num7 : ((num10 < 2f / 3f) ? (num8 + (num7 - num8) * 6f * (2f / 3f - num10)) : num8)));
-				num6 = ((num11 < 1f / 6f) ? (num8 + (num7 - num8) * 6f * num11) : ((num11 < 0.5f) ? num7 : ((num11 < 2f / 3f) ? (num8 + (num7 - num8) * 6f * (2f / 3f - num11)) : num8)));
+				if (blueHue < 0f)
+				{
+					blueHue += 1f;
+				}
+				else if (blueHue > 1f)
+				{
+					blueHue -= 1f;
+				}
+				else
+				{
+					blueHue += 0f;
+				}
+				// Piecewise ramp over the wrapped hue. Below 1/6 it rises from lower toward upper.
+				// From 1/6 to 1/2 it holds at upper. From 1/2 to 2/3 it falls back toward lower. At
+				// or above 2/3 it stays at lower.
+				red = ((redHue < 1f / 6f) ? (lower + (upper - lower) * 6f * redHue) : ((redHue < 0.5f) ? upper : ((redHue < 2f / 3f) ? (lower + (upper - lower) * 6f * (2f / 3f - redHue)) : lower)));
+				green = ((greenHue < 1f / 6f) ? (lower + (upper - lower) * 6f * greenHue) : ((greenHue < 0.5f) ? upper : ((greenHue < 2f / 3f) ? (lower + (upper - lower) * 6f * (2f / 3f - greenHue)) : lower)));
+				blue = ((blueHue < 1f / 6f) ? (lower + (upper - lower) * 6f * blueHue) : ((blueHue < 0.5f) ? upper : ((blueHue < 2f / 3f) ? (lower + (upper - lower) * 6f * (2f / 3f - blueHue)) : lower)));
 			}
 			// The cast truncates toward zero instead of rounding. Because of this, a round trip
 			// through Rgb2Hsl and back can come out one unit lower in a channel.
-			int num12 = (int)(num4 * 255f);
-			int num13 = (int)(num5 * 255f);
-			int num14 = (int)(num6 * 255f);
+			int redByte = (int)(red * 255f);
+			int greenByte = (int)(green * 255f);
+			int blueByte = (int)(blue * 255f);
 			// Packs the result red + green·256 + blue·65536, which is the layout the Office RGB
 			// properties read. For example, (255, 0, 0) packs to 255.
-			return num12 + num13 * 256 + num14 * 256 * 256;
+			return redByte + greenByte * 256 + blueByte * 256 * 256;
 		}
 
 		/// <summary>
@@ -105,83 +105,83 @@ namespace OneKeyTools
 		/// </summary>
 		private int Rgb2Hsl(int r, int g, int b)
 		{
-			float num = 0f;
-			float num2 = 0f;
-			float num3 = 0f;
-			float num4 = (float)Math.Max(Math.Max(r, g), b);
-			float num5 = (float)Math.Min(Math.Min(r, g), b);
+			float hue = 0f;
+			float saturation = 0f;
+			float lightness = 0f;
+			float max = Math.Max(Math.Max(r, g), b);
+			float min = Math.Min(Math.Min(r, g), b);
 			// When all channels are equal there is no dominant channel, so the hue is left at 0
 			// and saturation is forced to 0 further down.
-			if (num4 == num5)
+			if (max == min)
 			{
-				num = 0f;
+				hue = 0f;
 			}
 			else
 			{
 				// Each sector adds an offset on the 0–255 hue scale: 0 when red is the maximum, 85
 				// when green is, and 170 when blue is. When red is the maximum but blue exceeds
 				// green, the term is negative, so 255 is added to wrap the hue back into range.
-				if (num4 == (float)r)
+				if (max == r)
 				{
 					if (g >= b)
 					{
-						num = (float)(42 * (g - b)) / (num4 - num5) + 0f;
+						hue = 42 * (g - b) / (max - min) + 0f;
 					}
 					else
 					{
-						num = (float)(42 * (g - b)) / (num4 - num5) + 255f;
+						hue = 42 * (g - b) / (max - min) + 255f;
 					}
 				}
 				// The extra "not red" and "not green" tests give priority when two channels tie
 				// for the maximum, so a later sector never overwrites an earlier one.
-				if (num4 == (float)g && num4 != (float)r)
+				if (max == g && max != r)
 				{
-					num = (float)(42 * (b - r)) / (num4 - num5) + 85f;
+					hue = 42 * (b - r) / (max - min) + 85f;
 				}
-				if (num4 == (float)b && num4 != (float)g)
+				if (max == b && max != g)
 				{
-					num = (float)(42 * (r - g)) / (num4 - num5) + 170f;
+					hue = 42 * (r - g) / (max - min) + 170f;
 				}
 			}
 			// Rounds halves up by hand, because the final (int) casts only truncate. For example,
 			// 12.5 becomes 13 while 12.4 stays 12.
-			if (num >= (float)((int)num) + 0.5f)
+			if (hue >= (int)hue + 0.5f)
 			{
-				num = (float)((int)num + 1);
+				hue = (int)hue + 1;
 			}
 			// Lightness is the mean of the maximum and minimum channels. For pure red (255, 0, 0)
 			// that is 127.5.
-			num3 = (num4 + num5) / 2f;
+			lightness = (max + min) / 2f;
 			// A maximum plus minimum of exactly 255 lands on the half-way point. It is pinned to
 			// 128 so the rounding and the saturation branch below both treat it as the upper half.
 			// Pure red therefore gets lightness 128.
-			if (num4 + num5 == 255f)
+			if (max + min == 255f)
 			{
-				num3 = 128f;
+				lightness = 128f;
 			}
-			if (num3 >= (float)((int)num3) + 0.5f)
+			if (lightness >= (int)lightness + 0.5f)
 			{
-				num3 = (float)((int)num3 + 1);
+				lightness = (int)lightness + 1;
 			}
-			if (num3 == 0f || num4 == num5)
+			if (lightness == 0f || max == min)
 			{
-				num2 = 0f;
+				saturation = 0f;
 			}
-			else if (num3 <= 127f)
+			else if (lightness <= 127f)
 			{
-				num2 = 255f * (num4 - num5) / (num4 + num5);
+				saturation = 255f * (max - min) / (max + min);
 			}
 			else
 			{
-				num2 = 255f * (num4 - num5) / (510f - (num4 + num5));
+				saturation = 255f * (max - min) / (510f - (max + min));
 			}
-			if (num2 >= (float)((int)num2) + 0.5f)
+			if (saturation >= (int)saturation + 0.5f)
 			{
-				num2 = (float)((int)num2 + 1);
+				saturation = (int)saturation + 1;
 			}
 			// For pure red this returns 0 + 255·256 + 128·65536, meaning hue 0, saturation 255 and
 			// lightness 128.
-			return (int)num + (int)num2 * 256 + (int)num3 * 256 * 256;
+			return (int)hue + (int)saturation * 256 + (int)lightness * 256 * 256;
 		}
 
 		/// <summary>
@@ -1066,13 +1066,13 @@ namespace OneKeyTools
 					Shape shape2 = slide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, shape.Left, shape.Top, shape.Width, shape.Height);
 					if (!selection.HasChildShapeRange && shape.Type != MsoShapeType.msoGroup)
 					{
-						int num = 1;
-						int num2 = 1;
-						while (num2 <= num && num <= slide.Shapes.Count && shape2.ZOrderPosition > shape.ZOrderPosition + 1)
+						int moves = 1;
+						int step = 1;
+						while (step <= moves && moves <= slide.Shapes.Count && shape2.ZOrderPosition > shape.ZOrderPosition + 1)
 						{
 							shape2.ZOrder(MsoZOrderCmd.msoSendBackward);
-							num++;
-							num2++;
+							moves++;
+							step++;
 						}
 					}
 					list.Add(shape2.Name);
@@ -1110,13 +1110,13 @@ namespace OneKeyTools
 					Shape shape2 = slide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, shape.Left, shape.Top, shape.Width, shape.Height);
 					if (!selection.HasChildShapeRange && shape.Type != MsoShapeType.msoGroup)
 					{
-						int num = 1;
-						int num2 = 1;
-						while (num2 <= num && num <= slide.Shapes.Count && shape2.ZOrderPosition > shape.ZOrderPosition + 1)
+						int moves = 1;
+						int step = 1;
+						while (step <= moves && moves <= slide.Shapes.Count && shape2.ZOrderPosition > shape.ZOrderPosition + 1)
 						{
 							shape2.ZOrder(MsoZOrderCmd.msoSendBackward);
-							num++;
-							num2++;
+							moves++;
+							step++;
 						}
 					}
 					list.Add(shape2.Name);
@@ -1344,18 +1344,18 @@ namespace OneKeyTools
 							// Unpacks the Office colour: red is the low byte, green the middle
 							// byte and blue the high byte. For example, 255 unpacks to (255, 0,
 							// 0).
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
 							// Lightness is the third byte of the packed Rgb2Hsl result. Pure red
 							// gives 128, which becomes 138 here.
-							int num7 = num4 / 256 / 256 % 256 + 10;
-							if (num7 <= 255)
+							int newLightness = hsl / 256 / 256 % 256 + 10;
+							if (newLightness <= 255)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num5, num6, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -1363,16 +1363,16 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num8 = rgb2 % 256;
-								int num9 = rgb2 / 256 % 256;
-								int num10 = rgb2 / 256 / 256 % 256;
-								int num11 = this.Rgb2Hsl(num8, num9, num10);
-								int num12 = num11 % 256;
-								int num13 = num11 / 256 % 256;
-								int num14 = num11 / 256 / 256 % 256 + 10;
-								if (num14 <= 255)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int newLightness = hsl / 256 / 256 % 256 + 10;
+								if (newLightness <= 255)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num12, num13, num14);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 								}
 							}
 						}
@@ -1387,16 +1387,16 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num15 = rgb3 % 256;
-								int num16 = rgb3 / 256 % 256;
-								int num17 = rgb3 / 256 / 256 % 256;
-								int num18 = this.Rgb2Hsl(num15, num16, num17);
-								int num19 = num18 % 256;
-								int num20 = num18 / 256 % 256;
-								int num21 = num18 / 256 / 256 % 256 + 10;
-								if (num21 <= 255)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int newLightness = hsl / 256 / 256 % 256 + 10;
+								if (newLightness <= 255)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num19, num20, num21);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -1404,16 +1404,16 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num22 = rgb4 % 256;
-									int num23 = rgb4 / 256 % 256;
-									int num24 = rgb4 / 256 / 256 % 256;
-									int num25 = this.Rgb2Hsl(num22, num23, num24);
-									int num26 = num25 % 256;
-									int num27 = num25 / 256 % 256;
-									int num28 = num25 / 256 / 256 % 256 + 10;
-									if (num28 <= 255)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int newLightness = hsl / 256 / 256 % 256 + 10;
+									if (newLightness <= 255)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num26, num27, num28);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 									}
 								}
 							}
@@ -1430,16 +1430,16 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num29 = rgb5 % 256;
-						int num30 = rgb5 / 256 % 256;
-						int num31 = rgb5 / 256 / 256 % 256;
-						int num32 = this.Rgb2Hsl(num29, num30, num31);
-						int num33 = num32 % 256;
-						int num34 = num32 / 256 % 256;
-						int num35 = num32 / 256 / 256 % 256 + 10;
-						if (num35 <= 255)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int newLightness = hsl / 256 / 256 % 256 + 10;
+						if (newLightness <= 255)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num33, num34, num35);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -1447,16 +1447,16 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num36 = rgb6 % 256;
-							int num37 = rgb6 / 256 % 256;
-							int num38 = rgb6 / 256 / 256 % 256;
-							int num39 = this.Rgb2Hsl(num36, num37, num38);
-							int num40 = num39 % 256;
-							int num41 = num39 / 256 % 256;
-							int num42 = num39 / 256 / 256 % 256 + 10;
-							if (num42 <= 255)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int newLightness = hsl / 256 / 256 % 256 + 10;
+							if (newLightness <= 255)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num40, num41, num42);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 							}
 						}
 					}
@@ -1469,16 +1469,16 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num43 = rgb7 % 256;
-					int num44 = rgb7 / 256 % 256;
-					int num45 = rgb7 / 256 / 256 % 256;
-					int num46 = this.Rgb2Hsl(num43, num44, num45);
-					int num47 = num46 % 256;
-					int num48 = num46 / 256 % 256;
-					int num49 = num46 / 256 / 256 % 256 + 10;
-					if (num49 <= 255)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int newLightness = hsl / 256 / 256 % 256 + 10;
+					if (newLightness <= 255)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num47, num48, num49);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						return;
 					}
 				}
@@ -1487,16 +1487,16 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num50 = rgb8 % 256;
-						int num51 = rgb8 / 256 % 256;
-						int num52 = rgb8 / 256 / 256 % 256;
-						int num53 = this.Rgb2Hsl(num50, num51, num52);
-						int num54 = num53 % 256;
-						int num55 = num53 / 256 % 256;
-						int num56 = num53 / 256 / 256 % 256 + 10;
-						if (num56 <= 255)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int newLightness = hsl / 256 / 256 % 256 + 10;
+						if (newLightness <= 255)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num54, num55, num56);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						}
 					}
 					return;
@@ -1541,16 +1541,16 @@ namespace OneKeyTools
 						if (shape.Fill.Type == MsoFillType.msoFillSolid)
 						{
 							int rgb = shape.Fill.ForeColor.RGB;
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
-							int num7 = num4 / 256 / 256 % 256 - 10;
-							if (num7 >= 0)
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int newLightness = hsl / 256 / 256 % 256 - 10;
+							if (newLightness >= 0)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num5, num6, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -1558,16 +1558,16 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num8 = rgb2 % 256;
-								int num9 = rgb2 / 256 % 256;
-								int num10 = rgb2 / 256 / 256 % 256;
-								int num11 = this.Rgb2Hsl(num8, num9, num10);
-								int num12 = num11 % 256;
-								int num13 = num11 / 256 % 256;
-								int num14 = num11 / 256 / 256 % 256 - 10;
-								if (num14 >= 0)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int newLightness = hsl / 256 / 256 % 256 - 10;
+								if (newLightness >= 0)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num12, num13, num14);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 								}
 							}
 						}
@@ -1580,16 +1580,16 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num15 = rgb3 % 256;
-								int num16 = rgb3 / 256 % 256;
-								int num17 = rgb3 / 256 / 256 % 256;
-								int num18 = this.Rgb2Hsl(num15, num16, num17);
-								int num19 = num18 % 256;
-								int num20 = num18 / 256 % 256;
-								int num21 = num18 / 256 / 256 % 256 - 10;
-								if (num21 >= 0)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int newLightness = hsl / 256 / 256 % 256 - 10;
+								if (newLightness >= 0)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num19, num20, num21);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -1597,16 +1597,16 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num22 = rgb4 % 256;
-									int num23 = rgb4 / 256 % 256;
-									int num24 = rgb4 / 256 / 256 % 256;
-									int num25 = this.Rgb2Hsl(num22, num23, num24);
-									int num26 = num25 % 256;
-									int num27 = num25 / 256 % 256;
-									int num28 = num25 / 256 / 256 % 256 - 10;
-									if (num28 >= 0)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int newLightness = hsl / 256 / 256 % 256 - 10;
+									if (newLightness >= 0)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num26, num27, num28);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 									}
 								}
 							}
@@ -1623,16 +1623,16 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num29 = rgb5 % 256;
-						int num30 = rgb5 / 256 % 256;
-						int num31 = rgb5 / 256 / 256 % 256;
-						int num32 = this.Rgb2Hsl(num29, num30, num31);
-						int num33 = num32 % 256;
-						int num34 = num32 / 256 % 256;
-						int num35 = num32 / 256 / 256 % 256 - 10;
-						if (num35 >= 0)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int newLightness = hsl / 256 / 256 % 256 - 10;
+						if (newLightness >= 0)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num33, num34, num35);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -1640,16 +1640,16 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num36 = rgb6 % 256;
-							int num37 = rgb6 / 256 % 256;
-							int num38 = rgb6 / 256 / 256 % 256;
-							int num39 = this.Rgb2Hsl(num36, num37, num38);
-							int num40 = num39 % 256;
-							int num41 = num39 / 256 % 256;
-							int num42 = num39 / 256 / 256 % 256 - 10;
-							if (num42 >= 0)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int newLightness = hsl / 256 / 256 % 256 - 10;
+							if (newLightness >= 0)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num40, num41, num42);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 							}
 						}
 					}
@@ -1662,16 +1662,16 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num43 = rgb7 % 256;
-					int num44 = rgb7 / 256 % 256;
-					int num45 = rgb7 / 256 / 256 % 256;
-					int num46 = this.Rgb2Hsl(num43, num44, num45);
-					int num47 = num46 % 256;
-					int num48 = num46 / 256 % 256;
-					int num49 = num46 / 256 / 256 % 256 - 10;
-					if (num49 >= 0)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int newLightness = hsl / 256 / 256 % 256 - 10;
+					if (newLightness >= 0)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num47, num48, num49);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						return;
 					}
 				}
@@ -1680,16 +1680,16 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num50 = rgb8 % 256;
-						int num51 = rgb8 / 256 % 256;
-						int num52 = rgb8 / 256 / 256 % 256;
-						int num53 = this.Rgb2Hsl(num50, num51, num52);
-						int num54 = num53 % 256;
-						int num55 = num53 / 256 % 256;
-						int num56 = num53 / 256 / 256 % 256 - 10;
-						if (num56 >= 0)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int newLightness = hsl / 256 / 256 % 256 - 10;
+						if (newLightness >= 0)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num54, num55, num56);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(hue, saturation, newLightness);
 						}
 					}
 					return;
@@ -1727,17 +1727,17 @@ namespace OneKeyTools
 						if (shape.Fill.Type == MsoFillType.msoFillSolid)
 						{
 							int rgb = shape.Fill.ForeColor.RGB;
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
-							int num7 = num4 / 256 / 256 % 256;
-							int num8 = num6 + 10;
-							if (num8 <= 255)
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newSaturation = saturation + 10;
+							if (newSaturation <= 255)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num5, num8, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -1745,17 +1745,17 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num9 = rgb2 % 256;
-								int num10 = rgb2 / 256 % 256;
-								int num11 = rgb2 / 256 / 256 % 256;
-								int num12 = this.Rgb2Hsl(num9, num10, num11);
-								int num13 = num12 % 256;
-								int num14 = num12 / 256 % 256;
-								int num15 = num12 / 256 / 256 % 256;
-								int num16 = num14 + 10;
-								if (num16 <= 255)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newSaturation = saturation + 10;
+								if (newSaturation <= 255)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num13, num16, num15);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 								}
 							}
 						}
@@ -1768,17 +1768,17 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num17 = rgb3 % 256;
-								int num18 = rgb3 / 256 % 256;
-								int num19 = rgb3 / 256 / 256 % 256;
-								int num20 = this.Rgb2Hsl(num17, num18, num19);
-								int num21 = num20 % 256;
-								int num22 = num20 / 256 % 256;
-								int num23 = num20 / 256 / 256 % 256;
-								int num24 = num22 + 10;
-								if (num24 <= 255)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newSaturation = saturation + 10;
+								if (newSaturation <= 255)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num21, num24, num23);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -1786,17 +1786,17 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num25 = rgb4 % 256;
-									int num26 = rgb4 / 256 % 256;
-									int num27 = rgb4 / 256 / 256 % 256;
-									int num28 = this.Rgb2Hsl(num25, num26, num27);
-									int num29 = num28 % 256;
-									int num30 = num28 / 256 % 256;
-									int num31 = num28 / 256 / 256 % 256;
-									int num32 = num30 + 10;
-									if (num32 <= 255)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int lightness = hsl / 256 / 256 % 256;
+									int newSaturation = saturation + 10;
+									if (newSaturation <= 255)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num29, num32, num31);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 									}
 								}
 							}
@@ -1813,17 +1813,17 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num33 = rgb5 % 256;
-						int num34 = rgb5 / 256 % 256;
-						int num35 = rgb5 / 256 / 256 % 256;
-						int num36 = this.Rgb2Hsl(num33, num34, num35);
-						int num37 = num36 % 256;
-						int num38 = num36 / 256 % 256;
-						int num39 = num36 / 256 / 256 % 256;
-						int num40 = num38 + 10;
-						if (num40 <= 255)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newSaturation = saturation + 10;
+						if (newSaturation <= 255)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num37, num40, num39);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -1831,17 +1831,17 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num41 = rgb6 % 256;
-							int num42 = rgb6 / 256 % 256;
-							int num43 = rgb6 / 256 / 256 % 256;
-							int num44 = this.Rgb2Hsl(num41, num42, num43);
-							int num45 = num44 % 256;
-							int num46 = num44 / 256 % 256;
-							int num47 = num44 / 256 / 256 % 256;
-							int num48 = num46 + 10;
-							if (num48 <= 255)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newSaturation = saturation + 10;
+							if (newSaturation <= 255)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num45, num48, num47);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 							}
 						}
 					}
@@ -1854,17 +1854,17 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num49 = rgb7 % 256;
-					int num50 = rgb7 / 256 % 256;
-					int num51 = rgb7 / 256 / 256 % 256;
-					int num52 = this.Rgb2Hsl(num49, num50, num51);
-					int num53 = num52 % 256;
-					int num54 = num52 / 256 % 256;
-					int num55 = num52 / 256 / 256 % 256;
-					int num56 = num54 + 10;
-					if (num56 <= 255)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int lightness = hsl / 256 / 256 % 256;
+					int newSaturation = saturation + 10;
+					if (newSaturation <= 255)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num53, num56, num55);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						return;
 					}
 				}
@@ -1873,17 +1873,17 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num57 = rgb8 % 256;
-						int num58 = rgb8 / 256 % 256;
-						int num59 = rgb8 / 256 / 256 % 256;
-						int num60 = this.Rgb2Hsl(num57, num58, num59);
-						int num61 = num60 % 256;
-						int num62 = num60 / 256 % 256;
-						int num63 = num60 / 256 / 256 % 256;
-						int num64 = num62 + 10;
-						if (num64 <= 255)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newSaturation = saturation + 10;
+						if (newSaturation <= 255)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num61, num64, num63);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						}
 					}
 					return;
@@ -1920,17 +1920,17 @@ namespace OneKeyTools
 						if (shape.Fill.Type == MsoFillType.msoFillSolid)
 						{
 							int rgb = shape.Fill.ForeColor.RGB;
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
-							int num7 = num4 / 256 / 256 % 256;
-							int num8 = num6 - 10;
-							if (num8 >= 0)
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newSaturation = saturation - 10;
+							if (newSaturation >= 0)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num5, num8, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -1938,17 +1938,17 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num9 = rgb2 % 256;
-								int num10 = rgb2 / 256 % 256;
-								int num11 = rgb2 / 256 / 256 % 256;
-								int num12 = this.Rgb2Hsl(num9, num10, num11);
-								int num13 = num12 % 256;
-								int num14 = num12 / 256 % 256;
-								int num15 = num12 / 256 / 256 % 256;
-								int num16 = num14 - 10;
-								if (num16 >= 0)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newSaturation = saturation - 10;
+								if (newSaturation >= 0)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num13, num16, num15);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 								}
 							}
 						}
@@ -1961,17 +1961,17 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num17 = rgb3 % 256;
-								int num18 = rgb3 / 256 % 256;
-								int num19 = rgb3 / 256 / 256 % 256;
-								int num20 = this.Rgb2Hsl(num17, num18, num19);
-								int num21 = num20 % 256;
-								int num22 = num20 / 256 % 256;
-								int num23 = num20 / 256 / 256 % 256;
-								int num24 = num22 - 10;
-								if (num24 >= 0)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newSaturation = saturation - 10;
+								if (newSaturation >= 0)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num21, num24, num23);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -1979,17 +1979,17 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num25 = rgb4 % 256;
-									int num26 = rgb4 / 256 % 256;
-									int num27 = rgb4 / 256 / 256 % 256;
-									int num28 = this.Rgb2Hsl(num25, num26, num27);
-									int num29 = num28 % 256;
-									int num30 = num28 / 256 % 256;
-									int num31 = num28 / 256 / 256 % 256;
-									int num32 = num30 - 10;
-									if (num32 >= 0)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int lightness = hsl / 256 / 256 % 256;
+									int newSaturation = saturation - 10;
+									if (newSaturation >= 0)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num29, num32, num31);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 									}
 								}
 							}
@@ -2006,17 +2006,17 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num33 = rgb5 % 256;
-						int num34 = rgb5 / 256 % 256;
-						int num35 = rgb5 / 256 / 256 % 256;
-						int num36 = this.Rgb2Hsl(num33, num34, num35);
-						int num37 = num36 % 256;
-						int num38 = num36 / 256 % 256;
-						int num39 = num36 / 256 / 256 % 256;
-						int num40 = num38 - 10;
-						if (num40 >= 0)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newSaturation = saturation - 10;
+						if (newSaturation >= 0)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num37, num40, num39);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -2024,17 +2024,17 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num41 = rgb6 % 256;
-							int num42 = rgb6 / 256 % 256;
-							int num43 = rgb6 / 256 / 256 % 256;
-							int num44 = this.Rgb2Hsl(num41, num42, num43);
-							int num45 = num44 % 256;
-							int num46 = num44 / 256 % 256;
-							int num47 = num44 / 256 / 256 % 256;
-							int num48 = num46 - 10;
-							if (num48 >= 0)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newSaturation = saturation - 10;
+							if (newSaturation >= 0)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num45, num48, num47);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 							}
 						}
 					}
@@ -2047,17 +2047,17 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num49 = rgb7 % 256;
-					int num50 = rgb7 / 256 % 256;
-					int num51 = rgb7 / 256 / 256 % 256;
-					int num52 = this.Rgb2Hsl(num49, num50, num51);
-					int num53 = num52 % 256;
-					int num54 = num52 / 256 % 256;
-					int num55 = num52 / 256 / 256 % 256;
-					int num56 = num54 - 10;
-					if (num56 >= 0)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int lightness = hsl / 256 / 256 % 256;
+					int newSaturation = saturation - 10;
+					if (newSaturation >= 0)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num53, num56, num55);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						return;
 					}
 				}
@@ -2066,17 +2066,17 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num57 = rgb8 % 256;
-						int num58 = rgb8 / 256 % 256;
-						int num59 = rgb8 / 256 / 256 % 256;
-						int num60 = this.Rgb2Hsl(num57, num58, num59);
-						int num61 = num60 % 256;
-						int num62 = num60 / 256 % 256;
-						int num63 = num60 / 256 / 256 % 256;
-						int num64 = num62 - 10;
-						if (num64 >= 0)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newSaturation = saturation - 10;
+						if (newSaturation >= 0)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num61, num64, num63);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(hue, newSaturation, lightness);
 						}
 					}
 					return;
@@ -2114,17 +2114,17 @@ namespace OneKeyTools
 						if (shape.Fill.Type == MsoFillType.msoFillSolid)
 						{
 							int rgb = shape.Fill.ForeColor.RGB;
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
-							int num7 = num4 / 256 / 256 % 256;
-							int num8 = num5 + 10;
-							if (num8 <= 255)
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newHue = hue + 10;
+							if (newHue <= 255)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num8, num6, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -2132,17 +2132,17 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num9 = rgb2 % 256;
-								int num10 = rgb2 / 256 % 256;
-								int num11 = rgb2 / 256 / 256 % 256;
-								int num12 = this.Rgb2Hsl(num9, num10, num11);
-								int num13 = num12 % 256;
-								int num14 = num12 / 256 % 256;
-								int num15 = num12 / 256 / 256 % 256;
-								int num16 = num13 + 10;
-								if (num16 <= 255)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newHue = hue + 10;
+								if (newHue <= 255)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num16, num14, num15);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 								}
 							}
 						}
@@ -2155,17 +2155,17 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num17 = rgb3 % 256;
-								int num18 = rgb3 / 256 % 256;
-								int num19 = rgb3 / 256 / 256 % 256;
-								int num20 = this.Rgb2Hsl(num17, num18, num19);
-								int num21 = num20 % 256;
-								int num22 = num20 / 256 % 256;
-								int num23 = num20 / 256 / 256 % 256;
-								int num24 = num21 + 10;
-								if (num24 <= 255)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newHue = hue + 10;
+								if (newHue <= 255)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num24, num22, num23);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -2173,17 +2173,17 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num25 = rgb4 % 256;
-									int num26 = rgb4 / 256 % 256;
-									int num27 = rgb4 / 256 / 256 % 256;
-									int num28 = this.Rgb2Hsl(num25, num26, num27);
-									int num29 = num28 % 256;
-									int num30 = num28 / 256 % 256;
-									int num31 = num28 / 256 / 256 % 256;
-									int num32 = num29 + 10;
-									if (num32 <= 255)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int lightness = hsl / 256 / 256 % 256;
+									int newHue = hue + 10;
+									if (newHue <= 255)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num32, num30, num31);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 									}
 								}
 							}
@@ -2200,17 +2200,17 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num33 = rgb5 % 256;
-						int num34 = rgb5 / 256 % 256;
-						int num35 = rgb5 / 256 / 256 % 256;
-						int num36 = this.Rgb2Hsl(num33, num34, num35);
-						int num37 = num36 % 256;
-						int num38 = num36 / 256 % 256;
-						int num39 = num36 / 256 / 256 % 256;
-						int num40 = num37 + 10;
-						if (num40 <= 255)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newHue = hue + 10;
+						if (newHue <= 255)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num40, num38, num39);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -2218,17 +2218,17 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num41 = rgb6 % 256;
-							int num42 = rgb6 / 256 % 256;
-							int num43 = rgb6 / 256 / 256 % 256;
-							int num44 = this.Rgb2Hsl(num41, num42, num43);
-							int num45 = num44 % 256;
-							int num46 = num44 / 256 % 256;
-							int num47 = num44 / 256 / 256 % 256;
-							int num48 = num45 + 10;
-							if (num48 <= 255)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newHue = hue + 10;
+							if (newHue <= 255)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num48, num46, num47);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 							}
 						}
 					}
@@ -2241,17 +2241,17 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num49 = rgb7 % 256;
-					int num50 = rgb7 / 256 % 256;
-					int num51 = rgb7 / 256 / 256 % 256;
-					int num52 = this.Rgb2Hsl(num49, num50, num51);
-					int num53 = num52 % 256;
-					int num54 = num52 / 256 % 256;
-					int num55 = num52 / 256 / 256 % 256;
-					int num56 = num53 + 10;
-					if (num56 <= 255)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int lightness = hsl / 256 / 256 % 256;
+					int newHue = hue + 10;
+					if (newHue <= 255)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num56, num54, num55);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						return;
 					}
 				}
@@ -2260,17 +2260,17 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num57 = rgb8 % 256;
-						int num58 = rgb8 / 256 % 256;
-						int num59 = rgb8 / 256 / 256 % 256;
-						int num60 = this.Rgb2Hsl(num57, num58, num59);
-						int num61 = num60 % 256;
-						int num62 = num60 / 256 % 256;
-						int num63 = num60 / 256 / 256 % 256;
-						int num64 = num61 + 10;
-						if (num64 <= 255)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newHue = hue + 10;
+						if (newHue <= 255)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num64, num62, num63);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						}
 					}
 					return;
@@ -2307,17 +2307,17 @@ namespace OneKeyTools
 						if (shape.Fill.Type == MsoFillType.msoFillSolid)
 						{
 							int rgb = shape.Fill.ForeColor.RGB;
-							int num = rgb % 256;
-							int num2 = rgb / 256 % 256;
-							int num3 = rgb / 256 / 256 % 256;
-							int num4 = this.Rgb2Hsl(num, num2, num3);
-							int num5 = num4 % 256;
-							int num6 = num4 / 256 % 256;
-							int num7 = num4 / 256 / 256 % 256;
-							int num8 = num5 - 10;
-							if (num8 >= 0)
+							int red = rgb % 256;
+							int green = rgb / 256 % 256;
+							int blue = rgb / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newHue = hue - 10;
+							if (newHue >= 0)
 							{
-								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(num8, num6, num7);
+								shape.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 							}
 						}
 						else if (shape.Fill.Type == MsoFillType.msoFillGradient)
@@ -2325,17 +2325,17 @@ namespace OneKeyTools
 							for (int i = 1; i <= shape.Fill.GradientStops.Count; i++)
 							{
 								int rgb2 = shape.Fill.GradientStops[i].Color.RGB;
-								int num9 = rgb2 % 256;
-								int num10 = rgb2 / 256 % 256;
-								int num11 = rgb2 / 256 / 256 % 256;
-								int num12 = this.Rgb2Hsl(num9, num10, num11);
-								int num13 = num12 % 256;
-								int num14 = num12 / 256 % 256;
-								int num15 = num12 / 256 / 256 % 256;
-								int num16 = num13 - 10;
-								if (num16 >= 0)
+								int red = rgb2 % 256;
+								int green = rgb2 / 256 % 256;
+								int blue = rgb2 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newHue = hue - 10;
+								if (newHue >= 0)
 								{
-									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(num16, num14, num15);
+									shape.Fill.GradientStops[i].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 								}
 							}
 						}
@@ -2348,17 +2348,17 @@ namespace OneKeyTools
 							if (shape2.Fill.Type == MsoFillType.msoFillSolid)
 							{
 								int rgb3 = shape2.Fill.ForeColor.RGB;
-								int num17 = rgb3 % 256;
-								int num18 = rgb3 / 256 % 256;
-								int num19 = rgb3 / 256 / 256 % 256;
-								int num20 = this.Rgb2Hsl(num17, num18, num19);
-								int num21 = num20 % 256;
-								int num22 = num20 / 256 % 256;
-								int num23 = num20 / 256 / 256 % 256;
-								int num24 = num21 - 10;
-								if (num24 >= 0)
+								int red = rgb3 % 256;
+								int green = rgb3 / 256 % 256;
+								int blue = rgb3 / 256 / 256 % 256;
+								int hsl = this.Rgb2Hsl(red, green, blue);
+								int hue = hsl % 256;
+								int saturation = hsl / 256 % 256;
+								int lightness = hsl / 256 / 256 % 256;
+								int newHue = hue - 10;
+								if (newHue >= 0)
 								{
-									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(num24, num22, num23);
+									shape2.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 								}
 							}
 							else if (shape2.Fill.Type == MsoFillType.msoFillGradient)
@@ -2366,17 +2366,17 @@ namespace OneKeyTools
 								for (int j = 1; j <= shape2.Fill.GradientStops.Count; j++)
 								{
 									int rgb4 = shape2.Fill.GradientStops[j].Color.RGB;
-									int num25 = rgb4 % 256;
-									int num26 = rgb4 / 256 % 256;
-									int num27 = rgb4 / 256 / 256 % 256;
-									int num28 = this.Rgb2Hsl(num25, num26, num27);
-									int num29 = num28 % 256;
-									int num30 = num28 / 256 % 256;
-									int num31 = num28 / 256 / 256 % 256;
-									int num32 = num29 - 10;
-									if (num32 >= 0)
+									int red = rgb4 % 256;
+									int green = rgb4 / 256 % 256;
+									int blue = rgb4 / 256 / 256 % 256;
+									int hsl = this.Rgb2Hsl(red, green, blue);
+									int hue = hsl % 256;
+									int saturation = hsl / 256 % 256;
+									int lightness = hsl / 256 / 256 % 256;
+									int newHue = hue - 10;
+									if (newHue >= 0)
 									{
-										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(num32, num30, num31);
+										shape2.Fill.GradientStops[j].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 									}
 								}
 							}
@@ -2393,17 +2393,17 @@ namespace OneKeyTools
 					if (slide.Background.Fill.Type == MsoFillType.msoFillSolid)
 					{
 						int rgb5 = slide.Background.Fill.ForeColor.RGB;
-						int num33 = rgb5 % 256;
-						int num34 = rgb5 / 256 % 256;
-						int num35 = rgb5 / 256 / 256 % 256;
-						int num36 = this.Rgb2Hsl(num33, num34, num35);
-						int num37 = num36 % 256;
-						int num38 = num36 / 256 % 256;
-						int num39 = num36 / 256 / 256 % 256;
-						int num40 = num37 - 10;
-						if (num40 >= 0)
+						int red = rgb5 % 256;
+						int green = rgb5 / 256 % 256;
+						int blue = rgb5 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newHue = hue - 10;
+						if (newHue >= 0)
 						{
-							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num40, num38, num39);
+							slide.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						}
 					}
 					else if (slide.Background.Fill.Type == MsoFillType.msoFillGradient)
@@ -2411,17 +2411,17 @@ namespace OneKeyTools
 						for (int k = 1; k <= slide.Background.Fill.GradientStops.Count; k++)
 						{
 							int rgb6 = slide.Background.Fill.GradientStops[k].Color.RGB;
-							int num41 = rgb6 % 256;
-							int num42 = rgb6 / 256 % 256;
-							int num43 = rgb6 / 256 / 256 % 256;
-							int num44 = this.Rgb2Hsl(num41, num42, num43);
-							int num45 = num44 % 256;
-							int num46 = num44 / 256 % 256;
-							int num47 = num44 / 256 / 256 % 256;
-							int num48 = num45 - 10;
-							if (num48 >= 0)
+							int red = rgb6 % 256;
+							int green = rgb6 / 256 % 256;
+							int blue = rgb6 / 256 / 256 % 256;
+							int hsl = this.Rgb2Hsl(red, green, blue);
+							int hue = hsl % 256;
+							int saturation = hsl / 256 % 256;
+							int lightness = hsl / 256 / 256 % 256;
+							int newHue = hue - 10;
+							if (newHue >= 0)
 							{
-								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(num48, num46, num47);
+								slide.Background.Fill.GradientStops[k].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 							}
 						}
 					}
@@ -2434,17 +2434,17 @@ namespace OneKeyTools
 				if (slide2.Background.Fill.Type == MsoFillType.msoFillSolid)
 				{
 					int rgb7 = slide2.Background.Fill.ForeColor.RGB;
-					int num49 = rgb7 % 256;
-					int num50 = rgb7 / 256 % 256;
-					int num51 = rgb7 / 256 / 256 % 256;
-					int num52 = this.Rgb2Hsl(num49, num50, num51);
-					int num53 = num52 % 256;
-					int num54 = num52 / 256 % 256;
-					int num55 = num52 / 256 / 256 % 256;
-					int num56 = num53 - 10;
-					if (num56 >= 0)
+					int red = rgb7 % 256;
+					int green = rgb7 / 256 % 256;
+					int blue = rgb7 / 256 / 256 % 256;
+					int hsl = this.Rgb2Hsl(red, green, blue);
+					int hue = hsl % 256;
+					int saturation = hsl / 256 % 256;
+					int lightness = hsl / 256 / 256 % 256;
+					int newHue = hue - 10;
+					if (newHue >= 0)
 					{
-						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(num56, num54, num55);
+						slide2.Background.Fill.ForeColor.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						return;
 					}
 				}
@@ -2453,17 +2453,17 @@ namespace OneKeyTools
 					for (int l = 1; l <= slide2.Background.Fill.GradientStops.Count; l++)
 					{
 						int rgb8 = slide2.Background.Fill.GradientStops[l].Color.RGB;
-						int num57 = rgb8 % 256;
-						int num58 = rgb8 / 256 % 256;
-						int num59 = rgb8 / 256 / 256 % 256;
-						int num60 = this.Rgb2Hsl(num57, num58, num59);
-						int num61 = num60 % 256;
-						int num62 = num60 / 256 % 256;
-						int num63 = num60 / 256 / 256 % 256;
-						int num64 = num61 - 10;
-						if (num64 >= 0)
+						int red = rgb8 % 256;
+						int green = rgb8 / 256 % 256;
+						int blue = rgb8 / 256 / 256 % 256;
+						int hsl = this.Rgb2Hsl(red, green, blue);
+						int hue = hsl % 256;
+						int saturation = hsl / 256 % 256;
+						int lightness = hsl / 256 / 256 % 256;
+						int newHue = hue - 10;
+						if (newHue >= 0)
 						{
-							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(num64, num62, num63);
+							slide2.Background.Fill.GradientStops[l].Color.RGB = this.Hsl2Rgb(newHue, saturation, lightness);
 						}
 					}
 					return;
