@@ -235,8 +235,6 @@ namespace OneKeyTools10
         }
         //3d球体
         public void Button142_Click(object sender, RibbonControlEventArgs e) {
-            IntPtr ptr = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;//获得当前窗体句柄
-            NativeWindow nativeWindow =NativeWindow.FromHandle(ptr); 
             ThreeD_Show thisForm = null;
             // thisForm is a fresh local set to null just above, so this branch always runs and a
             // new window is created on each click.
@@ -460,8 +458,6 @@ namespace OneKeyTools10
         }
         //倒计时
         public void Button154_Click(object sender, RibbonControlEventArgs e) {
-            IntPtr ptr = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;//获得当前窗体句柄
-            NativeWindow nativeWindow =NativeWindow.FromHandle(ptr); 
             Time_CountDown thisForm = null;
             if ((thisForm == null) || thisForm.IsDisposed){
                 thisForm = new Time_CountDown();

@@ -166,7 +166,6 @@ namespace OneKeyTools10
             if (gifTools == null || gifTools.IsDisposed)
             {
                 gifTools = new GIFTools();
-                System.Windows.Forms.NativeWindow win = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 gifTools.Show();
                 button60.Enabled = false;
             }
@@ -409,7 +408,6 @@ namespace OneKeyTools10
             if (oK_Command == null || oK_Command.IsDisposed)
             {
                 oK_Command = new OK_Command();
-                System.Windows.Forms.NativeWindow win = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 oK_Command.Show();
                 Globals.Ribbons.Ribbon1.button66.Enabled = false;
             }

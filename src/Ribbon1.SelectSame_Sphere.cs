@@ -206,7 +206,6 @@ namespace OneKeyTools10
             if (Time_CountDown == null || Time_CountDown.IsDisposed)
             {
                 Time_CountDown = new OneKeyTools10.Time_CountDown();
-                NativeWindow ppwindow = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 Time_CountDown.Show();
                 button154.Enabled = false;
             }

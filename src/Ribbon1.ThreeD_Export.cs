@@ -233,7 +233,6 @@ namespace OneKeyTools10
             if (form == null || form.IsDisposed)
             {
                 form = new ThreeD_Copy();
-                NativeWindow win = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 form.Show();
                 // The button stays disabled while the window is open, which keeps a second copy
                 // from being launched.
@@ -466,7 +465,6 @@ namespace OneKeyTools10
             if (form == null || form.IsDisposed)
             {
                 form = new GIFTools();
-                NativeWindow win = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 form.Show();
                 button60.Enabled = false;
             }
@@ -655,7 +653,7 @@ namespace OneKeyTools10
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
             PowerPoint.ShapeRange tt = selection.ShapeRange;//应用多个形状
             int x = tt.Count;
-            int tempww = 0;
+            int notPictureCount = 0;
             for (int i = 1; i <= x; i++)
             {
                 var shape = tt[i];
@@ -694,12 +692,12 @@ namespace OneKeyTools10
                 {
                     // Shapes that are neither pictures nor picture-filled are counted and left
                     // unchanged. A single message reports the count after the loop.
-                    tempww += 1;
+                    notPictureCount += 1;
                 }
             }
-            if (tempww != 0)
+            if (notPictureCount != 0)
             {
-                MessageBox.Show("有" + tempww + "个形状不是图片");
+                MessageBox.Show("有" + notPictureCount + "个形状不是图片");
             }
         }
 
@@ -710,7 +708,6 @@ namespace OneKeyTools10
             if (form == null || form.IsDisposed)
             {
                 form = new OK_Command();
-                NativeWindow win = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 form.Show();
                 // The button is reached through Globals.Ribbons here, not through the ribbon field
                 // as in the other window buttons. Either way it stays disabled while the window is
@@ -874,23 +871,23 @@ namespace OneKeyTools10
                         int r = color % 0x100;
                         int g = color / 0x100 % 0x100;
                         int b = color / 0x100 / 0x100 % 0x100;
-                        int h1_1 = pb.Rgb2Hsl(r, g, b);
-                        int hue = h1_1 % 0x100;
-                        int s = (h1_1 / 0x100) % 0x100;
-                        int l = (h1_1 / 0x100 / 0x100) % 0x100;
-                        int length1;
+                        int hsl = pb.Rgb2Hsl(r, g, b);
+                        int hue = hsl % 0x100;
+                        int s = (hsl / 0x100) % 0x100;
+                        int l = (hsl / 0x100 / 0x100) % 0x100;
+                        int lineLightness;
                         // The lightness is forced to the opposite extreme, 0 when l > 200 and 255
                         // otherwise. The line then contrasts with the fill while keeping its hue
                         // and saturation.
                         if (l > 200)
                         {
-                            length1 = 0;
+                            lineLightness = 0;
                         }
                         else
                         {
-                            length1 = 255;
+                            lineLightness = 255;
                         }
-                        int color2 = pb.Hsl2Rgb(hue, s, length1);
+                        int color2 = pb.Hsl2Rgb(hue, s, lineLightness);
                         shapeH.Line.ForeColor.RGB = color2;
                         shapeS.Line.ForeColor.RGB = color2;
 
