@@ -32,16 +32,16 @@ namespace OneKeyTools10
                 && sel.ShapeRange.TextFrame.HasText == Office.MsoTriState.msoTrue) 
                 || sel.Type == PowerPoint.PpSelectionType.ppSelectionText)
             {
-                PowerPoint.TextRange irrelevant = sel.TextRange;
+                PowerPoint.TextRange textRange = sel.TextRange;
                 float min, max;
-                min = irrelevant.Characters(1).Font.Size;
-                max = irrelevant.Characters(1).Font.Size;
+                min = textRange.Characters(1).Font.Size;
+                max = textRange.Characters(1).Font.Size;
                 // Characters are numbered from 1, so the scan starts at 2 because the first
                 // character already seeded min and max. The bound is the string length of the
                 // text, so every index up to that count must be valid for Characters.
-                for (int i = 2; i <= irrelevant.Text.Count(); i++)
+                for (int i = 2; i <= textRange.Text.Count(); i++)
                 {
-                    float ins = irrelevant.Characters(i).Font.Size;
+                    float ins = textRange.Characters(i).Font.Size;
                     min = Math.Min(ins, min);
                     max = Math.Max(ins, max);
                 }
@@ -52,38 +52,38 @@ namespace OneKeyTools10
                     min /= 2;
                 }
                 Random random = new Random();
-                for (int i = 1; i <= irrelevant.Text.Count(); i++)//注意：对于PPT中的文本，第一个字符的序号是“1”，而不是c#中的“0”
+                for (int i = 1; i <= textRange.Text.Count(); i++)//注意：对于PPT中的文本，第一个字符的序号是“1”，而不是c#中的“0”
                 {
                     // Random.Next excludes its upper bound, so the largest current size never
                     // comes back; with min 12 and max 24 the new sizes run from 12 to 23.
                     // Fractional sizes are truncated first, so 10.5 to 14.5 draws from 10 to 13.
                     int value = random.Next((int)min, (int)max);
-                    irrelevant.Characters(i).Font.Size = value;
+                    textRange.Characters(i).Font.Size = value;
                 }
             }
             else
             {
                 // When shapes inside a group are selected, the child range is used so that only
                 // those members change and not the whole group.
-                PowerPoint.ShapeRange irrelevant = sel.ShapeRange;
+                PowerPoint.ShapeRange shapeRange = sel.ShapeRange;
                 if (sel.HasChildShapeRange)
                 {
-                    irrelevant = sel.ChildShapeRange;
+                    shapeRange = sel.ChildShapeRange;
                 }
-                int c = irrelevant.Count;
+                int c = shapeRange.Count;
 
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
                     if (c == 1)
                     {//一个组合
-                        if (irrelevant[1].Type == Office.MsoShapeType.msoGroup)
+                        if (shapeRange[1].Type == Office.MsoShapeType.msoGroup)
                         {
                             float minw, maxw;
-                            minw = irrelevant[1].GroupItems[1].Width;
-                            maxw = irrelevant[1].GroupItems[1].Width;
-                            for (int i = 2; i <= irrelevant[1].GroupItems.Count; i++)
+                            minw = shapeRange[1].GroupItems[1].Width;
+                            maxw = shapeRange[1].GroupItems[1].Width;
+                            for (int i = 2; i <= shapeRange[1].GroupItems.Count; i++)
                             {
-                                float ins = irrelevant[1].GroupItems[i].Width;
+                                float ins = shapeRange[1].GroupItems[i].Width;
                                 minw = Math.Min(ins, minw);
                                 maxw = Math.Max(ins, maxw);
                             }
@@ -97,20 +97,20 @@ namespace OneKeyTools10
                             else
                             {
                                 Random random = new Random();
-                                for (int i = 1; i <= irrelevant[1].GroupItems.Count; i++)
+                                for (int i = 1; i <= shapeRange[1].GroupItems.Count; i++)
                                 {
-                                    float ogw = irrelevant[1].GroupItems[i].Width;
+                                    float ogw = shapeRange[1].GroupItems[i].Width;
                                     // The horizontal centre is saved before the width changes, so
                                     // the shape grows or shrinks around its middle. A shape 100
                                     // wide at Left 50 has its centre at 100; given width 60 its
                                     // Left becomes 70.
-                                    float ogL = irrelevant[1].GroupItems[i].Left + ogw / 2;
+                                    float ogL = shapeRange[1].GroupItems[i].Left + ogw / 2;
                                     int value = random.Next((int)minw, (int)maxw);
-                                    irrelevant[1].GroupItems[i].Width = value;
+                                    shapeRange[1].GroupItems[i].Width = value;
                                     // The width is read back from the shape rather than taken from
                                     // value, because the application may adjust the size it
                                     // actually stores.
-                                    irrelevant[1].GroupItems[i].Left = ogL - irrelevant[1].GroupItems[i].Width / 2;
+                                    shapeRange[1].GroupItems[i].Left = ogL - shapeRange[1].GroupItems[i].Width / 2;
                                 }
                             }
                         }
@@ -118,11 +118,11 @@ namespace OneKeyTools10
                     else if (c >= 2)
                     {//多个图形
                         float minw, maxw;
-                        minw = irrelevant[1].Width;
-                        maxw = irrelevant[1].Width;
+                        minw = shapeRange[1].Width;
+                        maxw = shapeRange[1].Width;
                         for (int i = 2; i <= c; i++)
                         {
-                            float ins = irrelevant[i].Width;
+                            float ins = shapeRange[i].Width;
                             minw = Math.Min(ins, minw);
                             maxw = Math.Max(ins, maxw);
                         }
@@ -135,11 +135,11 @@ namespace OneKeyTools10
                             Random random = new Random();
                             for (int i = 1; i <= c; i++)
                             {
-                                float ogw = irrelevant[i].Width;
-                                float ogL = irrelevant[i].Left + ogw / 2;
+                                float ogw = shapeRange[i].Width;
+                                float ogL = shapeRange[i].Left + ogw / 2;
                                 int value = random.Next((int)minw, (int)maxw);
-                                irrelevant[i].Width = value;
-                                irrelevant[i].Left = ogL - irrelevant[i].Width / 2;
+                                shapeRange[i].Width = value;
+                                shapeRange[i].Left = ogL - shapeRange[i].Width / 2;
                             }
                         }
                     }
@@ -148,14 +148,14 @@ namespace OneKeyTools10
                 {
                     if (c == 1)
                     {//一个组合
-                        if (irrelevant[1].Type == Office.MsoShapeType.msoGroup)
+                        if (shapeRange[1].Type == Office.MsoShapeType.msoGroup)
                         {
                             float minh, maxh;
-                            minh = irrelevant[1].GroupItems[1].Height;
-                            maxh = irrelevant[1].GroupItems[1].Height;
-                            for (int i = 2; i <= irrelevant[1].GroupItems.Count; i++)
+                            minh = shapeRange[1].GroupItems[1].Height;
+                            maxh = shapeRange[1].GroupItems[1].Height;
+                            for (int i = 2; i <= shapeRange[1].GroupItems.Count; i++)
                             {
-                                float ins = irrelevant[1].GroupItems[i].Height;
+                                float ins = shapeRange[1].GroupItems[i].Height;
                                 minh = Math.Min(ins, minh);
                                 maxh = Math.Max(ins, maxh);
                             }
@@ -166,16 +166,16 @@ namespace OneKeyTools10
                             else
                             {
                                 Random random = new Random();
-                                for (int i = 1; i <= irrelevant[1].GroupItems.Count; i++)
+                                for (int i = 1; i <= shapeRange[1].GroupItems.Count; i++)
                                 {
-                                    float ogh = irrelevant[1].GroupItems[i].Height;
+                                    float ogh = shapeRange[1].GroupItems[i].Height;
                                     // The vertical centre is kept the same way as the horizontal
                                     // one: height 40 at Top 20 has its centre at 40, so a new
                                     // height of 30 moves Top to 25.
-                                    float ogT = irrelevant[1].GroupItems[i].Top + ogh / 2;
+                                    float ogT = shapeRange[1].GroupItems[i].Top + ogh / 2;
                                     int value = random.Next((int)minh, (int)maxh);
-                                    irrelevant[1].GroupItems[i].Height = value;
-                                    irrelevant[1].GroupItems[i].Top = ogT - irrelevant[1].GroupItems[i].Height / 2;
+                                    shapeRange[1].GroupItems[i].Height = value;
+                                    shapeRange[1].GroupItems[i].Top = ogT - shapeRange[1].GroupItems[i].Height / 2;
                                 }
                             }
                         }
@@ -183,11 +183,11 @@ namespace OneKeyTools10
                     else if (c >= 2)
                     {//多个图形
                         float minh, maxh;
-                        minh = irrelevant[1].Height;
-                        maxh = irrelevant[1].Height;
+                        minh = shapeRange[1].Height;
+                        maxh = shapeRange[1].Height;
                         for (int i = 2; i <= c; i++)
                         {
-                            float ins = irrelevant[i].Height;
+                            float ins = shapeRange[i].Height;
                             minh = Math.Min(ins, minh);
                             maxh = Math.Max(ins, maxh);
                         }
@@ -200,11 +200,11 @@ namespace OneKeyTools10
                             Random random = new Random();
                             for (int i = 1; i <= c; i++)
                             {
-                                float ogh = irrelevant[i].Height;
-                                float ogT = irrelevant[i].Top + ogh / 2;
+                                float ogh = shapeRange[i].Height;
+                                float ogT = shapeRange[i].Top + ogh / 2;
                                 int value = random.Next((int)minh, (int)maxh);
-                                irrelevant[i].Height = value;
-                                irrelevant[i].Top = ogT - irrelevant[i].Height / 2;
+                                shapeRange[i].Height = value;
+                                shapeRange[i].Top = ogT - shapeRange[i].Height / 2;
                             }
                         }
                     }
@@ -213,16 +213,16 @@ namespace OneKeyTools10
                 {
                     if (c == 1)
                     {//一个组合
-                        if (irrelevant[1].Type == Office.MsoShapeType.msoGroup)
+                        if (shapeRange[1].Type == Office.MsoShapeType.msoGroup)
                         {
                             float minh, maxh, minw, maxw;
-                            minh = irrelevant[1].GroupItems[1].Height;
-                            maxh = irrelevant[1].GroupItems[1].Height;
-                            minw = irrelevant[1].GroupItems[1].Width;
-                            maxw = irrelevant[1].GroupItems[1].Width;
-                            for (int i = 2; i <= irrelevant[1].GroupItems.Count; i++)
+                            minh = shapeRange[1].GroupItems[1].Height;
+                            maxh = shapeRange[1].GroupItems[1].Height;
+                            minw = shapeRange[1].GroupItems[1].Width;
+                            maxw = shapeRange[1].GroupItems[1].Width;
+                            for (int i = 2; i <= shapeRange[1].GroupItems.Count; i++)
                             {
-                                float ins = irrelevant[1].GroupItems[i].Height, insw = irrelevant[1].GroupItems[i].Width;
+                                float ins = shapeRange[1].GroupItems[i].Height, insw = shapeRange[1].GroupItems[i].Width;
                                 minh = Math.Min(ins, minh);
                                 maxh = Math.Max(ins, maxh);
                                 minw = Math.Min(insw, minw);
@@ -239,12 +239,12 @@ namespace OneKeyTools10
                             else
                             {
                                 Random random = new Random();
-                                for (int i = 1; i <= irrelevant[1].GroupItems.Count; i++)
+                                for (int i = 1; i <= shapeRange[1].GroupItems.Count; i++)
                                 {
-                                    float ogh = irrelevant[1].GroupItems[i].Height;
-                                    float ogw = irrelevant[1].GroupItems[i].Width;
-                                    float ogT = irrelevant[1].GroupItems[i].Top + ogh / 2;
-                                    float ogL = irrelevant[1].GroupItems[i].Left + ogw / 2;
+                                    float ogh = shapeRange[1].GroupItems[i].Height;
+                                    float ogw = shapeRange[1].GroupItems[i].Width;
+                                    float ogT = shapeRange[1].GroupItems[i].Top + ogh / 2;
+                                    float ogL = shapeRange[1].GroupItems[i].Left + ogw / 2;
                                     // When one dimension is uniform its range collapses, for
                                     // example min and max both 50, and Random.Next(50, 50) returns
                                     // 50, so that side is set to its existing whole-number size.
@@ -256,26 +256,26 @@ namespace OneKeyTools10
                                     // side.
                                     if (minh == maxh)
                                     {
-                                        irrelevant[1].GroupItems[i].Width = valuew;
-                                        irrelevant[1].GroupItems[i].Left = ogL - irrelevant[1].GroupItems[i].Width / 2;
+                                        shapeRange[1].GroupItems[i].Width = valuew;
+                                        shapeRange[1].GroupItems[i].Left = ogL - shapeRange[1].GroupItems[i].Width / 2;
                                         // A locked aspect ratio means the height followed the
                                         // width change; the Top recomputed from ogT in this branch
                                         // is skipped, so those shapes are not re-centred
                                         // vertically.
-                                        if (irrelevant[1].GroupItems[i].LockAspectRatio == Office.MsoTriState.msoFalse)
+                                        if (shapeRange[1].GroupItems[i].LockAspectRatio == Office.MsoTriState.msoFalse)
                                         {
-                                            irrelevant[1].GroupItems[i].Height = valueh;
-                                            irrelevant[1].GroupItems[i].Top = ogT - irrelevant[1].GroupItems[i].Height / 2;
+                                            shapeRange[1].GroupItems[i].Height = valueh;
+                                            shapeRange[1].GroupItems[i].Top = ogT - shapeRange[1].GroupItems[i].Height / 2;
                                         }
                                     }
                                     else
                                     {
-                                        irrelevant[1].GroupItems[i].Height = valueh;
-                                        irrelevant[1].GroupItems[i].Top = ogT - irrelevant[1].GroupItems[i].Height / 2;
-                                        if (irrelevant[1].GroupItems[i].LockAspectRatio == Office.MsoTriState.msoFalse)
+                                        shapeRange[1].GroupItems[i].Height = valueh;
+                                        shapeRange[1].GroupItems[i].Top = ogT - shapeRange[1].GroupItems[i].Height / 2;
+                                        if (shapeRange[1].GroupItems[i].LockAspectRatio == Office.MsoTriState.msoFalse)
                                         {
-                                            irrelevant[1].GroupItems[i].Width = valuew;
-                                            irrelevant[1].GroupItems[i].Left = ogL - irrelevant[1].GroupItems[i].Width / 2;
+                                            shapeRange[1].GroupItems[i].Width = valuew;
+                                            shapeRange[1].GroupItems[i].Left = ogL - shapeRange[1].GroupItems[i].Width / 2;
                                         }
                                     }
                                 }
@@ -285,13 +285,13 @@ namespace OneKeyTools10
                     else if (c >= 2)
                     {//多个图形
                         float minh, maxh, minw, maxw;
-                        minh = irrelevant[1].Height;
-                        maxh = irrelevant[1].Height;
-                        minw = irrelevant[1].Width;
-                        maxw = irrelevant[1].Width;
+                        minh = shapeRange[1].Height;
+                        maxh = shapeRange[1].Height;
+                        minw = shapeRange[1].Width;
+                        maxw = shapeRange[1].Width;
                         for (int i = 2; i <= c; i++)
                         {
-                            float ins = irrelevant[i].Height, insw = irrelevant[i].Width;
+                            float ins = shapeRange[i].Height, insw = shapeRange[i].Width;
                             minh = Math.Min(ins, minh);
                             maxh = Math.Max(ins, maxh);
                             minw = Math.Min(insw, minw);
@@ -307,30 +307,30 @@ namespace OneKeyTools10
                             Random random = new Random();
                             for (int i = 1; i <= c; i++)
                             {
-                                float ogh = irrelevant[i].Height;
-                                float ogw = irrelevant[i].Width;
-                                float ogT = irrelevant[i].Top + ogh / 2;
-                                float ogL = irrelevant[i].Left + ogw / 2;
+                                float ogh = shapeRange[i].Height;
+                                float ogw = shapeRange[i].Width;
+                                float ogT = shapeRange[i].Top + ogh / 2;
+                                float ogL = shapeRange[i].Left + ogw / 2;
                                 int valueh = random.Next((int)minh, (int)maxh);
                                 int valuew = random.Next((int)minw, (int)maxw);
                                 if (minh == maxh)
                                 {
-                                    irrelevant[i].Width = valuew;
-                                    irrelevant[i].Left = ogL - irrelevant[i].Width / 2;
-                                    if (irrelevant[i].LockAspectRatio == Office.MsoTriState.msoFalse)
+                                    shapeRange[i].Width = valuew;
+                                    shapeRange[i].Left = ogL - shapeRange[i].Width / 2;
+                                    if (shapeRange[i].LockAspectRatio == Office.MsoTriState.msoFalse)
                                     {
-                                        irrelevant[i].Height = valueh;
-                                        irrelevant[i].Top = ogT - irrelevant[i].Height / 2;
+                                        shapeRange[i].Height = valueh;
+                                        shapeRange[i].Top = ogT - shapeRange[i].Height / 2;
                                     }
                                 }
                                 else
                                 {
-                                    irrelevant[i].Height = valueh;
-                                    irrelevant[i].Top = ogT - irrelevant[i].Height / 2;
-                                    if (irrelevant[i].LockAspectRatio == Office.MsoTriState.msoFalse)
+                                    shapeRange[i].Height = valueh;
+                                    shapeRange[i].Top = ogT - shapeRange[i].Height / 2;
+                                    if (shapeRange[i].LockAspectRatio == Office.MsoTriState.msoFalse)
                                     {
-                                        irrelevant[i].Width = valuew;
-                                        irrelevant[i].Left = ogL - irrelevant[i].Width / 2;
+                                        shapeRange[i].Width = valuew;
+                                        shapeRange[i].Left = ogL - shapeRange[i].Width / 2;
                                     }
                                 }
                             }
@@ -424,7 +424,6 @@ namespace OneKeyTools10
             {
                 PA_form = new Picture_Assist();
                 // The handle wrapper is never passed to Show, so the window has no owner.
-                NativeWindow wid = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 PA_form.Show();
                 button67.Enabled = false;
             }
@@ -486,37 +485,37 @@ namespace OneKeyTools10
                         int numi = shape.GroupItems.Count;
                         for (int ii = 1; ii <= numi; ii++)
                         {
-                            PowerPoint.Shape sihape = shape.GroupItems[ii];
-                            if (sihape.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoLine)
+                            PowerPoint.Shape groupItem = shape.GroupItems[ii];
+                            if (groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
+                                || groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
+                                || groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox
+                                || groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoLine)
                             {
                                 // A group member is handled as a top-level shape: a solid or
                                 // gradient fill, else a visible outline, gives the shadow colour.
-                                if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                if (groupItem.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
-                                    if (sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid
-                                        || sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)
+                                    if (groupItem.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid
+                                        || groupItem.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)
                                     {
-                                        if (sihape.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                        if (groupItem.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
                                         {
-                                            sihape.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                            groupItem.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
                                         }
-                                        sihape.Shadow.ForeColor.RGB = sihape.Fill.ForeColor.RGB;
-                                        sihape.Shadow.Transparency = sihape.Fill.Transparency;
+                                        groupItem.Shadow.ForeColor.RGB = groupItem.Fill.ForeColor.RGB;
+                                        groupItem.Shadow.Transparency = groupItem.Fill.Transparency;
                                     }
                                     else { sum += 1; }
                                 }
-                                else if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoFalse
-                                && sihape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                else if (groupItem.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoFalse
+                                && groupItem.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
-                                    if (sihape.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                    if (groupItem.Shadow.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
                                     {
-                                        sihape.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                        groupItem.Shadow.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
                                     }
-                                    sihape.Shadow.ForeColor.RGB = sihape.Line.ForeColor.RGB;
-                                    sihape.Shadow.Transparency = sihape.Line.Transparency;
+                                    groupItem.Shadow.ForeColor.RGB = groupItem.Line.ForeColor.RGB;
+                                    groupItem.Shadow.Transparency = groupItem.Line.Transparency;
                                 }
                                 else { sum += 1; }
                             }
@@ -593,32 +592,32 @@ namespace OneKeyTools10
                         int numi = shape.GroupItems.Count;
                         for (int ii = 1; ii <= numi; ii++)
                         {
-                            PowerPoint.Shape sihape = shape.GroupItems[ii];
-                            if (sihape.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
-                                || sihape.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox)
+                            PowerPoint.Shape groupItem = shape.GroupItems[ii];
+                            if (groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape
+                                || groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform
+                                || groupItem.Type == Microsoft.Office.Core.MsoShapeType.msoTextBox)
                             {
-                                if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue
-                                    && sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid)
+                                if (groupItem.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue
+                                    && groupItem.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid)
                                 {
-                                    if (sihape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                    if (groupItem.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
                                     {
-                                        sihape.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
-                                        sihape.Line.Weight = 2f;
+                                        groupItem.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                        groupItem.Line.Weight = 2f;
                                     }
-                                    sihape.Line.ForeColor.RGB = sihape.Fill.ForeColor.RGB;
-                                    sihape.Line.Transparency = sihape.Fill.Transparency;
+                                    groupItem.Line.ForeColor.RGB = groupItem.Fill.ForeColor.RGB;
+                                    groupItem.Line.Transparency = groupItem.Fill.Transparency;
                                 }
-                                else if (sihape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue
-                                    && sihape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)
+                                else if (groupItem.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue
+                                    && groupItem.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillGradient)
                                 {
-                                    if (sihape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
+                                    if (groupItem.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse)
                                     {
-                                        sihape.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
-                                        sihape.Line.Weight = 2f;
+                                        groupItem.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
+                                        groupItem.Line.Weight = 2f;
                                     }
-                                    sihape.Line.ForeColor.RGB = sihape.Fill.GradientStops[1].Color.RGB;
-                                    sihape.Line.Transparency = sihape.Fill.GradientStops[1].Transparency;
+                                    groupItem.Line.ForeColor.RGB = groupItem.Fill.GradientStops[1].Color.RGB;
+                                    groupItem.Line.Transparency = groupItem.Fill.GradientStops[1].Transparency;
                                 }
                                 else { sum += 1; }
                             }
@@ -644,7 +643,6 @@ namespace OneKeyTools10
             if ((OK_form == null) || OK_form.IsDisposed)
             {
                 OK_form = new OK_Settings();
-                NativeWindow wid = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 OK_form.Show();
                 button127.Enabled = false;
             }
@@ -657,7 +655,6 @@ namespace OneKeyTools10
             if ((OK_form == null) || OK_form.IsDisposed)
             {
                 OK_form = new OK_FocusOn();
-                NativeWindow wid = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 OK_form.Show();
                 button128.Enabled = false;
             }
