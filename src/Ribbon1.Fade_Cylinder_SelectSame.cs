@@ -64,36 +64,36 @@ namespace OneKeyTools10
                                             // The colour and transparency are read before
                                             // OneColorGradient replaces the fill, because that
                                             // call resets the stops.
-                                            int red = grpstc.TextFrame2.TextRange.Font.Fill.ForeColor.RGB;
-                                            float tpc = grpstc.TextFrame2.TextRange.Font.Fill.Transparency;
+                                            int color = grpstc.TextFrame2.TextRange.Font.Fill.ForeColor.RGB;
+                                            float transparency = grpstc.TextFrame2.TextRange.Font.Fill.Transparency;
                                             // OneColorGradient creates two stops. Stop 1 keeps the
                                             // original colour and transparency, and stop 2 repeats
                                             // the colour at transparency 1, so a solid fill fades
                                             // out horizontally.
                                             grpstc.TextFrame2.TextRange.Font.Fill.OneColorGradient(MsoGradientStyle.msoGradientHorizontal,1,1);
-                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB = red;
-                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Transparency=tpc;
-                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Color.RGB = red;
+                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB = color;
+                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Transparency=transparency;
+                                            grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Color.RGB = color;
                                             grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Transparency = 1;
                                         }
 
                                         else if (grpstc.TextFrame2.TextRange.Font.Fill.Type == MsoFillType.msoFillGradient)
                                         {
-                                            int gdscs = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
+                                            int stopCount = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
                                             // Gradients with more than two stops are collapsed
                                             // down to two. Exactly two stops go to the else
                                             // branch, which only recolours and fades the second
                                             // stop.
-                                            if (gdscs > 2)
+                                            if (stopCount > 2)
                                             {
                                                 // Each row holds one stop: original index, position,
                                                 // RGB, transparency and brightness. The RGB is
                                                 // stored in a float, so it is cast back to int on
                                                 // write.
-                                                float[,] returnArray = new float[gdscs, 5];
-                                                float[,] returnArray1 = new float[gdscs, 5];
+                                                float[,] returnArray = new float[stopCount, 5];
+                                                float[,] returnArray1 = new float[stopCount, 5];
                                                 List<float> gradientPos = new List<float>();
-                                                for (int kk = 1; kk <= gdscs; kk++)
+                                                for (int kk = 1; kk <= stopCount; kk++)
                                                 {
                                                     returnArray[kk - 1, 0] = kk;
                                                     returnArray[kk - 1, 1] = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[kk].Position;
@@ -109,7 +109,7 @@ namespace OneKeyTools10
                                                 for (int mm = 0; mm < gradientPos.Count; mm++)
                                                 {
                                                     // returnArray.Length / 5 is the number of rows,
-                                                    // which equals gdscs.
+                                                    // which equals stopCount.
                                                     for (int nn = 0; nn < returnArray.Length / 5; nn++)
                                                     {
                                                         if (returnArray[nn, 1] == gradientPos[mm])
@@ -130,13 +130,13 @@ namespace OneKeyTools10
                                                     grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Transparency = returnArray1[a, 3];
                                                     grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[a + 1].Color.Brightness = returnArray1[a, 4];
                                                 }
-                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Color.RGB = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
-                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Position = 1f;
-                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Transparency=1;
+                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Color.RGB = grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
+                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Position = 1f;
+                                                grpstc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Transparency=1;
                                                 // Deletes run from the high index down, so the
                                                 // indices still to be deleted do not shift. Stops 1
-                                                // and gdscs survive, leaving two stops.
-                                                for (int n = gdscs - 1; n >= 2; n--)
+                                                // and stopCount survive, leaving two stops.
+                                                for (int n = stopCount - 1; n >= 2; n--)
                                                 {
                                                     grpstc.TextFrame2.TextRange.Font.Fill.GradientStops.Delete(n);
                                                 }
@@ -160,26 +160,26 @@ namespace OneKeyTools10
                             {
                                 if (stc.TextFrame2.TextRange.Font.Fill.Type == MsoFillType.msoFillSolid)
                                 {
-                                    int red = stc.TextFrame2.TextRange.Font.Fill.ForeColor.RGB;
-                                    float tpc = stc.TextFrame2.TextRange.Font.Fill.Transparency;
+                                    int color = stc.TextFrame2.TextRange.Font.Fill.ForeColor.RGB;
+                                    float transparency = stc.TextFrame2.TextRange.Font.Fill.Transparency;
                                     stc.TextFrame2.TextRange.Font.Fill.OneColorGradient(MsoGradientStyle.msoGradientHorizontal, 1, 1);
-                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB = red;
-                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Transparency = tpc;
-                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Color.RGB = red;
+                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB = color;
+                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Transparency = transparency;
+                                    stc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Color.RGB = color;
                                     stc.TextFrame2.TextRange.Font.Fill.GradientStops[2].Transparency = 1f;
                                 }
                                 else if (stc.TextFrame2.TextRange.Font.Fill.Type == MsoFillType.msoFillGradient)
                                 {
-                                    int gdscs = stc.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
+                                    int stopCount = stc.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
                                     // Same collapse as for group items: the position-sorted
                                     // stops are written back first. Stop 1 is then the
                                     // lowest-positioned colour.
-                                    if (gdscs>2)
+                                    if (stopCount>2)
                                     {
-                                        float[,] returnArray = new float[gdscs, 5];
-                                        float[,] returnArray1 = new float[gdscs, 5];
+                                        float[,] returnArray = new float[stopCount, 5];
+                                        float[,] returnArray1 = new float[stopCount, 5];
                                         List<float> gradientPos = new List<float>();
-                                        for (int kk = 1; kk <= gdscs; kk++)
+                                        for (int kk = 1; kk <= stopCount; kk++)
                                         {
                                             returnArray[kk - 1, 0] = kk;
                                             returnArray[kk - 1, 1] = stc.TextFrame2.TextRange.Font.Fill.GradientStops[kk].Position;
@@ -217,10 +217,10 @@ namespace OneKeyTools10
                                         // After sorting, the last stop is pinned at position 1
                                         // with the start colour and full transparency. The middle
                                         // stops are then removed.
-                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Color.RGB = stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
-                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Position = 1f;
-                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[gdscs].Transparency = 1f;
-                                        for (int n = gdscs - 1; n >= 2; n--)
+                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Color.RGB = stc.TextFrame2.TextRange.Font.Fill.GradientStops[1].Color.RGB;
+                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Position = 1f;
+                                        stc.TextFrame2.TextRange.Font.Fill.GradientStops[stopCount].Transparency = 1f;
+                                        for (int n = stopCount - 1; n >= 2; n--)
                                         {
                                             stc.TextFrame2.TextRange.Font.Fill.GradientStops.Delete(n);
                                         }
@@ -250,23 +250,23 @@ namespace OneKeyTools10
                                 // unchanged.
                                 if (grpstc.Fill.Type == MsoFillType.msoFillSolid)
                                 {
-                                    int red = grpstc.Fill.ForeColor.RGB;
-                                    float tpc = grpstc.Fill.Transparency;
+                                    int color = grpstc.Fill.ForeColor.RGB;
+                                    float transparency = grpstc.Fill.Transparency;
                                     grpstc.Fill.OneColorGradient(MsoGradientStyle.msoGradientHorizontal,1,1);
-                                    grpstc.Fill.GradientStops[1].Color.RGB = red;
-                                    grpstc.Fill.GradientStops[1].Transparency = tpc;
-                                    grpstc.Fill.GradientStops[2].Color.RGB = red;
+                                    grpstc.Fill.GradientStops[1].Color.RGB = color;
+                                    grpstc.Fill.GradientStops[1].Transparency = transparency;
+                                    grpstc.Fill.GradientStops[2].Color.RGB = color;
                                     grpstc.Fill.GradientStops[2].Transparency = 1f;
                                 }
                                 else if (grpstc.Fill.Type == MsoFillType.msoFillGradient)
                                 {
-                                    int gdscs = grpstc.Fill.GradientStops.Count;
-                                    if (gdscs > 2)
+                                    int stopCount = grpstc.Fill.GradientStops.Count;
+                                    if (stopCount > 2)
                                     {
-                                        float[,] returnArray = new float[gdscs, 5];
-                                        float[,] returnArray1 = new float[gdscs, 5];
+                                        float[,] returnArray = new float[stopCount, 5];
+                                        float[,] returnArray1 = new float[stopCount, 5];
                                         List<float> gradientPos = new List<float>();
-                                        for (int kk = 1; kk <= gdscs; kk++)
+                                        for (int kk = 1; kk <= stopCount; kk++)
                                         {
                                             returnArray[kk - 1, 0] = kk;
                                             returnArray[kk - 1, 1] = grpstc.Fill.GradientStops[kk].Position;
@@ -298,10 +298,10 @@ namespace OneKeyTools10
                                             grpstc.Fill.GradientStops[a + 1].Transparency = returnArray1[a, 3];
                                             grpstc.Fill.GradientStops[a + 1].Color.Brightness = returnArray1[a, 4];
                                         }
-                                        grpstc.Fill.GradientStops[gdscs].Color.RGB = grpstc.Fill.GradientStops[1].Color.RGB;
-                                        grpstc.Fill.GradientStops[gdscs].Position = 1f;
-                                        grpstc.Fill.GradientStops[gdscs].Transparency = 1f;
-                                        for (int n = gdscs - 1; n >= 2; n--)
+                                        grpstc.Fill.GradientStops[stopCount].Color.RGB = grpstc.Fill.GradientStops[1].Color.RGB;
+                                        grpstc.Fill.GradientStops[stopCount].Position = 1f;
+                                        grpstc.Fill.GradientStops[stopCount].Transparency = 1f;
+                                        for (int n = stopCount - 1; n >= 2; n--)
                                         {
                                             grpstc.Fill.GradientStops.Delete(n);
                                         }
@@ -316,12 +316,12 @@ namespace OneKeyTools10
                         }
                         else if (stc.Fill.Type == MsoFillType.msoFillSolid)
                         {
-                            int red = stc.Fill.ForeColor.RGB;
-                            float tpc = stc.Fill.Transparency;
+                            int color = stc.Fill.ForeColor.RGB;
+                            float transparency = stc.Fill.Transparency;
                             stc.Fill.OneColorGradient(MsoGradientStyle.msoGradientHorizontal, 1, 1);
-                            stc.Fill.GradientStops[1].Color.RGB = red;
-                            stc.Fill.GradientStops[1].Transparency = tpc;
-                            stc.Fill.GradientStops[2].Color.RGB = red;
+                            stc.Fill.GradientStops[1].Color.RGB = color;
+                            stc.Fill.GradientStops[1].Transparency = transparency;
+                            stc.Fill.GradientStops[2].Color.RGB = color;
                             stc.Fill.GradientStops[2].Transparency = 1f;
                         }
                         else if (stc.Fill.Type == MsoFillType.msoFillGradient)
@@ -330,11 +330,11 @@ namespace OneKeyTools10
                             // before collapsing to two stops.
                             if (stc.Fill.GradientStops.Count > 2)
                             {
-                                int gdscs = stc.Fill.GradientStops.Count;
-                                float[,] returnArray = new float[gdscs, 5];
-                                float[,] returnArray1 = new float[gdscs, 5];
+                                int stopCount = stc.Fill.GradientStops.Count;
+                                float[,] returnArray = new float[stopCount, 5];
+                                float[,] returnArray1 = new float[stopCount, 5];
                                 List<float> gradientPos = new List<float>();
-                                for (int kk = 1; kk <= gdscs; kk++)
+                                for (int kk = 1; kk <= stopCount; kk++)
                                 {
                                     returnArray[kk - 1, 0] = kk;
                                     returnArray[kk - 1, 1] = stc.Fill.GradientStops[kk].Position;
@@ -368,12 +368,12 @@ namespace OneKeyTools10
                                     stc.Fill.GradientStops[a + 1].Transparency = returnArray1[a, 3];
                                     stc.Fill.GradientStops[a + 1].Color.Brightness = returnArray1[a, 4];
                                 }
-                                stc.Fill.GradientStops[gdscs].Color.RGB = stc.Fill.GradientStops[1].Color.RGB;
-                                stc.Fill.GradientStops[gdscs].Position = 1f;
-                                stc.Fill.GradientStops[gdscs].Transparency = 1f;
-                                // Deleting from gdscs-1 down to 2 leaves exactly the first and
+                                stc.Fill.GradientStops[stopCount].Color.RGB = stc.Fill.GradientStops[1].Color.RGB;
+                                stc.Fill.GradientStops[stopCount].Position = 1f;
+                                stc.Fill.GradientStops[stopCount].Transparency = 1f;
+                                // Deleting from stopCount-1 down to 2 leaves exactly the first and
                                 // last stops.
-                                for (int a = gdscs - 1; a >= 2; a--)
+                                for (int a = stopCount - 1; a >= 2; a--)
                                 {
                                     stc.Fill.GradientStops.Delete(a);
                                 }
@@ -406,7 +406,7 @@ namespace OneKeyTools10
             {
 
                 Slide sld = app.ActiveWindow.View.Slide;
-                string addresspp = System.IO.Path.GetTempPath();
+                string tempFolder = System.IO.Path.GetTempPath();
                 // The shapes are listed first, because each one is deleted inside the loop.
                 var shins = shsel.ShapeRange.Cast<Shape>().ToList();
                 for (int i = 0,iLen= shins.Count; i < iLen; i++)
@@ -419,18 +419,18 @@ namespace OneKeyTools10
                     if (sstore.Width >= sstore.Height)
                     {
                         // Temporary files are written to the temporary folder.
-                        shp.Export(addresspp + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, Microsoft.Office.Interop.PowerPoint.PpExportMode.ppRelativeToSlide);
-                        Bitmap xxbmp = new Bitmap(addresspp + "xshape.png");
+                        shp.Export(tempFolder + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG, 0, 0, Microsoft.Office.Interop.PowerPoint.PpExportMode.ppRelativeToSlide);
+                        Bitmap xxbmp = new Bitmap(tempFolder + "xshape.png");
                         int width=xxbmp.Width;
-                        int hikt=xxbmp.Height;
+                        int height=xxbmp.Height;
                         // The canvas is a square of side 2×height. For example, a 400×100 image
                         // gives a 200×200 canvas, and each column's pixels run outward from the
                         // centre up to a radius of about 100.
-                        Bitmap temybmp = new Bitmap(hikt*2, hikt*2);
-                        double temyh_d = (temybmp.Width - 1) / 2.0;
-                        double temyh_x = (temybmp.Height - 1) / 2.0;
-                        double rate_aa = Math.PI / 180.0;
-                        System.Drawing.Imaging.BitmapData xxbd = xxbmp.LockBits(new Rectangle(0, 0, width, hikt), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                        Bitmap temybmp = new Bitmap(height*2, height*2);
+                        double centerX = (temybmp.Width - 1) / 2.0;
+                        double centerY = (temybmp.Height - 1) / 2.0;
+                        double degreeToRadian = Math.PI / 180.0;
+                        System.Drawing.Imaging.BitmapData xxbd = xxbmp.LockBits(new Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                         System.Drawing.Imaging.BitmapData temybd = temybmp.LockBits(new Rectangle(0, 0, temybmp.Width, temybmp.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                         unsafe
                         {
@@ -442,21 +442,21 @@ namespace OneKeyTools10
                             // step for one source row and the multiplier for one destination row.
                             var offsetin = xxbd.Stride * 2 - width * 4;//偏移两个点
                             var offsetout = temybd.Stride * 2 - temybmp.Width * 4;//偏移两个点
-                            for (int gg = 0; gg < width; gg++)
+                            for (int column = 0; column < width; column++)
                             {
-                                for (int hh = 0; hh < hikt; hh++)
+                                for (int row = 0; row < height; row++)
                                 {
-                                    // Column gg maps to an angle from 90° through 450°, so the
+                                    // Column column maps to an angle from 90° through 450°, so the
                                     // left edge of the image starts at the top of the ring. For
-                                    // example, gg = width/2 gives 270°.
-                                    double rouj1 = ((double)gg / width * 360 + 90) * rate_aa;
-                                    // Row hh is the distance from the centre. The Y axis is
+                                    // example, column = width/2 gives 270°.
+                                    double angle = ((double)column / width * 360 + 90) * degreeToRadian;
+                                    // Row row is the distance from the centre. The Y axis is
                                     // subtracted because bitmap rows grow downward.
-                                    double indd = temyh_d + hh * Math.Cos(rouj1);
-                                    double inccd = temyh_x - hh * Math.Sin(rouj1);
-                                    int  ddd = (int)(indd);
-                                    int ccc = (int)(inccd);
-                                    temydata = temycca + ddd * 4 + ccc * offsetout;
+                                    double exactX = centerX + row * Math.Cos(angle);
+                                    double exactY = centerY - row * Math.Sin(angle);
+                                    int  pixelX = (int)(exactX);
+                                    int pixelY = (int)(exactY);
+                                    temydata = temycca + pixelX * 4 + pixelY * offsetout;
                                     *temydata = *xxdata;
                                     temydata[1] = xxdata[1];
                                     temydata[2] = xxdata[2];
@@ -464,19 +464,19 @@ namespace OneKeyTools10
                                     // Where the target coordinate is fractional, the pixel is also
                                     // written to the next column and row to reduce gaps from
                                     // truncation.
-                                    if (ddd < indd)
+                                    if (pixelX < exactX)
                                     {
-                                        ddd++;
-                                        temydata = temycca + ddd * 4 + ccc * offsetout;
+                                        pixelX++;
+                                        temydata = temycca + pixelX * 4 + pixelY * offsetout;
                                         *temydata = *xxdata;
                                         temydata[1] = xxdata[1];
                                         temydata[2] = xxdata[2];
                                         temydata[3] = xxdata[3];
                                     }
-                                    if (ccc < inccd)
+                                    if (pixelY < exactY)
                                     {
-                                        ccc++;
-                                        temydata = temycca + ddd * 4 + ccc * offsetout;
+                                        pixelY++;
+                                        temydata = temycca + pixelX * 4 + pixelY * offsetout;
                                         *temydata = *xxdata;
                                         temydata[1] = xxdata[1];
                                         temydata[2] = xxdata[2];
@@ -486,7 +486,7 @@ namespace OneKeyTools10
                                 }
                                 // After walking down a column, the source pointer is reset to the
                                 // top of the next column, which is 4 bytes per pixel to the right.
-                                xxdata = ptrdata + 4 * (gg + 1);
+                                xxdata = ptrdata + 4 * (column + 1);
                             }
                         }
                         // The source bitmap is unlocked and disposed here, so the file it was
@@ -500,23 +500,23 @@ namespace OneKeyTools10
                             byte* neardata = (byte*)(void*)temybd.Scan0;
                             byte* temycca = (byte*)(void*)temybd.Scan0;
                             var offsetout = temybd.Stride * 2 - temybmp.Width * 4;
-                            // tthh is roughly the radius in pixels, and ggff is the squared radius
+                            // radius is roughly the radius in pixels, and radiusSquared is the squared radius
                             // (height²/4 of the square canvas). Only points within that circle are
                             // filled.
-                            int tthh = (temybmp.Width + 1) / 2 - 1;
-                            int ggff = temybmp.Height * temybmp.Height / 4;
+                            int radius = (temybmp.Width + 1) / 2 - 1;
+                            int radiusSquared = temybmp.Height * temybmp.Height / 4;
                             // Four quadrant passes fill pixels that are still fully transparent
                             // (alpha 0) inside the circle. Each one takes 90% of a diagonal
                             // neighbour and 10% of the opposite diagonal. This closes holes left
                             // by the sparse polar mapping.
-                            for (int ggg = 0; ggg < tthh; ggg++)
+                            for (int ggg = 0; ggg < radius; ggg++)
                             {
-                                for (int hhh = 0; hhh < tthh; hhh++)
+                                for (int hhh = 0; hhh < radius; hhh++)
                                 {
-                                    if (ggg * ggg + hhh * hhh <= ggff)
+                                    if (ggg * ggg + hhh * hhh <= radiusSquared)
                                     {
-                                        int ccnn = (int)temyh_d - ggg;
-                                        int ccmm = (int)temyh_x - hhh;
+                                        int ccnn = (int)centerX - ggg;
+                                        int ccmm = (int)centerY - hhh;
                                         coldata = temycca + ccnn * 4 + ccmm * offsetout;
                                         if (coldata[3] == 0)
                                         {
@@ -530,14 +530,14 @@ namespace OneKeyTools10
                                     }
                                 }
                             }
-                            for (int ggg = 0; ggg < tthh; ggg++)
+                            for (int ggg = 0; ggg < radius; ggg++)
                             {
-                                for (int hhh = 0; hhh < tthh; hhh++)
+                                for (int hhh = 0; hhh < radius; hhh++)
                                 {
-                                    if (ggg * ggg + hhh * hhh <= ggff)
+                                    if (ggg * ggg + hhh * hhh <= radiusSquared)
                                     {
-                                        int ccnn = (int)temyh_d - ggg;
-                                        int ccmm = (int)temyh_x + hhh;
+                                        int ccnn = (int)centerX - ggg;
+                                        int ccmm = (int)centerY + hhh;
                                         coldata = temycca + ccnn * 4 + ccmm * offsetout;
                                         if (coldata[3] == 0)
                                         {
@@ -551,14 +551,14 @@ namespace OneKeyTools10
                                     }
                                 }
                             }
-                            for (int ggg = 0; ggg < tthh; ggg++)
+                            for (int ggg = 0; ggg < radius; ggg++)
                             {
-                                for (int hhh = 0; hhh < tthh; hhh++)
+                                for (int hhh = 0; hhh < radius; hhh++)
                                 {
-                                    if (ggg * ggg + hhh * hhh <= ggff)
+                                    if (ggg * ggg + hhh * hhh <= radiusSquared)
                                     {
-                                        int ccnn = (int)temyh_d + ggg;
-                                        int ccmm = (int)temyh_x - hhh;
+                                        int ccnn = (int)centerX + ggg;
+                                        int ccmm = (int)centerY - hhh;
                                         coldata = temycca + ccnn * 4 + ccmm * offsetout;
                                         if (coldata[3] == 0)
                                         {
@@ -572,14 +572,14 @@ namespace OneKeyTools10
                                     }
                                 }
                             }
-                            for (int ggg = 0; ggg < tthh; ggg++)
+                            for (int ggg = 0; ggg < radius; ggg++)
                             {
-                                for (int hhh = 0; hhh < tthh; hhh++)
+                                for (int hhh = 0; hhh < radius; hhh++)
                                 {
-                                    if (ggg * ggg + hhh * hhh <= ggff)
+                                    if (ggg * ggg + hhh * hhh <= radiusSquared)
                                     {
-                                        int ccnn = (int)temyh_d + ggg;
-                                        int ccmm = (int)temyh_x + hhh;
+                                        int ccnn = (int)centerX + ggg;
+                                        int ccmm = (int)centerY + hhh;
                                         coldata = temycca + ccnn * 4 + ccmm * offsetout;
                                         if (coldata[3] == 0)
                                         {
@@ -597,15 +597,15 @@ namespace OneKeyTools10
                         temybmp.UnlockBits(temybd);
                         // The ring is saved and then loaded back through AddPicture. Both
                         // temporary files are deleted afterwards.
-                        temybmp.Save(addresspp + "xshape2.png");
+                        temybmp.Save(tempFolder + "xshape2.png");
                         temybmp.Dispose();
                         // The picture is placed at the original left edge and centred vertically
                         // on the original shape. Its size is height × height of the pasted copy,
                         // so it is square.
-                        Shape sth = sld.Shapes.AddPicture(addresspp + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, shp.Left, shp.Top + shp.Height / 2 - sstore.Height / 2, sstore.Height, sstore.Height);
+                        Shape sth = sld.Shapes.AddPicture(tempFolder + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, shp.Left, shp.Top + shp.Height / 2 - sstore.Height / 2, sstore.Height, sstore.Height);
                         sstore.Delete();
-                        System.IO.File.Delete(addresspp + "xshape.png");
-                        System.IO.File.Delete(addresspp + "xshape2.png");
+                        System.IO.File.Delete(tempFolder + "xshape.png");
+                        System.IO.File.Delete(tempFolder + "xshape2.png");
                         // The source shape is deleted and the new picture is selected, so the
                         // result replaces the original in the selection.
                         shp.Delete();

@@ -98,21 +98,21 @@ namespace OneKeyTools10
                                 // skipped without a message.
                                 if (shape.HasTextFrame == Office.MsoTriState.msoTrue && shape.TextFrame2.HasText == Office.MsoTriState.msoTrue && shape.TextFrame2.TextRange.Font.Fill.Type == Office.MsoFillType.msoFillGradient)
                                 {
-                                    int num = shape.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
+                                    int stopCount = shape.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
                                     // Each row holds the stop's original index, position, RGB,
                                     // transparency and brightness. RGB is kept as a float, which
                                     // holds every 24-bit colour exactly because a float has a
                                     // 24-bit mantissa (the highest, 16777215, still round-trips).
-                                    float[,] arr_sorted = new float[num, 5];
-                                    float[,] arr = new float[num, 5];
+                                    float[,] stops = new float[stopCount, 5];
+                                    float[,] sortedStops = new float[stopCount, 5];
                                     System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
-                                        arr_sorted[k - 1, 0] = k;
-                                        arr_sorted[k - 1, 1] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position;
-                                        arr_sorted[k - 1, 2] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Color.RGB;
-                                        arr_sorted[k - 1, 3] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Transparency;
-                                        arr_sorted[k - 1, 4] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Color.Brightness;
+                                        stops[k - 1, 0] = k;
+                                        stops[k - 1, 1] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position;
+                                        stops[k - 1, 2] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Color.RGB;
+                                        stops[k - 1, 3] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Transparency;
+                                        stops[k - 1, 4] = shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Color.Brightness;
                                         list.Add(shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position);
                                     }
                                     // The stops are first put in position order, and then each
@@ -122,44 +122,44 @@ namespace OneKeyTools10
                                     list.Sort();
                                     for (int k = 0; k < list.Count; k++)
                                     {
-                                        for (int l = 0; l < arr_sorted.Length / 5; l++)
+                                        for (int l = 0; l < stops.Length / 5; l++)
                                         {
                                             // A stop that is taken is marked with position -1,
                                             // so when two stops share a position, each sorted
                                             // slot receives its own stop's data.
-                                            if (arr_sorted[l, 1] == list[k])
+                                            if (stops[l, 1] == list[k])
                                             {
-                                                arr[k, 0] = arr_sorted[l, 0];
-                                                arr[k, 1] = arr_sorted[l, 1];
-                                                arr[k, 2] = arr_sorted[l, 2];
-                                                arr[k, 3] = arr_sorted[l, 3];
-                                                arr[k, 4] = arr_sorted[l, 4];
-                                                arr_sorted[l, 1] = -1;
+                                                sortedStops[k, 0] = stops[l, 0];
+                                                sortedStops[k, 1] = stops[l, 1];
+                                                sortedStops[k, 2] = stops[l, 2];
+                                                sortedStops[k, 3] = stops[l, 3];
+                                                sortedStops[k, 4] = stops[l, 4];
+                                                stops[l, 1] = -1;
                                                 break;
                                             }
                                         }
                                     }
                                     // Writes the stops back in ascending position order. After
                                     // this, index k matches the k-th smallest position.
-                                    for (int k = 0; k < arr.Length / 5; k++)
+                                    for (int k = 0; k < sortedStops.Length / 5; k++)
                                     {
-                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Position = arr[k, 1];
-                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Color.RGB = (int)arr[k, 2];
-                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Transparency = arr[k, 3];
-                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Color.Brightness = arr[k, 4];
+                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Position = sortedStops[k, 1];
+                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Color.RGB = (int)sortedStops[k, 2];
+                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Transparency = sortedStops[k, 3];
+                                        shape.TextFrame2.TextRange.Font.Fill.GradientStops[k + 1].Color.Brightness = sortedStops[k, 4];
                                     }
                                     // The positions are read back from the shape, not from the
                                     // list, so they are the values as the shape holds them after
                                     // the write.
                                     System.Collections.Generic.List<float> list2 = new System.Collections.Generic.List<float>();
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
                                         list2.Add(shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position);
                                     }
                                     // Each stop keeps its colour, transparency and brightness but
                                     // takes the mirrored position. This reverses the gradient's
                                     // direction.
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
                                         shape.TextFrame2.TextRange.Font.Fill.GradientStops[k].Position = 1 - list2[k - 1];
                                     }
@@ -172,49 +172,49 @@ namespace OneKeyTools10
                             // shape's text.
                             if (shp_tmp.HasTextFrame == Office.MsoTriState.msoTrue && shp_tmp.TextFrame2.HasText == Office.MsoTriState.msoTrue && shp_tmp.TextFrame2.TextRange.Font.Fill.Type == Office.MsoFillType.msoFillGradient)
                             {
-                                int num = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
-                                float[,] arr_sorted = new float[num, 5];
-                                float[,] arr = new float[num, 5];
+                                int stopCount = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops.Count;
+                                float[,] stops = new float[stopCount, 5];
+                                float[,] sortedStops = new float[stopCount, 5];
                                 System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
-                                    arr_sorted[i2 - 1, 0] = i2;
-                                    arr_sorted[i2 - 1, 1] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position;
-                                    arr_sorted[i2 - 1, 2] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Color.RGB;
-                                    arr_sorted[i2 - 1, 3] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Transparency;
-                                    arr_sorted[i2 - 1, 4] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Color.Brightness;
+                                    stops[i2 - 1, 0] = i2;
+                                    stops[i2 - 1, 1] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position;
+                                    stops[i2 - 1, 2] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Color.RGB;
+                                    stops[i2 - 1, 3] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Transparency;
+                                    stops[i2 - 1, 4] = shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Color.Brightness;
                                     list.Add(shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position);
                                 }
                                 list.Sort();
                                 for (int i2 = 0; i2 < list.Count; i2++)
                                 {
-                                    for (int j = 0; j < arr_sorted.Length / 5; j++)
+                                    for (int j = 0; j < stops.Length / 5; j++)
                                     {
-                                        if (arr_sorted[j, 1] == list[i2])
+                                        if (stops[j, 1] == list[i2])
                                         {
-                                            arr[i2, 0] = arr_sorted[j, 0];
-                                            arr[i2, 1] = arr_sorted[j, 1];
-                                            arr[i2, 2] = arr_sorted[j, 2];
-                                            arr[i2, 3] = arr_sorted[j, 3];
-                                            arr[i2, 4] = arr_sorted[j, 4];
-                                            arr_sorted[j, 1] = -1;
+                                            sortedStops[i2, 0] = stops[j, 0];
+                                            sortedStops[i2, 1] = stops[j, 1];
+                                            sortedStops[i2, 2] = stops[j, 2];
+                                            sortedStops[i2, 3] = stops[j, 3];
+                                            sortedStops[i2, 4] = stops[j, 4];
+                                            stops[j, 1] = -1;
                                             break;
                                         }
                                     }
                                 }
-                                for (int i2 = 0; i2 < arr.Length / 5; i2++)
+                                for (int i2 = 0; i2 < sortedStops.Length / 5; i2++)
                                 {
-                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Position = arr[i2, 1];
-                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Color.RGB = (int)arr[i2, 2];
-                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Transparency = arr[i2, 3];
-                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Color.Brightness = arr[i2, 4];
+                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Position = sortedStops[i2, 1];
+                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Color.RGB = (int)sortedStops[i2, 2];
+                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Transparency = sortedStops[i2, 3];
+                                    shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2 + 1].Color.Brightness = sortedStops[i2, 4];
                                 }
                                 System.Collections.Generic.List<float> list2 = new System.Collections.Generic.List<float>();
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
                                     list2.Add(shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position);
                                 }
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
                                     shp_tmp.TextFrame2.TextRange.Font.Fill.GradientStops[i2].Position = 1 - list2[i2 - 1];
                                 }
@@ -238,17 +238,17 @@ namespace OneKeyTools10
                                 // Shapes whose fill is not a gradient are left untouched.
                                 if (shape.Fill.Type == Office.MsoFillType.msoFillGradient)
                                 {
-                                    int num = shape.Fill.GradientStops.Count;
-                                    float[,] arr_sorted = new float[num, 5];
-                                    float[,] arr = new float[num, 5];
+                                    int stopCount = shape.Fill.GradientStops.Count;
+                                    float[,] stops = new float[stopCount, 5];
+                                    float[,] sortedStops = new float[stopCount, 5];
                                     System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
-                                        arr_sorted[k - 1, 0] = k;
-                                        arr_sorted[k - 1, 1] = shape.Fill.GradientStops[k].Position;
-                                        arr_sorted[k - 1, 2] = shape.Fill.GradientStops[k].Color.RGB;
-                                        arr_sorted[k - 1, 3] = shape.Fill.GradientStops[k].Transparency;
-                                        arr_sorted[k - 1, 4] = shape.Fill.GradientStops[k].Color.Brightness;
+                                        stops[k - 1, 0] = k;
+                                        stops[k - 1, 1] = shape.Fill.GradientStops[k].Position;
+                                        stops[k - 1, 2] = shape.Fill.GradientStops[k].Color.RGB;
+                                        stops[k - 1, 3] = shape.Fill.GradientStops[k].Transparency;
+                                        stops[k - 1, 4] = shape.Fill.GradientStops[k].Color.Brightness;
                                         list.Add(shape.Fill.GradientStops[k].Position);
                                     }
                                     list.Sort();
@@ -256,35 +256,35 @@ namespace OneKeyTools10
                                     {
                                         // Here too, a taken stop is marked so that it is
                                         // not matched again.
-                                        for (int l = 0; l < arr_sorted.Length / 5; l++)
+                                        for (int l = 0; l < stops.Length / 5; l++)
                                         {
-                                            if (arr_sorted[l, 1] == list[k])
+                                            if (stops[l, 1] == list[k])
                                             {
-                                                arr[k, 0] = arr_sorted[l, 0];
-                                                arr[k, 1] = arr_sorted[l, 1];
-                                                arr[k, 2] = arr_sorted[l, 2];
-                                                arr[k, 3] = arr_sorted[l, 3];
-                                                arr[k, 4] = arr_sorted[l, 4];
-                                                arr_sorted[l, 1] = -1;
+                                                sortedStops[k, 0] = stops[l, 0];
+                                                sortedStops[k, 1] = stops[l, 1];
+                                                sortedStops[k, 2] = stops[l, 2];
+                                                sortedStops[k, 3] = stops[l, 3];
+                                                sortedStops[k, 4] = stops[l, 4];
+                                                stops[l, 1] = -1;
                                                 break;
                                             }
                                         }
                                     }
-                                    for (int k = 0; k < arr.Length / 5; k++)
+                                    for (int k = 0; k < sortedStops.Length / 5; k++)
                                     {
-                                        shape.Fill.GradientStops[k + 1].Position = arr[k, 1];
-                                        shape.Fill.GradientStops[k + 1].Color.RGB = (int)arr[k, 2];
-                                        shape.Fill.GradientStops[k + 1].Transparency = arr[k, 3];
-                                        shape.Fill.GradientStops[k + 1].Color.Brightness = arr[k, 4];
+                                        shape.Fill.GradientStops[k + 1].Position = sortedStops[k, 1];
+                                        shape.Fill.GradientStops[k + 1].Color.RGB = (int)sortedStops[k, 2];
+                                        shape.Fill.GradientStops[k + 1].Transparency = sortedStops[k, 3];
+                                        shape.Fill.GradientStops[k + 1].Color.Brightness = sortedStops[k, 4];
                                     }
                                     System.Collections.Generic.List<float> list2 = new System.Collections.Generic.List<float>();
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
                                         list2.Add(shape.Fill.GradientStops[k].Position);
                                     }
                                     // After this loop, each stop sits at the mirror of its
                                     // position, so the gradient runs the other way.
-                                    for (int k = 1; k <= num; k++)
+                                    for (int k = 1; k <= stopCount; k++)
                                     {
                                         shape.Fill.GradientStops[k].Position = 1 - list2[k - 1];
                                     }
@@ -297,49 +297,49 @@ namespace OneKeyTools10
                             // own fill.
                             if (shp_tmp.Fill.Type == Office.MsoFillType.msoFillGradient)
                             {
-                                int num = shp_tmp.Fill.GradientStops.Count;
-                                float[,] arr_sorted = new float[num, 5];
-                                float[,] arr = new float[num, 5];
+                                int stopCount = shp_tmp.Fill.GradientStops.Count;
+                                float[,] stops = new float[stopCount, 5];
+                                float[,] sortedStops = new float[stopCount, 5];
                                 System.Collections.Generic.List<float> list = new System.Collections.Generic.List<float>();
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
-                                    arr_sorted[i2 - 1, 0] = i2;
-                                    arr_sorted[i2 - 1, 1] = shp_tmp.Fill.GradientStops[i2].Position;
-                                    arr_sorted[i2 - 1, 2] = shp_tmp.Fill.GradientStops[i2].Color.RGB;
-                                    arr_sorted[i2 - 1, 3] = shp_tmp.Fill.GradientStops[i2].Transparency;
-                                    arr_sorted[i2 - 1, 4] = shp_tmp.Fill.GradientStops[i2].Color.Brightness;
+                                    stops[i2 - 1, 0] = i2;
+                                    stops[i2 - 1, 1] = shp_tmp.Fill.GradientStops[i2].Position;
+                                    stops[i2 - 1, 2] = shp_tmp.Fill.GradientStops[i2].Color.RGB;
+                                    stops[i2 - 1, 3] = shp_tmp.Fill.GradientStops[i2].Transparency;
+                                    stops[i2 - 1, 4] = shp_tmp.Fill.GradientStops[i2].Color.Brightness;
                                     list.Add(shp_tmp.Fill.GradientStops[i2].Position);
                                 }
                                 list.Sort();
                                 for (int i2 = 0; i2 < list.Count; i2++)
                                 {
-                                    for (int j = 0; j < arr_sorted.Length / 5; j++)
+                                    for (int j = 0; j < stops.Length / 5; j++)
                                     {
-                                        if (arr_sorted[j, 1] == list[i2])
+                                        if (stops[j, 1] == list[i2])
                                         {
-                                            arr[i2, 0] = arr_sorted[j, 0];
-                                            arr[i2, 1] = arr_sorted[j, 1];
-                                            arr[i2, 2] = arr_sorted[j, 2];
-                                            arr[i2, 3] = arr_sorted[j, 3];
-                                            arr[i2, 4] = arr_sorted[j, 4];
-                                            arr_sorted[j, 1] = -1;
+                                            sortedStops[i2, 0] = stops[j, 0];
+                                            sortedStops[i2, 1] = stops[j, 1];
+                                            sortedStops[i2, 2] = stops[j, 2];
+                                            sortedStops[i2, 3] = stops[j, 3];
+                                            sortedStops[i2, 4] = stops[j, 4];
+                                            stops[j, 1] = -1;
                                             break;
                                         }
                                     }
                                 }
-                                for (int i2 = 0; i2 < arr.Length / 5; i2++)
+                                for (int i2 = 0; i2 < sortedStops.Length / 5; i2++)
                                 {
-                                    shp_tmp.Fill.GradientStops[i2 + 1].Position = arr[i2, 1];
-                                    shp_tmp.Fill.GradientStops[i2 + 1].Color.RGB = (int)arr[i2, 2];
-                                    shp_tmp.Fill.GradientStops[i2 + 1].Transparency = arr[i2, 3];
-                                    shp_tmp.Fill.GradientStops[i2 + 1].Color.Brightness = arr[i2, 4];
+                                    shp_tmp.Fill.GradientStops[i2 + 1].Position = sortedStops[i2, 1];
+                                    shp_tmp.Fill.GradientStops[i2 + 1].Color.RGB = (int)sortedStops[i2, 2];
+                                    shp_tmp.Fill.GradientStops[i2 + 1].Transparency = sortedStops[i2, 3];
+                                    shp_tmp.Fill.GradientStops[i2 + 1].Color.Brightness = sortedStops[i2, 4];
                                 }
                                 System.Collections.Generic.List<float> list2 = new System.Collections.Generic.List<float>();
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
                                     list2.Add(shp_tmp.Fill.GradientStops[i2].Position);
                                 }
-                                for (int i2 = 1; i2 <= num; i2++)
+                                for (int i2 = 1; i2 <= stopCount; i2++)
                                 {
                                     shp_tmp.Fill.GradientStops[i2].Position = 1 - list2[i2 - 1];
                                 }
