@@ -413,7 +413,6 @@ namespace OneKeyTools10
             if (PictureS == null || PictureS.IsDisposed)
             {
                 PictureS = new OneKeyTools10.Picture_Settings();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 PictureS.Show();
             }
             // The button is disabled while the window is open, so it cannot be opened twice from
@@ -476,7 +475,6 @@ namespace OneKeyTools10
             if (Align_ExtendeD == null || Align_ExtendeD.IsDisposed)
             {
                 Align_ExtendeD = new OneKeyTools10.Align_Extended();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 Align_ExtendeD.Show();
             }//打开一个参照线生成器窗口
             // Keeps the ribbon button off while the window exists, matching the picture settings

@@ -631,7 +631,6 @@ namespace OneKeyTools10
             if (frm1==null || frm1.IsDisposed)
             {
                 frm1 = new ThreeD_Show();
-                NativeWindow window = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 frm1.Show();
                 // The button stays disabled after the window opens. Nothing shown here enables it
                 // again.

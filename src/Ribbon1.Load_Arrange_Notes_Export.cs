@@ -676,7 +676,6 @@ namespace OneKeyTools10
             if (newdn == null || newdn.IsDisposed)
             {
                 newdn = new DuplicateNum();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 newdn.Show();
                 button169.Enabled = false;
             }
@@ -689,7 +688,6 @@ namespace OneKeyTools10
             if (picturejigsaw == null || picturejigsaw.IsDisposed)
             {
                 picturejigsaw = new Picture_Jigsaw();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 picturejigsaw.Show();
             }
             button170.Enabled = false;
@@ -754,7 +752,6 @@ namespace OneKeyTools10
             if (shapetolie == null || shapetolie.IsDisposed)
             {
                 shapetolie = new ShapeToLine();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 shapetolie.Show();
                 button176.Enabled = false;
             }
@@ -768,7 +765,6 @@ namespace OneKeyTools10
             if (points_adjust == null || points_adjust.IsDisposed)
             {
                 points_adjust = new Points_Adjust();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 points_adjust.Show();
                 button177.Enabled = false;
             }
@@ -832,7 +828,6 @@ namespace OneKeyTools10
             if (whiteboard == null || whiteboard.IsDisposed)
             {
                 whiteboard = new Whiteboard();
-                NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
                 whiteboard.Show();
             }
 
