@@ -116,31 +116,31 @@ namespace OneKeyTools10 {
                                         // Pixels that are fully transparent in either picture are
                                         // left unchanged.
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             // The base channel picks the formula. At 128 or less
                                             // it multiplies: base 100 with top 200 gives
                                             // 100*200/128 = 156. Above 128 it screens: base 200
                                             // with top 100 gives 255 - 55*155/128 = 189.
                                             if (ptr1[0] <= 128) {
-                                                num1 = ptr1[0] * ptr2[0] / 128;
+                                                blue = ptr1[0] * ptr2[0] / 128;
                                             } else {
-                                                num1 = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
+                                                blue = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
                                             }
-                                            tem[0] = (byte)num1;
+                                            tem[0] = (byte)blue;
 
                                             if (ptr1[1] <= 128) {
-                                                num2 = ptr1[1] * ptr2[1] / 128;
+                                                green = ptr1[1] * ptr2[1] / 128;
                                             } else {
-                                                num2 = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
+                                                green = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
                                             }
-                                            tem[1] = (byte)num2;
+                                            tem[1] = (byte)green;
 
                                             if (ptr1[2] <= 128) {
-                                                num3 = ptr1[2] * ptr2[2] / 128;
+                                                red = ptr1[2] * ptr2[2] / 128;
                                             } else {
-                                                num3 = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
+                                                red = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
                                             }
-                                            tem[2] = (byte)num3;
+                                            tem[2] = (byte)red;
                                             // The resulting alpha is the product of both alphas
                                             // scaled to 0..255. For example, 255 and 128 give 128,
                                             // and two opaque pixels stay 255.
@@ -173,27 +173,27 @@ namespace OneKeyTools10 {
                                         int alpha1 = ptr1[3], alpha2 = ptr2[3];
 
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             if (ptr1[0] <= 128) {
-                                                num1 = ptr1[0] * ptr2[0] / 128;
+                                                blue = ptr1[0] * ptr2[0] / 128;
                                             } else {
-                                                num1 = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
+                                                blue = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
                                             }
-                                            ptr2[0] = (byte)num1;
+                                            ptr2[0] = (byte)blue;
 
                                             if (ptr1[1] <= 128) {
-                                                num2 = ptr1[1] * ptr2[1] / 128;
+                                                green = ptr1[1] * ptr2[1] / 128;
                                             } else {
-                                                num2 = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
+                                                green = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
                                             }
-                                            ptr2[1] = (byte)num2;
+                                            ptr2[1] = (byte)green;
 
                                             if (ptr1[2] <= 128) {
-                                                num3 = ptr1[2] * ptr2[2] / 128;
+                                                red = ptr1[2] * ptr2[2] / 128;
                                             } else {
-                                                num3 = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
+                                                red = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
                                             }
-                                            ptr2[2] = (byte)num3;
+                                            ptr2[2] = (byte)red;
                                             ptr2[3] = (byte)(alpha2 * alpha1 / 255);
                                         }
                                     }
@@ -315,44 +315,44 @@ namespace OneKeyTools10 {
 
                                         // Only pixels visible in both pictures are blended.
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             // For a top value of 128 or less, the base is darkened
                                             // by (2*top - 255) times base*(1 - base/255). For base
                                             // 100 and top 64: 100 + (-127*61)/255 = 100 - 30 = 70.
                                             if (ptr2[0] <= 128) {
-                                                num1 = ptr1[0] + (2 * ptr2[0] - 255) * (ptr1[0] - ptr1[0] * ptr1[0] / 255) / 255;
+                                                blue = ptr1[0] + (2 * ptr2[0] - 255) * (ptr1[0] - ptr1[0] * ptr1[0] / 255) / 255;
                                             } else {
                                                 // For a top value above 128, the lift is scaled from
                                                 // the square root of the base as a fraction of 255.
                                                 MinLight = System.Math.Sqrt(ptr1[0] * (1.0d / 255));
-                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
+                                                blue = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
                                             }
                                             // Results above 255 are capped before the byte cast,
                                             // so a bright top channel does not wrap around to a
                                             // dark value.
-                                            if (num1 > 255)
-                                                num1 = 255;
-                                            tem[0] = (byte)num1;
+                                            if (blue > 255)
+                                                blue = 255;
+                                            tem[0] = (byte)blue;
 
                                             if (ptr2[1] <= 128) {
-                                                num2 = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
+                                                green = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[1] * (1.0d / 255));
-                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
+                                                green = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
                                             }
-                                            if (num2 > 255)
-                                                num2 = 255;
-                                            tem[1] = (byte)num2;
+                                            if (green > 255)
+                                                green = 255;
+                                            tem[1] = (byte)green;
 
                                             if (ptr2[2] <= 128) {
-                                                num3 = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
+                                                red = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[2] * (1.0d / 255));
-                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
+                                                red = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
                                             }
-                                            if (num3 > 255)
-                                                num3 = 255;
-                                            tem[2] = (byte)num3;
+                                            if (red > 255)
+                                                red = 255;
+                                            tem[2] = (byte)red;
                                             // The alpha is the scaled product of both alphas.
                                             tem[3] = (byte)(alpha2 * alpha1 / 255);
                                         }
@@ -381,36 +381,36 @@ namespace OneKeyTools10 {
                                         int alpha1 = ptr1[3], alpha2 = ptr2[3];
 
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             if (ptr2[0] <= 128) {
-                                                num1 = ptr1[0] + (2 * ptr2[0] - 255) * (ptr1[0] - ptr1[0] * ptr1[0] / 255) / 255;
+                                                blue = ptr1[0] + (2 * ptr2[0] - 255) * (ptr1[0] - ptr1[0] * ptr1[0] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[0] * (1.0d / 255));
-                                                num1 = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
+                                                blue = (int)(ptr1[0] + (2 * ptr2[0] - 255) * (MinLight - ptr1[0] / 255d));
                                             }
-                                            if (num1 > 255)
-                                                num1 = 255;
-                                            ptr2[0] = (byte)num1;
+                                            if (blue > 255)
+                                                blue = 255;
+                                            ptr2[0] = (byte)blue;
 
                                             if (ptr2[1] <= 128) {
-                                                num2 = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
+                                                green = ptr1[1] + (2 * ptr2[1] - 255) * (ptr1[1] - ptr1[1] * ptr1[1] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[1] * (1.0d / 255));
-                                                num2 = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
+                                                green = (int)(ptr1[1] + (2 * ptr2[1] - 255) * (MinLight - ptr1[1] / 255d));
                                             }
-                                            if (num2 > 255)
-                                                num2 = 255;
-                                            ptr2[1] = (byte)num2;
+                                            if (green > 255)
+                                                green = 255;
+                                            ptr2[1] = (byte)green;
 
                                             if (ptr2[2] <= 128) {
-                                                num3 = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
+                                                red = ptr1[2] + (2 * ptr2[2] - 255) * (ptr1[2] - ptr1[2] * ptr1[2] / 255) / 255;
                                             } else {
                                                 MinLight = System.Math.Sqrt(ptr1[2] * (1.0d / 255));
-                                                num3 = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
+                                                red = (int)(ptr1[2] + (2 * ptr2[2] - 255) * (MinLight - ptr1[2] / 255d));
                                             }
-                                            if (num3 > 255)
-                                                num3 = 255;
-                                            ptr2[2] = (byte)num3;
+                                            if (red > 255)
+                                                red = 255;
+                                            ptr2[2] = (byte)red;
                                             ptr2[3] = (byte)(alpha2 * alpha1 / 255);
                                         }
                                     }
@@ -525,31 +525,31 @@ namespace OneKeyTools10 {
 
                                         // Pixels fully transparent in either picture are skipped.
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             // The top channel picks the formula. For top 100 and
                                             // base 200, multiply gives 200*100/128 = 156. For top
                                             // 200 and base 100, screen gives 255 - 155*55/128 =
                                             // 189.
                                             if (ptr2[0] <= 128) {
-                                                num1 = ptr1[0] * ptr2[0] / 128;
+                                                blue = ptr1[0] * ptr2[0] / 128;
                                             } else {
-                                                num1 = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
+                                                blue = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
                                             }
-                                            tem[0] = (byte)num1;
+                                            tem[0] = (byte)blue;
 
                                             if (ptr2[1] <= 128) {
-                                                num2 = ptr1[1] * ptr2[1] / 128;
+                                                green = ptr1[1] * ptr2[1] / 128;
                                             } else {
-                                                num2 = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
+                                                green = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
                                             }
-                                            tem[1] = (byte)num2;
+                                            tem[1] = (byte)green;
 
                                             if (ptr2[2] <= 128) {
-                                                num3 = ptr1[2] * ptr2[2] / 128;
+                                                red = ptr1[2] * ptr2[2] / 128;
                                             } else {
-                                                num3 = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
+                                                red = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
                                             }
-                                            tem[2] = (byte)num3;
+                                            tem[2] = (byte)red;
                                             // The alpha is the scaled product of both alphas.
                                             tem[3] = (byte)(alpha2 * alpha1 / 255);
                                         }
@@ -577,27 +577,27 @@ namespace OneKeyTools10 {
                                         int alpha1 = ptr1[3], alpha2 = ptr2[3];
 
                                         if (alpha2 != 0 && alpha1 != 0) {
-                                            int num1, num2, num3;
+                                            int blue, green, red;
                                             if (ptr2[0] <= 128) {
-                                                num1 = ptr1[0] * ptr2[0] / 128;
+                                                blue = ptr1[0] * ptr2[0] / 128;
                                             } else {
-                                                num1 = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
+                                                blue = 255 - (255 - ptr1[0]) * (255 - ptr2[0]) / 128;
                                             }
-                                            ptr2[0] = (byte)num1;
+                                            ptr2[0] = (byte)blue;
 
                                             if (ptr2[1] <= 128) {
-                                                num2 = ptr1[1] * ptr2[1] / 128;
+                                                green = ptr1[1] * ptr2[1] / 128;
                                             } else {
-                                                num2 = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
+                                                green = 255 - (255 - ptr1[1]) * (255 - ptr2[1]) / 128;
                                             }
-                                            ptr2[1] = (byte)num2;
+                                            ptr2[1] = (byte)green;
 
                                             if (ptr2[2] <= 128) {
-                                                num3 = ptr1[2] * ptr2[2] / 128;
+                                                red = ptr1[2] * ptr2[2] / 128;
                                             } else {
-                                                num3 = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
+                                                red = 255 - (255 - ptr1[2]) * (255 - ptr2[2]) / 128;
                                             }
-                                            ptr2[2] = (byte)num3;
+                                            ptr2[2] = (byte)red;
                                             ptr2[3] = (byte)(alpha2 * alpha1 / 255);
                                         }
                                     }

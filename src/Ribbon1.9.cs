@@ -25,12 +25,10 @@ namespace OneKeyTools10
 		public unsafe void Button114_Click(object sender, RibbonControlEventArgs e)
 		{
 			Selection selection = this.app.ActiveWindow.Selection;
-			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
 			string path = System.IO.Path.GetTempPath();
 			// Exactly four pictures are needed, one per channel.
-			bool flag = num == PpSelectionType.ppSelectionNone || selection.ShapeRange.Count != 4;
-			if (flag)
+			if (selection.Type == PpSelectionType.ppSelectionNone || selection.ShapeRange.Count != 4)
 			{
 				MessageBox.Show("选择要合并的四张分通道图片");
 			}
@@ -43,15 +41,13 @@ namespace OneKeyTools10
 				Shape shape4 = shapeRange[4];
 				// All four must match the first picture's size, because they are read pixel by
 				// pixel over the first picture's width and height.
-				bool flag2 = (shape2.Width != shape.Width || shape2.Height != shape.Height) || (shape3.Width != shape.Width || shape3.Height != shape.Height) || (shape4.Width != shape.Width || shape4.Height != shape.Height);
-				if (flag2)
+				if ((shape2.Width != shape.Width || shape2.Height != shape.Height) || (shape3.Width != shape.Width || shape3.Height != shape.Height) || (shape4.Width != shape.Width || shape4.Height != shape.Height))
 				{
 					MessageBox.Show("所选图片不是分通道图片");
 				}
 				else
 				{
-					bool flag3 = shape.Rotation != 0f;
-					if (flag3)
+					if (shape.Rotation != 0f)
 					{
 						// Remember the centre before flattening, because the pasted PNG of a
 						// rotated shape takes the size of its rotated bounds and has to be
@@ -71,8 +67,7 @@ namespace OneKeyTools10
 					// Every channel is resized to the first shape's size so the four buffers line
 					// up pixel for pixel.
 					bitmap = this.pb.ResizeImage(bitmap, shape.Width, shape.Height);
-					bool flag4 = shape2.Rotation != 0f;
-					if (flag4)
+					if (shape2.Rotation != 0f)
 					{
 						float x2 = shape2.Left + shape2.Width / 2f;
 						float y2 = shape2.Top + shape2.Height / 2f;
@@ -85,8 +80,7 @@ namespace OneKeyTools10
 					shape2.Export(path + "xshape_2.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
 					Bitmap bitmap2 = new Bitmap(path + "xshape_2.png");
 					bitmap2 = this.pb.ResizeImage(bitmap2, shape.Width, shape.Height);
-					bool flag5 = shape3.Rotation != 0f;
-					if (flag5)
+					if (shape3.Rotation != 0f)
 					{
 						float x3 = shape3.Left + shape3.Width / 2f;
 						float y3 = shape3.Top + shape3.Height / 2f;
@@ -99,8 +93,7 @@ namespace OneKeyTools10
 					shape3.Export(path + "xshape_3.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
 					Bitmap bitmap3 = new Bitmap(path + "xshape_3.png");
 					bitmap3 = this.pb.ResizeImage(bitmap3, shape.Width, shape.Height);
-					bool flag6 = shape4.Rotation != 0f;
-					if (flag6)
+					if (shape4.Rotation != 0f)
 					{
 						float x4 = shape4.Left + shape4.Width / 2f;
 						float y4 = shape4.Top + shape4.Height / 2f;
@@ -123,7 +116,7 @@ namespace OneKeyTools10
 					BitmapData bitmapData4 = bitmap4.LockBits(new Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 					// Bytes of padding at the end of each row; with 4 bytes per pixel this is
 					// normally zero.
-					int num2 = bitmapData.Stride - width * 4;
+					int rowPadding = bitmapData.Stride - width * 4;
 					byte* ptr = (byte*)((void*)bitmapData.Scan0);
 					byte* ptr2 = (byte*)((void*)bitmapData2.Scan0);
 					byte* ptr3 = (byte*)((void*)bitmapData3.Scan0);
@@ -150,10 +143,10 @@ namespace OneKeyTools10
 							ptr4 += 4;
 							j++;
 						}
-						ptr += num2;
-						ptr2 += num2;
-						ptr3 += num2;
-						ptr4 += num2;
+						ptr += rowPadding;
+						ptr2 += rowPadding;
+						ptr3 += rowPadding;
+						ptr4 += rowPadding;
 						i++;
 					}
 					bitmap.UnlockBits(bitmapData);
@@ -182,11 +175,9 @@ namespace OneKeyTools10
 		public unsafe void Button117_Click(object sender, RibbonControlEventArgs e)
 		{
 			Selection selection = this.app.ActiveWindow.Selection;
-			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
 			string path = System.IO.Path.GetTempPath();
-			bool flag = num == PpSelectionType.ppSelectionNone;
-			if (flag)
+			if (selection.Type == PpSelectionType.ppSelectionNone)
 			{
 				MessageBox.Show("请先选中一张图片");
 			}
@@ -208,39 +199,35 @@ namespace OneKeyTools10
 					Bitmap bitmap2 = new Bitmap(bitmap, width, height);
 					Rectangle rect = new Rectangle(0, 0, width, height);
 					BitmapData bitmapData = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-					int num2 = bitmapData.Stride;
+					int stride = bitmapData.Stride;
 					byte* ptr = (byte*)((void*)bitmapData.Scan0);
-					int num3 = num2 - width * 4;
+					int rowPadding = stride - width * 4;
 					for (int j = 0; j < width; j++)
 					{
 						for (int k = 0; k < height; k++)
 						{
-							bool flag2 = i == 1;
-							if (flag2)
+							if (i == 1)
 							{
 								*ptr = *(ptr + 2);
 								ptr[1] = *(ptr + 2);
 								ptr[2] = *(ptr + 2);
 								ptr[3] = ptr[3];
 							}
-							bool flag3 = i == 2;
-							if (flag3)
+							if (i == 2)
 							{
 								*ptr = ptr[1];
 								ptr[1] = ptr[1];
 								ptr[2] = ptr[1];
 								ptr[3] = ptr[3];
 							}
-							bool flag4 = i == 3;
-							if (flag4)
+							if (i == 3)
 							{
 								*ptr = *ptr;
 								ptr[1] = *ptr;
 								ptr[2] = *ptr;
 								ptr[3] = ptr[3];
 							}
-							bool flag5 = i == 4;
-							if (flag5)
+							if (i == 4)
 							{
 								*ptr = ptr[3];
 								ptr[1] = ptr[3];
@@ -249,7 +236,7 @@ namespace OneKeyTools10
 							}
 							ptr += 4;
 						}
-						ptr += num3;
+						ptr += rowPadding;
 					}
 					bitmap2.UnlockBits(bitmapData);
 					bitmap2.Save(path + "xshape1.png");
@@ -272,12 +259,10 @@ namespace OneKeyTools10
 		public unsafe void Button119_Click(object sender, RibbonControlEventArgs e)
 		{
 			Selection selection = this.app.ActiveWindow.Selection;
-			PpSelectionType num = selection.Type;
 			Slide slide = this.app.ActiveWindow.View.Slide;
 			string path = System.IO.Path.GetTempPath();
 			// At least a base picture and one picture to blend over it are needed.
-			bool flag = num == PpSelectionType.ppSelectionNone || num == PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2;
-			if (flag)
+			if (selection.Type == PpSelectionType.ppSelectionNone || selection.Type == PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2)
 			{
 				MessageBox.Show("至少选择两张图片");
 			}
@@ -287,23 +272,21 @@ namespace OneKeyTools10
 				int count = shapeRange.Count;
 				Bitmap bitmap = null;
 				Shape shape = null;
-				float num2 = 0f;
-				float num3 = 0f;
+				float baseCenterX = 0f;
+				float baseCenterY = 0f;
 				for (int i = 1; i <= count; i++)
 				{
-					bool flag2 = i == 1;
-					if (flag2)
+					if (i == 1)
 					{
 						shape = shapeRange[i];
-						bool flag3 = shape.Rotation != 0f;
-						if (flag3)
+						if (shape.Rotation != 0f)
 						{
-							num2 = shape.Left + shape.Width / 2f;
-							num3 = shape.Top + shape.Height / 2f;
+							baseCenterX = shape.Left + shape.Width / 2f;
+							baseCenterY = shape.Top + shape.Height / 2f;
 							shape.Copy();
 							shape = slide.Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse)[1];
-							shape.Left = num2 - shape.Width / 2f;
-							shape.Top = num3 - shape.Height / 2f;
+							shape.Left = baseCenterX - shape.Width / 2f;
+							shape.Top = baseCenterY - shape.Height / 2f;
 						}
 						shape.Export(path + "xshape.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
 						bitmap = new Bitmap(path + "xshape.png");
@@ -314,15 +297,14 @@ namespace OneKeyTools10
 						Shape shape2 = shapeRange[i];
 						// The centre is taken before any repaste, because the result is placed
 						// back at this centre.
-						float num4 = shape2.Left + shape2.Width / 2f;
-						float num5 = shape2.Top + shape2.Height / 2f;
-						bool flag4 = shape2.Rotation != 0f;
-						if (flag4)
+						float blendCenterX = shape2.Left + shape2.Width / 2f;
+						float blendCenterY = shape2.Top + shape2.Height / 2f;
+						if (shape2.Rotation != 0f)
 						{
 							shape2.Copy();
 							shape2 = slide.Shapes.PasteSpecial(PpPasteDataType.ppPastePNG, MsoTriState.msoFalse, "", 0, "", MsoTriState.msoFalse)[1];
-							shape2.Left = num4 - shape2.Width / 2f;
-							shape2.Top = num5 - shape2.Height / 2f;
+							shape2.Left = blendCenterX - shape2.Width / 2f;
+							shape2.Top = blendCenterY - shape2.Height / 2f;
 							shapeRange[i].Delete();
 						}
 						shape2.Export(path + "xshape_1.png", PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
@@ -332,13 +314,11 @@ namespace OneKeyTools10
 						// otherwise [0] and [1] are the loop extents, [2],[3] offsets into the
 						// first bitmap and [4],[5] offsets into the second.
 						int[] array = this.pb.ImageSize(shape, shape2, bitmap, bitmap2);
-						bool flag5 = array[0] == -1;
-						if (flag5)
+						if (array[0] == -1)
 						{
 							// The no-overlap message appears only for a plain pair; with more
 							// pictures, non-overlapping ones are skipped silently.
-							bool flag6 = count < 3;
-							if (flag6)
+							if (count < 3)
 							{
 								MessageBox.Show("两张照片没有重合部分");
 							}
@@ -347,19 +327,18 @@ namespace OneKeyTools10
 						}
 						else
 						{
-							int num6 = array[0];
-							int num7 = array[1];
-							int num8 = array[2];
-							int num9 = array[3];
-							int num10 = array[4];
-							int num11 = array[5];
+							int overlapWidth = array[0];
+							int overlapHeight = array[1];
+							int baseLeft = array[2];
+							int baseTop = array[3];
+							int blendLeft = array[4];
+							int blendTop = array[5];
 							// The PicMix setting chooses the target: 1 writes into a new blank
 							// bitmap, anything else writes into the second picture in place.
 							int picMix = OneKeyTools10.Properties.Settings.Default.PicMix;
 							BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 							BitmapData bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-							bool flag7 = picMix == 1;
-							if (flag7)
+							if (picMix == 1)
 							{
 								// The new bitmap starts fully transparent, so pixels outside the
 								// overlap or with zero alpha stay empty.
@@ -371,27 +350,25 @@ namespace OneKeyTools10
 								byte* ptr4 = (byte*)((void*)bitmapData2.Scan0);
 								byte* ptr5 = (byte*)((void*)bitmapData3.Scan0);
 								byte* ptr6 = (byte*)((void*)bitmapData3.Scan0);
-								int num12 = bitmapData.Stride * 2 - bitmap.Width * 4;
-								int num13 = bitmapData2.Stride * 2 - bitmap2.Width * 4;
-								int num14 = bitmapData3.Stride * 2 - bitmap3.Width * 4;
-								for (int j = 0; j < num6; j++)
+								int baseRowStep = bitmapData.Stride * 2 - bitmap.Width * 4;
+								int blendRowStep = bitmapData2.Stride * 2 - bitmap2.Width * 4;
+								int resultRowStep = bitmapData3.Stride * 2 - bitmap3.Width * 4;
+								for (int j = 0; j < overlapWidth; j++)
 								{
-									for (int k = 0; k < num7; k++)
+									for (int k = 0; k < overlapHeight; k++)
 									{
-										ptr = ptr2 + (j + num8) * 4 + (k + num9) * num12;
-										ptr3 = ptr4 + (j + num10) * 4 + (k + num11) * num13;
-										ptr5 = ptr6 + (j + num10) * 4 + (k + num11) * num14;
-										int num15 = (int)ptr[3];
-										int num16 = (int)ptr3[3];
+										ptr = ptr2 + (j + baseLeft) * 4 + (k + baseTop) * baseRowStep;
+										ptr3 = ptr4 + (j + blendLeft) * 4 + (k + blendTop) * blendRowStep;
+										ptr5 = ptr6 + (j + blendLeft) * 4 + (k + blendTop) * resultRowStep;
+										int baseAlpha = (int)ptr[3];
+										int blendAlpha = (int)ptr3[3];
 										// Pixels where either picture is fully transparent are
 										// skipped and keep the target's existing value.
-										bool flag8 = num16 != 0 && num15 != 0;
-										if (flag8)
+										if (blendAlpha != 0 && baseAlpha != 0)
 										{
-											int num18;
-											int num21;
-											int num24;
-											bool flag14;
+											int blue;
+											int green;
+											int red;
 											// At or below 128 the base is darkened: a -
 											// (255-a)(255-2b)/(2b). For example a=200 and b=64
 											// give 200 - 55·127/128 = 200 - 54 = 146 in integer
@@ -401,131 +378,117 @@ namespace OneKeyTools10
 												// A blend value of 0 is handled alone, because the
 												// formula divides by 2b; the result is then simply
 												// 0.
-												flag14 = (*ptr3 == 0);
-												if (flag14)
+												if (*ptr3 == 0)
 												{
-													num18 = (int)(*ptr3);
+													blue = (int)(*ptr3);
 												}
 												else
 												{
-													num18 = (int)(*ptr - (255 - *ptr) * (255 - 2 * (int)(*ptr3)) / (2 * (int)(*ptr3)));
+													blue = (int)(*ptr - (255 - *ptr) * (255 - 2 * (int)(*ptr3)) / (2 * (int)(*ptr3)));
 												}
 											}
 											else
 											{
 												// 255 is handled alone, because the dodge formula
 												// divides by 2(255-b); the result is then 255.
-												bool flag15 = *ptr3 == byte.MaxValue;
-												if (flag15)
+												if (*ptr3 == byte.MaxValue)
 												{
-													num18 = (int)(*ptr3);
+													blue = (int)(*ptr3);
 												}
 												else
 												{
 													// Above 128 the base is lightened: a +
 													// a(2b-255)/(2(255-b)). For example a=100 and b=192
 													// give 100 + 100·129/126 = 100 + 102 = 202.
-													num18 = (int)(*ptr + *ptr * (2 * (int)(*ptr3) - 255) / (2 * (255 - (int)(*ptr3))));
+													blue = (int)(*ptr + *ptr * (2 * (int)(*ptr3) - 255) / (2 * (255 - (int)(*ptr3))));
 												}
 											}
 											// Both formulas can leave the byte range, for example
 											// a=0 and b=1 give about -126, so the result is
 											// clamped to 0..255.
-											bool flag16 = num18 < 0;
-											if (flag16)
+											if (blue < 0)
 											{
-												num18 = 0;
+												blue = 0;
 											}
 											else
 											{
-												bool flag17 = num18 > 255;
-												if (flag17)
+												if (blue > 255)
 												{
-													num18 = 255;
+													blue = 255;
 												}
 											}
-											*ptr5 = (byte)num18;
-											bool flag18 = ptr3[1] <= 128;
-											if (flag18)
+											*ptr5 = (byte)blue;
+											if (ptr3[1] <= 128)
 											{
-												flag14 = (ptr3[1] == 0);
-												if (flag14)
+												if (ptr3[1] == 0)
 												{
-													num21 = (int)ptr3[1];
+													green = (int)ptr3[1];
 												}
 												else
 												{
-													num21 = (int)(ptr[1] - (255 - ptr[1]) * (255 - 2 * (int)ptr3[1]) / (2 * (int)ptr3[1]));
+													green = (int)(ptr[1] - (255 - ptr[1]) * (255 - 2 * (int)ptr3[1]) / (2 * (int)ptr3[1]));
 												}
 											}
 											else
 											{
-												bool flag19 = ptr3[1] == byte.MaxValue;
-												if (flag19)
+												if (ptr3[1] == byte.MaxValue)
 												{
-													num21 = (int)ptr3[1];
+													green = (int)ptr3[1];
 												}
 												else
 												{
-													num21 = (int)(ptr[1] + ptr[1] * (2 * (int)ptr3[1] - 255) / (2 * (255 - (int)ptr3[1])));
+													green = (int)(ptr[1] + ptr[1] * (2 * (int)ptr3[1] - 255) / (2 * (255 - (int)ptr3[1])));
 												}
 											}
-											bool flag20 = num21 < 0;
-											if (flag20)
+											if (green < 0)
 											{
-												num21 = 0;
+												green = 0;
 											}
 											else
 											{
-												bool flag21 = num21 > 255;
-												if (flag21)
+												if (green > 255)
 												{
-													num21 = 255;
+													green = 255;
 												}
 											}
-											ptr5[1] = (byte)num21;
-											bool flag22 = ptr3[2] <= 128;
-											if (flag22)
+											ptr5[1] = (byte)green;
+											if (ptr3[2] <= 128)
 											{
-												flag14 = (ptr3[2] == 0);
-												if (flag14)
+												if (ptr3[2] == 0)
 												{
-													num24 = (int)ptr3[2];
+													red = (int)ptr3[2];
 												}
 												else
 												{
-													num24 = (int)(ptr[2] - (255 - ptr[2]) * (255 - 2 * (int)ptr3[2]) / (2 * (int)ptr3[2]));
+													red = (int)(ptr[2] - (255 - ptr[2]) * (255 - 2 * (int)ptr3[2]) / (2 * (int)ptr3[2]));
 												}
 											}
 											else
 											{
-												bool flag23 = ptr3[2] == byte.MaxValue;
-												if (flag23)
+												if (ptr3[2] == byte.MaxValue)
 												{
-													num24 = (int)ptr3[2];
+													red = (int)ptr3[2];
 												}
 												else
 												{
-													num24 = (int)(ptr[2] + ptr[2] * (2 * (int)ptr3[2] - 255) / (2 * (255 - (int)ptr3[2])));
+													red = (int)(ptr[2] + ptr[2] * (2 * (int)ptr3[2] - 255) / (2 * (255 - (int)ptr3[2])));
 												}
 											}
-											bool flag24 = num24 < 0;
-											if (flag24)
+											if (red < 0)
 											{
-												num24 = 0;
+												red = 0;
 											}
 											else
 											{
-												bool flag25 = num24 > 255;
-												if (flag25)
+												if (red > 255)
 												{
-													num24 = 255;
+													red = 255;
 												}
 											}
-											ptr5[2] = (byte)num24;
+											ptr5[2] = (byte)red;
 											// Alpha is the product of the two alphas scaled back
 											// to 0..255, for example 255 and 128 give 128.
-											ptr5[3] = (byte)(num16 * num15 / 255);
+											ptr5[3] = (byte)(blendAlpha * baseAlpha / 255);
 										}
 									}
 								}
@@ -535,7 +498,7 @@ namespace OneKeyTools10
 								bitmap3.Save(path + "xshape2.png");
 								// The result takes the second picture's size and is centred where
 								// that picture was.
-								slide.Shapes.AddPicture(path + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, num4 - shape2.Width / 2f, num5 - shape2.Height / 2f, shape2.Width, shape2.Height);
+								slide.Shapes.AddPicture(path + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, blendCenterX - shape2.Width / 2f, blendCenterY - shape2.Height / 2f, shape2.Width, shape2.Height);
 								bitmap3.Dispose();
 							}
 							else
@@ -544,149 +507,133 @@ namespace OneKeyTools10
 								byte* ptr2 = (byte*)((void*)bitmapData.Scan0);
 								byte* ptr7 = (byte*)((void*)bitmapData2.Scan0);
 								byte* ptr8 = (byte*)((void*)bitmapData2.Scan0);
-								int num27 = bitmapData.Stride * 2 - bitmap.Width * 4;
-								int num28 = bitmapData2.Stride * 2 - bitmap2.Width * 4;
-								for (int l = 0; l < num6; l++)
+								int baseRowStep = bitmapData.Stride * 2 - bitmap.Width * 4;
+								int blendRowStep = bitmapData2.Stride * 2 - bitmap2.Width * 4;
+								for (int l = 0; l < overlapWidth; l++)
 								{
-									for (int m = 0; m < num7; m++)
+									for (int m = 0; m < overlapHeight; m++)
 									{
-										ptr = ptr2 + (l + num8) * 4 + (m + num9) * num27;
-										ptr7 = ptr8 + (l + num10) * 4 + (m + num11) * num28;
-										int num29 = (int)ptr[3];
-										int num30 = (int)ptr7[3];
-										bool flag26 = num30 != 0 && num29 != 0;
-										if (flag26)
+										ptr = ptr2 + (l + baseLeft) * 4 + (m + baseTop) * baseRowStep;
+										ptr7 = ptr8 + (l + blendLeft) * 4 + (m + blendTop) * blendRowStep;
+										int baseAlpha = (int)ptr[3];
+										int blendAlpha = (int)ptr7[3];
+										if (blendAlpha != 0 && baseAlpha != 0)
 										{
-											int num32;
-											int num35;
-											int num38;
-											bool flag36;
+											int blue;
+											int green;
+											int red;
 											if (*ptr7 <= 128)
 											{
-												flag36 = (*ptr7 == 0);
-												if (flag36)
+												if (*ptr7 == 0)
 												{
-													num32 = (int)(*ptr7);
+													blue = (int)(*ptr7);
 												}
 												else
 												{
-													num32 = (int)(*ptr - (255 - *ptr) * (255 - 2 * (int)(*ptr7)) / (2 * (int)(*ptr7)));
+													blue = (int)(*ptr - (255 - *ptr) * (255 - 2 * (int)(*ptr7)) / (2 * (int)(*ptr7)));
 												}
 											}
 											else
 											{
-												bool flag37 = *ptr7 == byte.MaxValue;
-												if (flag37)
+												if (*ptr7 == byte.MaxValue)
 												{
-													num32 = (int)(*ptr7);
+													blue = (int)(*ptr7);
 												}
 												else
 												{
-													num32 = (int)(*ptr + *ptr * (2 * (int)(*ptr7) - 255) / (2 * (255 - (int)(*ptr7))));
+													blue = (int)(*ptr + *ptr * (2 * (int)(*ptr7) - 255) / (2 * (255 - (int)(*ptr7))));
 												}
 											}
-											bool flag38 = num32 < 0;
-											if (flag38)
+											if (blue < 0)
 											{
-												num32 = 0;
+												blue = 0;
 											}
 											else
 											{
-												bool flag39 = num32 > 255;
-												if (flag39)
+												if (blue > 255)
 												{
-													num32 = 255;
+													blue = 255;
 												}
 											}
-											*ptr7 = (byte)num32;
-											bool flag40 = ptr7[1] <= 128;
-											if (flag40)
+											*ptr7 = (byte)blue;
+											if (ptr7[1] <= 128)
 											{
-												flag36 = (ptr7[1] == 0);
-												if (flag36)
+												if (ptr7[1] == 0)
 												{
-													num35 = (int)ptr7[1];
+													green = (int)ptr7[1];
 												}
 												else
 												{
-													num35 = (int)(ptr[1] - (255 - ptr[1]) * (255 - 2 * (int)ptr7[1]) / (2 * (int)ptr7[1]));
+													green = (int)(ptr[1] - (255 - ptr[1]) * (255 - 2 * (int)ptr7[1]) / (2 * (int)ptr7[1]));
 												}
 											}
 											else
 											{
-												bool flag41 = ptr7[1] == byte.MaxValue;
-												if (flag41)
+												if (ptr7[1] == byte.MaxValue)
 												{
-													num35 = (int)ptr7[1];
+													green = (int)ptr7[1];
 												}
 												else
 												{
-													num35 = (int)(ptr[1] + ptr[1] * (2 * (int)ptr7[1] - 255) / (2 * (255 - (int)ptr7[1])));
+													green = (int)(ptr[1] + ptr[1] * (2 * (int)ptr7[1] - 255) / (2 * (255 - (int)ptr7[1])));
 												}
 											}
-											bool flag42 = num35 < 0;
-											if (flag42)
+											if (green < 0)
 											{
-												num35 = 0;
+												green = 0;
 											}
 											else
 											{
-												bool flag43 = num35 > 255;
-												if (flag43)
+												if (green > 255)
 												{
-													num35 = 255;
+													green = 255;
 												}
 											}
-											ptr7[1] = (byte)num35;
-											bool flag44 = ptr7[2] <= 128;
-											if (flag44)
+											ptr7[1] = (byte)green;
+											if (ptr7[2] <= 128)
 											{
-												flag36 = (ptr7[2] == 0);
-												if (flag36)
+												if (ptr7[2] == 0)
 												{
-													num38 = (int)ptr7[2];
+													red = (int)ptr7[2];
 												}
 												else
 												{
-													num38 = (int)(ptr[2] - (255 - ptr[2]) * (255 - 2 * (int)ptr7[2]) / (2 * (int)ptr7[2]));
+													red = (int)(ptr[2] - (255 - ptr[2]) * (255 - 2 * (int)ptr7[2]) / (2 * (int)ptr7[2]));
 												}
 											}
 											else
 											{
-												bool flag45 = ptr7[2] == byte.MaxValue;
-												if (flag45)
+												if (ptr7[2] == byte.MaxValue)
 												{
-													num38 = (int)ptr7[2];
+													red = (int)ptr7[2];
 												}
 												else
 												{
-													num38 = (int)(ptr[2] + ptr[2] * (2 * (int)ptr7[2] - 255) / (2 * (255 - (int)ptr7[2])));
+													red = (int)(ptr[2] + ptr[2] * (2 * (int)ptr7[2] - 255) / (2 * (255 - (int)ptr7[2])));
 												}
 											}
-											bool flag46 = num38 < 0;
-											if (flag46)
+											if (red < 0)
 											{
-												num38 = 0;
+												red = 0;
 											}
 											else
 											{
-												bool flag47 = num38 > 255;
-												if (flag47)
+												if (red > 255)
 												{
-													num38 = 255;
+													red = 255;
 												}
 											}
-											ptr7[2] = (byte)num38;
+											ptr7[2] = (byte)red;
 											// Alpha is written last, after the colour bytes have
 											// been computed.
-											ptr7[3] = (byte)(num30 * num29 / 255);
+											ptr7[3] = (byte)(blendAlpha * baseAlpha / 255);
 										}
 									}
 								}
 								bitmap.UnlockBits(bitmapData);
 								bitmap2.UnlockBits(bitmapData2);
 								bitmap2.Save(path + "xshape2.png");
-								slide.Shapes.AddPicture(path + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, num4 - shape2.Width / 2f, num5 - shape2.Height / 2f, shape2.Width, shape2.Height);
+								slide.Shapes.AddPicture(path + "xshape2.png", MsoTriState.msoFalse, MsoTriState.msoTrue, blendCenterX - shape2.Width / 2f, blendCenterY - shape2.Height / 2f, shape2.Width, shape2.Height);
 							}
 							bitmap2.Dispose();
 							File.Delete(path + "xshape_1.png");
