@@ -18,7 +18,6 @@ namespace OneKeyTools10
                 if (frm == null || frm.IsDisposed)
                     {
                         frm = new Teachers();
-                        System.Windows.Forms.NativeWindow nWin = System.Windows.Forms.NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                         frm.Show();
                         // The button stays disabled while the window opened here is shown.
                         button27.Enabled = false;
