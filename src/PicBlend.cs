@@ -436,85 +436,85 @@ namespace OneKeyTools10
         {
             try
             {
-                float n0 = npic0.Left + npic0.Width / 2;
-                float n1 = npic1.Left + npic1.Width / 2;
-                float n2 = npic0.Top + npic0.Height / 2;
-                float n3 = npic1.Top + npic1.Height / 2;
-                // n4 to n11 are the left, top, right and bottom edges of each bitmap on the slide.
+                float centerX0 = npic0.Left + npic0.Width / 2;
+                float centerX1 = npic1.Left + npic1.Width / 2;
+                float centerY0 = npic0.Top + npic0.Height / 2;
+                float centerY1 = npic1.Top + npic1.Height / 2;
+                // left0 to bottom1 are the left, top, right and bottom edges of each bitmap on the slide.
                 // For example, a shape at Left 100 with Width 200 has its centre at 200; a
                 // 200-pixel bitmap on it then spans 100 to 300. Halves are kept, so a bitmap of
                 // an odd width spans exactly that width.
-                float n4 = n0 - bmp0.Width / 2f;
-                float n5 = n1 - bmp1.Width / 2f;
-                float n6 = n2 - bmp0.Height / 2f;
-                float n7 = n3 - bmp1.Height / 2f;
-                float n8 = n0 + bmp0.Width / 2f;
-                float n9 = n1 + bmp1.Width / 2f;
-                float n10 = n2 + bmp0.Height / 2f;
-                float n11 = n3 + bmp1.Height / 2f;
+                float left0 = centerX0 - bmp0.Width / 2f;
+                float left1 = centerX1 - bmp1.Width / 2f;
+                float top0 = centerY0 - bmp0.Height / 2f;
+                float top1 = centerY1 - bmp1.Height / 2f;
+                float right0 = centerX0 + bmp0.Width / 2f;
+                float right1 = centerX1 + bmp1.Width / 2f;
+                float bottom0 = centerY0 + bmp0.Height / 2f;
+                float bottom1 = centerY1 + bmp1.Height / 2f;
                 int wx = 0, wy = 0, wo = 0, wt = 0, xx = 0, xy = 0;
-                // Picture 1 sticks out past the left edge of picture 0. The overlap runs from n4
-                // to n9, and it starts n4 - n5 pixels into picture 1. For example, with n4 = 100,
-                // n5 = 50 and n9 = 250, wo is 150 and xx is 50.
-                if (n5 < n4 && n9 > n4)
+                // Picture 1 sticks out past the left edge of picture 0. The overlap runs from left0
+                // to right1, and it starts left0 - left1 pixels into picture 1. For example, with left0 = 100,
+                // left1 = 50 and right1 = 250, wo is 150 and xx is 50.
+                if (left1 < left0 && right1 > left0)
                 {
                     wx = 0;
-                    wo = (int)(n9 - n4);
-                    xx = (int)(n4 - n5);
+                    wo = (int)(right1 - left0);
+                    xx = (int)(left0 - left1);
                 }
                 // Picture 1 lies inside picture 0 horizontally, so the whole of its width
-                // overlaps, starting n5 - n4 pixels into picture 0.
-                if (n5 >= n4 && n9 <= n8)
+                // overlaps, starting left1 - left0 pixels into picture 0.
+                if (left1 >= left0 && right1 <= right0)
                 {
-                    wx = (int)(n5 - n4);
+                    wx = (int)(left1 - left0);
                     wo = bmp1.Width;
                     xx = 0;
                 }
-                if (n5 < n8 && n9 > n8)
+                if (left1 < right0 && right1 > right0)
                 {
-                    wx = (int)(n5 - n4);
-                    wo = (int)(n8 - n5);
+                    wx = (int)(left1 - left0);
+                    wo = (int)(right0 - left1);
                     xx = 0;
                 }
                 // Picture 1 covers picture 0 on both sides. This case is checked after the two
                 // above, so when both of its conditions hold it overrides them.
-                if (n5 < n4 && n9 > n8)
+                if (left1 < left0 && right1 > right0)
                 {
                     wx = 0;
                     wo = bmp0.Width;
-                    xx = (int)(n4 - n5);
+                    xx = (int)(left0 - left1);
                 }
 
                 // The vertical cases mirror the horizontal ones, using top and bottom in place of
                 // left and right.
-                if (n7 < n6 && n11 > n6)
+                if (top1 < top0 && bottom1 > top0)
                 {
                     wy = 0;
-                    wt = (int)(n11 - n6);
-                    xy = (int)(n6 - n7);
+                    wt = (int)(bottom1 - top0);
+                    xy = (int)(top0 - top1);
                 }
-                if (n7 >= n6 && n11 <= n10)
+                if (top1 >= top0 && bottom1 <= bottom0)
                 {
-                    wy = (int)(n7 - n6);
+                    wy = (int)(top1 - top0);
                     wt = bmp1.Height;
                     xy = 0;
                 }
-                if (n7 < n10 && n11 > n10)
+                if (top1 < bottom0 && bottom1 > bottom0)
                 {
-                    wy = (int)(n7 - n6);
-                    wt = (int)(n10 - n7);
+                    wy = (int)(top1 - top0);
+                    wt = (int)(bottom0 - top1);
                     xy = 0;
                 }
-                if (n7 < n6 && n11 > n10)
+                if (top1 < top0 && bottom1 > bottom0)
                 {
                     wy = 0;
                     wt = bmp0.Height;
-                    xy = (int)(n6 - n7);
+                    xy = (int)(top0 - top1);
                 }
 
                 // Touching edges count as no overlap. This check runs last, so it overrides
                 // whatever the cases above set.
-                if (n9 <= n4 || n8 <= n5 || n10 <= n7 || n11 <= n6)
+                if (right1 <= left0 || right0 <= left1 || bottom0 <= top1 || bottom1 <= top0)
                 {
                     wo = -1;
                     wt = 0;
