@@ -410,10 +410,10 @@ namespace OneKeyTools10
         {
             // Only one settings window is kept; a new one is made only when none exists or the
             // last was closed and disposed.
-            if (PictureS == null || PictureS.IsDisposed)
+            if (pictureSettings == null || pictureSettings.IsDisposed)
             {
-                PictureS = new OneKeyTools10.Picture_Settings();
-                PictureS.Show();
+                pictureSettings = new OneKeyTools10.Picture_Settings();
+                pictureSettings.Show();
             }
             // The button is disabled while the window is open, so it cannot be opened twice from
             // the ribbon.
@@ -472,10 +472,10 @@ namespace OneKeyTools10
         {
             // Reuses the open reference-line window and only creates a new one after the previous
             // one is disposed.
-            if (Align_ExtendeD == null || Align_ExtendeD.IsDisposed)
+            if (alignExtended == null || alignExtended.IsDisposed)
             {
-                Align_ExtendeD = new OneKeyTools10.Align_Extended();
-                Align_ExtendeD.Show();
+                alignExtended = new OneKeyTools10.Align_Extended();
+                alignExtended.Show();
             }//打开一个参照线生成器窗口
             // Keeps the ribbon button off while the window exists, matching the picture settings
             // button.

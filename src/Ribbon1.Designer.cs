@@ -6,8 +6,8 @@ namespace OneKeyTools10
         private Microsoft.Office.Interop.PowerPoint.Application app;
         private readonly PicBlend pb;
         private OneKeyTools10.Time_CountDown Time_CountDown;
-        private Picture_Settings PictureS;
-        private Align_Extended Align_ExtendeD;
+        private Picture_Settings pictureSettings;
+        private Align_Extended alignExtended;
 
         public Ribbon1()
             : base(Globals.Factory.GetRibbonFactory())
