@@ -24,7 +24,7 @@ namespace OneKeyTools10
             Microsoft.Office.Interop.PowerPoint.Slide currentpage = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             // The temporary files go to the temporary folder, whose path ends with a separator,
             // also for an unsaved presentation.
-            string activepath = System.IO.Path.GetTempPath();
+            string tempFolder = System.IO.Path.GetTempPath();
             if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
@@ -54,8 +54,8 @@ namespace OneKeyTools10
                             shape1.Left = center1left - shape1.Width / 2;
                             shape1.Top = center1top - shape1.Height / 2;
                         }
-                        shape1.Export(activepath + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
-                        image1 = new System.Drawing.Bitmap(activepath + "xshape.png");
+                        shape1.Export(tempFolder + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                        image1 = new System.Drawing.Bitmap(tempFolder + "xshape.png");
                         // The bitmap is scaled to the shape's size in points, so one pixel
                         // corresponds to one point when the overlap is computed.
                         image1 = pb.ResizeImage(image1, shape1.Width, shape1.Height);
@@ -76,8 +76,8 @@ namespace OneKeyTools10
                             // copy.
                             shile[i].Delete();
                         }
-                        shape2.Export(activepath + "xshape_1.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
-                        System.Drawing.Bitmap image2 = new System.Drawing.Bitmap(activepath + "xshape_1.png");
+                        shape2.Export(tempFolder + "xshape_1.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                        System.Drawing.Bitmap image2 = new System.Drawing.Bitmap(tempFolder + "xshape_1.png");
                         image2 = pb.ResizeImage(image2, shape2.Width, shape2.Height);
                         int[] size = pb.ImageSize(shape1, shape2, image1, image2);
 
@@ -88,7 +88,7 @@ namespace OneKeyTools10
                             if(number<3)
                                 MessageBox.Show("两张照片没有重合部分");
                             image2.Dispose();
-                            File.Delete(activepath + "xshape_1.png");
+                            File.Delete(tempFolder + "xshape_1.png");
                         }
                         else
                         {
@@ -174,11 +174,11 @@ namespace OneKeyTools10
                                 image1.UnlockBits(data1);
                                 image2.UnlockBits(data2);
                                 image3.UnlockBits(data3);
-                                image3.Save(activepath + "xshape2.png");
+                                image3.Save(tempFolder + "xshape2.png");
                                 // The result is placed centred on the second picture's original
                                 // centre at the second picture's size, and then the second picture
                                 // is removed.
-                                currentpage.Shapes.AddPicture(activepath + "xshape2.png",
+                                currentpage.Shapes.AddPicture(tempFolder + "xshape2.png",
                                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, center2left - shape2.Width / 2,
                                 center2top - shape2.Height / 2, shape2.Width, shape2.Height);
                                 image3.Dispose();
@@ -224,14 +224,14 @@ namespace OneKeyTools10
                                 }
                                 image1.UnlockBits(data1);
                                 image2.UnlockBits(data2);
-                                image2.Save(activepath + "xshape2.png");
-                                currentpage.Shapes.AddPicture(activepath + "xshape2.png",
+                                image2.Save(tempFolder + "xshape2.png");
+                                currentpage.Shapes.AddPicture(tempFolder + "xshape2.png",
                                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, center2left - shape2.Width / 2,
                                 center2top - shape2.Height / 2, shape2.Width, shape2.Height);
                             }
                             image2.Dispose();
-                            File.Delete(activepath + "xshape_1.png");
-                            File.Delete(activepath + "xshape2.png");
+                            File.Delete(tempFolder + "xshape_1.png");
+                            File.Delete(tempFolder + "xshape2.png");
                             shape2.Delete();
                         }
                     }
@@ -239,7 +239,7 @@ namespace OneKeyTools10
                 // Only the first picture's copy survives the loop, and its bitmap and temporary
                 // file are released here.
                 image1.Dispose();
-                File.Delete(activepath+"xshape.png");
+                File.Delete(tempFolder+"xshape.png");
                 // The flattened copy of a rotated base picture is removed; the original stays.
                 if (shile[1].Rotation != 0) shape1.Delete();
             }

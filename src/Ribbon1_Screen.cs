@@ -20,7 +20,7 @@ namespace OneKeyTools10
         {
             Microsoft.Office.Interop.PowerPoint.Selection selection = Globals.ThisAddIn.Application.ActiveWindow.Selection;
             Microsoft.Office.Interop.PowerPoint.Slide currentpage = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
-            string activepath = System.IO.Path.GetTempPath();
+            string tempFolder = System.IO.Path.GetTempPath();
             if (selection.Type== Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionNone || selection.Type == Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionSlides || selection.ShapeRange.Count < 2)
             {
                 MessageBox.Show("至少选择两张图片");
@@ -47,8 +47,8 @@ namespace OneKeyTools10
                             shape1.Left = center1left - shape1.Width / 2;
                             shape1.Top = center1top - shape1.Height / 2;
                         }
-                        shape1.Export(activepath + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
-                        image1 = new System.Drawing.Bitmap(activepath + "xshape.png");
+                        shape1.Export(tempFolder + "xshape.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                        image1 = new System.Drawing.Bitmap(tempFolder + "xshape.png");
                         image1 = pb.ResizeImage(image1, shape1.Width, shape1.Height);
 
                     }
@@ -65,8 +65,8 @@ namespace OneKeyTools10
                             shape2.Top = center2top - shape2.Height / 2;
                             shile[i].Delete();
                         }
-                        shape2.Export(activepath + "xshape_1.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
-                        System.Drawing.Bitmap image2 = new System.Drawing.Bitmap(activepath + "xshape_1.png");
+                        shape2.Export(tempFolder + "xshape_1.png", Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG);
+                        System.Drawing.Bitmap image2 = new System.Drawing.Bitmap(tempFolder + "xshape_1.png");
                         image2 = pb.ResizeImage(image2, shape2.Width, shape2.Height);
                         int[] size = pb.ImageSize(shape1, shape2, image1, image2);
 
@@ -75,7 +75,7 @@ namespace OneKeyTools10
                             if (number < 3)
                                 MessageBox.Show("两张照片没有重合部分");
                             image2.Dispose();
-                            File.Delete(activepath + "xshape_1.png");
+                            File.Delete(tempFolder + "xshape_1.png");
                         }
                         else
                         {
@@ -130,8 +130,8 @@ namespace OneKeyTools10
                                 image1.UnlockBits(data1);
                                 image2.UnlockBits(data2);
                                 image3.UnlockBits(data3);
-                                image3.Save(activepath + "xshape2.png");
-                                currentpage.Shapes.AddPicture(activepath + "xshape2.png",
+                                image3.Save(tempFolder + "xshape2.png");
+                                currentpage.Shapes.AddPicture(tempFolder + "xshape2.png",
                                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, center2left - shape2.Width / 2,
                                 center2top - shape2.Height / 2, shape2.Width, shape2.Height);
                                 image3.Dispose();
@@ -171,21 +171,21 @@ namespace OneKeyTools10
                                 }
                                 image1.UnlockBits(data1);
                                 image2.UnlockBits(data2);
-                                image2.Save(activepath + "xshape2.png");
-                                currentpage.Shapes.AddPicture(activepath + "xshape2.png",
+                                image2.Save(tempFolder + "xshape2.png");
+                                currentpage.Shapes.AddPicture(tempFolder + "xshape2.png",
                                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, center2left - shape2.Width / 2,
                                 center2top - shape2.Height / 2, shape2.Width, shape2.Height);
                             }
                             image2.Dispose();
-                            File.Delete(activepath + "xshape_1.png");
-                            File.Delete(activepath + "xshape2.png");
+                            File.Delete(tempFolder + "xshape_1.png");
+                            File.Delete(tempFolder + "xshape2.png");
                             shape2.Delete();
                         }
                     }
 
                 }
                 image1.Dispose();
-                File.Delete(activepath + "xshape.png");
+                File.Delete(tempFolder + "xshape.png");
                 // The flattened copy of a rotated base picture is removed; the original stays.
                 if (shile[1].Rotation != 0) shape1.Delete();
             }
