@@ -2,7 +2,6 @@ using Microsoft.Office.Tools.Ribbon;
 using Office = Microsoft.Office.Core;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using System.Diagnostics;
 using System.Speech.Synthesis;
 
 namespace OneKeyTools10
